@@ -1,0 +1,14 @@
+using LitJson;
+using UnityEngine;
+
+public class Maintools : MonoBehaviour {
+	
+	void Start () {
+		
+	}
+	
+	void Update () {
+		
+	}
+	
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// No behaviour.
+/// </summary>
+public class SevertRetry : MonoBehaviour {
+
+	
+	// Use this for initialization
+	void Start () 
+    {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () 
+    { 	
+    
+    }
+}

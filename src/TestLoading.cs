@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class TestLoading : MonoBehaviour 
+{
+	// Use this for initialization
+	void Start () {
+	
+	}
+  
+    void OnGUI()
+	{
+		GUILayout.Label("iscomplete: " + LoadRes.isLoadingComplete);
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds nothing of its own; it only exposes UIClickEvent under this name.
+/// </summary>
+public class UIClick : UIClickEvent
+{
+}

@@ -1,0 +1,7 @@
+using LitJson;
+using _System;
+using UnityEngine;
+public class pageShow : MonoBehaviour {
+	
+
+}
