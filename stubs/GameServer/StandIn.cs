@@ -1,0 +1,209 @@
+// Stand-in for the game's servers: the SmartFox game server (this file, TCP, our own wire form from
+// Sfs2X.Protocol.WireFormat) and the HTTP login/version/news service (StandIn.Http.cs), on
+// 127.0.0.1. It keeps none of the game's rules: each answer comes from the data folder, so a run or
+// a test decides the data.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using Sfs2X.Entities.Data;
+using Sfs2X.Protocol;
+
+namespace GameServer
+{
+	public partial class StandIn
+	{
+		readonly List<string> requests = new List<string>();
+		readonly List<StreamWriter> clients = new List<StreamWriter>();
+		TcpListener listener;
+
+		/// <summary>The data folder shipped with the program (stubs/GameServer/data, copied to the output).</summary>
+		public static string DefaultDataFolder
+		{
+			get { return Path.Combine(AppContext.BaseDirectory, "GameServerData"); }
+		}
+
+		public string DataFolder { get; private set; }
+		public int GamePort { get; private set; }
+		public int HttpPort { get; private set; }
+
+		/// <summary>The commands received ("Module.action", or the extension name for other
+		/// extensions such as "chatRequest"), in order; "udp" keep-alives are left out.</summary>
+		public string[] Requests
+		{
+			get { lock (requests) return requests.ToArray(); }
+		}
+
+		/// <summary>Starts both servers on 127.0.0.1; a port of 0 takes a free one. A null data
+		/// folder is DefaultDataFolder.</summary>
+		public void Start(string dataFolder, int gamePort = 0, int httpPort = 0)
+		{
+			DataFolder = dataFolder ?? DefaultDataFolder;
+			listener = new TcpListener(IPAddress.Loopback, gamePort);
+			listener.Start();
+			GamePort = ((IPEndPoint)listener.LocalEndpoint).Port;
+			StartHttp(httpPort);
+			Run(Accept);
+		}
+
+		public void Stop()
+		{
+			listener.Stop();
+			http.Close();
+			lock (clients)
+			{
+				foreach (StreamWriter client in clients) client.BaseStream.Close();
+			}
+		}
+
+		/// <summary>Sends a server push to every connected client on the given extension
+		/// ("chatRequest", "notifyRequest", ...).</summary>
+		public void Push(string extension, SFSObject message)
+		{
+			lock (clients)
+			{
+				foreach (StreamWriter client in clients) Send(client, Response(extension, message));
+			}
+		}
+
+		static void Run(ThreadStart work)
+		{
+			new Thread(work) { IsBackground = true }.Start();
+		}
+
+		void Accept()
+		{
+			try
+			{
+				while (true)
+				{
+					TcpClient client = listener.AcceptTcpClient();
+					Run(() => Serve(client));
+				}
+			}
+			catch (SocketException)
+			{
+				// Stopped.
+			}
+		}
+
+		void Serve(TcpClient client)
+		{
+			NetworkStream stream = client.GetStream();
+			StreamWriter writer = new StreamWriter(stream, new UTF8Encoding(false)) { AutoFlush = true };
+			lock (clients) clients.Add(writer);
+			try
+			{
+				StreamReader reader = new StreamReader(stream, Encoding.UTF8);
+				string line;
+				while ((line = reader.ReadLine()) != null)
+				{
+					Answer(writer, WireFormat.Read(line));
+				}
+			}
+			catch (Exception e)
+			{
+				if (!(e is IOException)) Console.Error.WriteLine(e);
+			}
+			lock (clients) clients.Remove(writer);
+			client.Close();
+		}
+
+		void Answer(StreamWriter client, SFSObject message)
+		{
+			SFSObject answer = new SFSObject();
+			switch (message.GetUtfString("t"))
+			{
+				case "login":
+					string zone = message.GetUtfString("zone");
+					if (!Zones().Contains(zone))
+					{
+						answer.PutUtfString("t", "loginError");
+						answer.PutUtfString("errorMessage", "Zone " + zone + " does not exist");
+						break;
+					}
+					SFSObject data = Read("login.json");
+					data.PutUtfString("userAccount", message.GetUtfString("user"));
+					answer.PutUtfString("t", "login");
+					answer.PutUtfString("user", message.GetUtfString("user"));
+					answer.PutSFSObject("data", data);
+					break;
+				case "udpInit":
+					answer.PutUtfString("t", "udpInit");
+					answer.PutBool("success", true);
+					break;
+				case "extension":
+					string extension = message.GetUtfString("cmd");
+					if (extension == "udp") return;
+					if (extension != "commandRequest")
+					{
+						Record(extension);
+						return;
+					}
+					string cmd = message.GetSFSObject("params").GetUtfString("cmd");
+					Record(cmd);
+					answer = Response(extension, Reply(cmd));
+					break;
+				default:
+					return;
+			}
+			Send(client, answer);
+		}
+
+		void Record(string name)
+		{
+			lock (requests) requests.Add(name);
+		}
+
+		/// <summary>The reply to a command: result from replies/&lt;cmd&gt;.json (empty when there is none),
+		/// update from player.json. A responseMsg or responseMsgType at the top of the reply file also
+		/// goes into the envelope, for an error answer.</summary>
+		SFSObject Reply(string cmd)
+		{
+			long start = Environment.TickCount64;
+			string file = Path.Combine("replies", cmd + ".json");
+			SFSObject result = File.Exists(Path.Combine(DataFolder, file)) ? Read(file) : new SFSObject();
+			SFSObject reply = new SFSObject();
+			reply.PutUtfString("cmd", cmd);
+			reply.PutUtfString("responseMsg", result.GetUtfString("responseMsg") ?? string.Empty);
+			reply.PutInt("responseMsgType", result.GetInt("responseMsgType"));
+			reply.PutSFSObject("result", result);
+			reply.PutSFSObject("update", Read("player.json"));
+			reply.PutLong("sysUseTime", Environment.TickCount64 - start);
+			return reply;
+		}
+
+		static SFSObject Response(string extension, SFSObject message)
+		{
+			SFSObject answer = new SFSObject();
+			answer.PutUtfString("t", "extensionResponse");
+			answer.PutUtfString("cmd", extension);
+			answer.PutSFSObject("params", message);
+			return answer;
+		}
+
+		static void Send(StreamWriter client, SFSObject message)
+		{
+			string line = WireFormat.Write(message);
+			lock (client)
+			{
+				try
+				{
+					client.WriteLine(line);
+				}
+				catch (Exception)
+				{
+					// The client is gone; its reader ends the connection.
+				}
+			}
+		}
+
+		SFSObject Read(string file)
+		{
+			return WireFormat.FromPlainJson(File.ReadAllText(Path.Combine(DataFolder, file)));
+		}
+	}
+}
