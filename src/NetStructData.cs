@@ -36,6 +36,7 @@ public struct CgetLegionLogList
 	public string showTime;
 }
 
+#if DUPLICATE_TYPES // Chat_Type is built from src/ChatInfo.cs, whose values match the server's channels.
 /// <summary>
 /// No member has value 0, so default(Chat_Type) matches no named member.
 /// </summary>
@@ -46,6 +47,7 @@ public enum Chat_Type
 	legion = 3,
 	Private = 4,
 }
+#endif
 
 public delegate void ClickScence (string name);
 
@@ -134,6 +136,7 @@ public enum SkillToObject
 
 }
 
+#if DUPLICATE_TYPES // TipType is built from src/ClickTip.cs, beside the serialized ClickTip.type.
 public enum TipType
 {
 	none,
@@ -143,6 +146,7 @@ public enum TipType
 	Login,
 	update,
 }
+#endif
 
 
 public enum TypeBeforeAf
