@@ -94,7 +94,7 @@ public class ArmywarDragList : MonoBehaviour {
 		return tran;
 	}
 	
-	private void SetItemStatus(Transform tran, ArmywarWaringUI.ChooseItemStatus status){
+	public static void SetItemStatus(Transform tran, ArmywarWaringUI.ChooseItemStatus status){
 		UISlicedSprite bg = tran.transform.FindChild("bg").GetComponent<UISlicedSprite>();
 		UISprite icon = tran.FindChild("head").FindChild("icon").GetComponent<UISprite>();
 		 

@@ -1,0 +1,51 @@
+using UnityEngine;
+using Sfs2X.Entities.Data;
+
+/// <summary>
+/// The bidding page inside the market page, kept up to date by the server's smartEarn pushes: the
+/// market price, my bid, the highest bid and its bidder, and the lots left.
+/// </summary>
+public class YZEasyEarnIng_UI : MonoBehaviour
+{
+	public UILabel m_price;
+	public UILabel m_myBid;
+	public UILabel m_highest;
+	public UILabel m_count;
+	
+	public void OnResponseUpdateMarketPrice(ISFSObject result)
+	{
+		m_price.text = result.GetInt("marketPrice").ToString();
+	}
+	
+	public void OnResponseUpdateBidPrice(ISFSObject result)
+	{
+		m_myBid.text = result.GetInt("bidPrice").ToString();
+	}
+	
+	public void OnResponseNotifyHighestInNotYou(ISFSObject result)
+	{
+		UISystemManager.uiManager.Load_Tx_Warming("您的出价已被超过", 2);
+		OnResponseNotifyUpdateNewBid(result);
+	}
+	
+	public void OnResponseNotifyUpdateNewBid(ISFSObject result)
+	{
+		m_highest.text = result.GetUtfString("highestName") + " " + result.GetInt("highestPrice");
+	}
+	
+	public void OnResponseUpdateLeaveCount(ISFSObject result)
+	{
+		m_count.text = result.GetInt("leaveCount").ToString();
+	}
+	
+	/// <summary>
+	/// The bidding is over: its tip is shown, this page closes and the market page is asked for
+	/// again.
+	/// </summary>
+	public void OnResponseEnd(ISFSObject result)
+	{
+		UISystemManager.uiManager.Load_Tx_Warming(result.GetUtfString("tips"), 1);
+		Destroy(gameObject);
+		_System.netWorld.SendQuestionScenceInfo("Relay.getSmartEarnPage", false);
+	}
+}
