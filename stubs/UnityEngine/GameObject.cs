@@ -40,6 +40,12 @@ namespace UnityEngine
 			get { return this; }
 		}
 
+		/// <summary>This object's own active flag, whatever its parents' are.</summary>
+		public bool activeSelf
+		{
+			get { return m_ActiveSelf; }
+		}
+
 		internal bool activeInHierarchy
 		{
 			get

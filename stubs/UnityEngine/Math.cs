@@ -242,7 +242,7 @@ namespace UnityEngine
 		public static Color black { get { return new Color(0f, 0f, 0f, 1f); } }
 		public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
 
-		internal static Color Lerp(Color a, Color b, float t)
+		public static Color Lerp(Color a, Color b, float t)
 		{
 			return new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
 		}
@@ -311,7 +311,7 @@ namespace UnityEngine
 			return value < min ? min : (value > max ? max : value);
 		}
 
-		internal static float Clamp01(float value)
+		public static float Clamp01(float value)
 		{
 			return Clamp(value, 0f, 1f);
 		}

@@ -1,0 +1,101 @@
+// Replacement for the NGUI toolkit (2.x): the controls that keep a value the code reads or sets (a
+// slider's value, a checkbox that a click toggles, an image button's sprite, an input's label and
+// focus, a popup list's items and selection).
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UISlider : MonoBehaviour
+{
+	[SerializeField] float m_Value = 1f;
+
+	/// <summary>0 to 1.</summary>
+	public float sliderValue { get { return m_Value; } set { m_Value = Mathf.Clamp01(value); } }
+}
+
+/// <summary>Starts as startsChecked says; a click toggles it.</summary>
+public class UICheckbox : MonoBehaviour
+{
+	/// <summary>The checkbox whose change is being handled, if any.</summary>
+	public static UICheckbox current;
+
+	public bool startsChecked = true;
+
+	bool m_Checked;
+	bool m_Started;
+
+	public bool isChecked
+	{
+		get { return m_Started ? m_Checked : startsChecked; }
+		set
+		{
+			m_Started = true;
+			m_Checked = value;
+		}
+	}
+
+	void Start()
+	{
+		if (!m_Started)
+			isChecked = startsChecked;
+	}
+
+	void OnClick()
+	{
+		isChecked = !isChecked;
+	}
+}
+
+/// <summary>A button: normalSprite names the sprite its background shows when not pressed.</summary>
+public class UIImageButton : MonoBehaviour
+{
+	public string normalSprite;
+}
+
+/// <summary>A text field: its text is its label's; while selected the label shows a caret "|".</summary>
+public class UIInput : MonoBehaviour
+{
+	static UIInput s_Selected;
+
+	public UILabel label;
+
+	public bool selected
+	{
+		get { return s_Selected == this; }
+		set
+		{
+			if (value == selected)
+				return;
+			if (value && s_Selected != null)
+				s_Selected.selected = false;
+			s_Selected = value ? this : null;
+			if (label == null)
+				return;
+			if (value)
+				label.text += "|";
+			else if (label.text.EndsWith("|"))
+				label.text = label.text.Substring(0, label.text.Length - 1);
+		}
+	}
+}
+
+/// <summary>A choice among items; a new selection is sent as OnSelectionChange(selection) to eventReceiver.</summary>
+public class UIPopupList : MonoBehaviour
+{
+	public List<string> items = new List<string>();
+	public GameObject eventReceiver;
+
+	[SerializeField] string m_Selection;
+
+	public string selection
+	{
+		get { return m_Selection; }
+		set
+		{
+			if (m_Selection == value)
+				return;
+			m_Selection = value;
+			if (eventReceiver != null)
+				eventReceiver.SendMessage("OnSelectionChange", value, SendMessageOptions.DontRequireReceiver);
+		}
+	}
+}
