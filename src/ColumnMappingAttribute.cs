@@ -63,7 +63,7 @@ public class ColumnMappingAttribute : Attribute
 		}
 		else if (type == typeof(GameObject))
 		{
-			TargetField.SetValue(item, Resources.Load(string.Format(ImportParam, cell), type));
+			TargetField.SetValue(item, Resources.Load(string.Format(ImportParam, cell)) as GameObject);
 		}
 		else
 		{
