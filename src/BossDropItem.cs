@@ -37,6 +37,5 @@ public class BossDropItem : MonoBehaviour
 			attribute.item.count = it.id;
 			yield return new WaitForSeconds(0.2f);
 		}
-		ItemList.Clear();
 	}
 }

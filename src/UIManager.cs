@@ -269,7 +269,7 @@ public class UIManager : MonoBehaviour
         GameObject tempGO = (GameObject)Instantiate(LoadWindow);
 
         tempGO.transform.parent = transform;
-        tempGO.transform.name = UIName;
+        tempGO.transform.name = LoadWindow.name;
         tempGO.layer = (int)GameLayer.NGUI;
 
         tempGO.transform.localPosition = new Vector3(0, 0, 0);
