@@ -1,7 +1,5 @@
 using UnityEngine;
-using _System;
-using DataAll;
-using MyActionInfo;
+using static MyActionInfo;
 using System;
 using System.Collections;
 using System.Collections.Generic;

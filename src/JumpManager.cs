@@ -4,8 +4,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Sfs2X.Entities.Data;
-using SimpleJSON;
-using nr;
 
 /// <summary>
 /// Routes the player to a game area: either requests the area's page from the server or loads the

@@ -1,8 +1,4 @@
 using UnityEngine;
-using _System;
-using DataAll;
-using Helper;
-using MyActionInfo;
 
 public class LoadBattleInfo : MonoBehaviour
 {

@@ -105,10 +105,10 @@ public class LuckyTreeClick : MonoBehaviour {
 	}
 	private void ClickGround()
 	{
-		// Order matters: fan type waters without a target, then one-key watering, else only the
-		// selected friend.
+		// Order matters: the own tree is watered without a target, then one-key watering, else
+		// only the selected friend.
 		int save_ID = UISystemManager.uiManager.lucktree.save_firendid; // cuurent request roleID
-			if(UISystemManager.uiManager.lucktree.type == ELuckTreeType.fan)
+			if(UISystemManager.uiManager.lucktree.type == LuckyTreeType.onself)
 			{
 				_System.netWorld.SendQuestionScenceInfo("LuckyTree.waterTree", false);
 			    return;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using _System;
 using System.Collections.Generic;
 /// <summary>
 /// Main screen controller. It fills the player header, flags new items with a bouncing icon, lists

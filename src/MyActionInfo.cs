@@ -1,24 +1,9 @@
-using System.Collections;using System.Collections.Generic;using Kernel;
+using System.Collections;using System.Collections.Generic;
 
 using EasyMotion2D;
 using LitJson;
 using UnityEngine;
-using Role_Common;
 using System;
-using Newbie;
-
-//CS.Activity import activitys
-using CS.Activity;
-
-using CS.Backpack;
-
-//battle_System
-using CS.Battle;
-
-using CS.BattleAndNet;
-//boss
-using CS.Battle;
-using CS.GameDataConfig;
 
 using SpriteRenderer = EasyMotion2D.SpriteRenderer;
 

@@ -76,6 +76,7 @@ public enum EntityID
 public enum GameLayer
 {
 	UI = 8,
+	NGUI = 8,
 	sence = 10,
 	Tip = 11,
 	Battler = 12,
@@ -244,7 +245,8 @@ public enum eBeginnerType
 	plot,
 	guideDES,
 	guideStrong,
-	guideWeak
+	guideWeak,
+	eGuide
 }
 
 /// <summary>

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using Sfs2X.Entities.Data;
 using System.Collections.Generic;
-using _System.battle;
 /// <summary>
 /// 网络模块
 /// </summary>
@@ -318,7 +317,7 @@ public partial class NetWorld : MonoBehaviour
     /// </summary>
     private void SetBattleReward(ISFSObject _result,int r)
     {
-        battleReward.SetBattleReward(_result,r);
+        _System.battle.battleReward.SetBattleReward(_result,r);
     }
 
     #endregion
@@ -704,12 +703,12 @@ public partial class NetWorld : MonoBehaviour
 	/// </summary>
 	/// <param name="key"></param>
 	/// <param name="value"></param>
-    private void AddDicMsg(string key, SFSObject value)
+    private void AddDicMsg(string key, ISFSObject value)
     {
 		// Builds a one-entry dictionary so the queue holds each pending request as its own item.
 		// The duplicate check below means a second request with the same key is dropped while the
 		// first is still queued, even if its payload differs.
-		Dictionary<string,SFSObject> tempdict=new Dictionary<string, SFSObject>();
+		Dictionary<string,ISFSObject> tempdict=new Dictionary<string, ISFSObject>();
 		tempdict.Add(key,value);
         // Linear scan over the whole queue; a key already waiting is logged and ignored rather
         // than queued twice.
@@ -865,7 +864,7 @@ public partial class NetWorld : MonoBehaviour
         SendQuestionScenceInfo(value, false);
 
     }
-    public void Sendqestion(string value, SFSObject _sfsObj, bool showBigLoading = false)
+    public void Sendqestion(string value, ISFSObject _sfsObj, bool showBigLoading = false)
     {
 
         if (!isLinkServer) return;
@@ -895,7 +894,7 @@ public partial class NetWorld : MonoBehaviour
     /// Any non-zero loadType adds the attack loading screen. The request then goes through the
     /// normal queued path without the big loader.
     /// </summary>
-    public void Sendqestion(string value, SFSObject _sfsObj, int loadType)
+    public void Sendqestion(string value, ISFSObject _sfsObj, int loadType)
     {
         if(loadType!=0)
         {

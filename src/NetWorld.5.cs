@@ -890,7 +890,7 @@ public partial class NetWorld:MonoBehaviour
     /// 监听接收信息
     /// </summary>
     /// <param name="dataObject"></param>
-    private void ChatMessageAccept(SFSObject dataObject)
+    private void ChatMessageAccept(ISFSObject dataObject)
     {
         ISFSObject result = dataObject.GetSFSObject("result");
         // While the chat window is closed, incoming messages are kept in _System.chatDate instead

@@ -4,7 +4,7 @@ using UnityEngine;
 
 public partial class NetWorld : MonoBehaviour
 {
-    private void SeverDeliveryNotice(SFSObject dataObject)
+    private void SeverDeliveryNotice(ISFSObject dataObject)
     {
         if (dataObject.ContainsKey("refreshIcon"))
         {
@@ -427,8 +427,8 @@ public partial class NetWorld : MonoBehaviour
             _obj.transform.localPosition = _prefab.transform.localPosition;
 
             bool _isfriend = result.GetBool("isFriend");
-            // A friend gets the User option set, and anyone else the Common set.
-            OptionBoxCommon.OptionType _fiendType = _isfriend ? OptionBoxCommon.OptionType.User : OptionBoxCommon.OptionType.Common;
+            // A friend gets the IS_FRIEND option set, and anyone else the NOT_FRIEND set.
+            OptionBoxCommon.OptionType _fiendType = _isfriend ? OptionBoxCommon.OptionType.IS_FRIEND : OptionBoxCommon.OptionType.NOT_FRIEND;
             _obj.transform.GetComponent<OptionBoxCommon>().SetData(_savedata, _fiendType);
             _obj.transform.GetComponent<OptionBoxCommon>().UpdateData();
 

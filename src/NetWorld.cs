@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -57,7 +58,7 @@ public partial class NetWorld : MonoBehaviour {
     private MyActionInfo.CBattlerRoleInfo attackInfo;
     private MyActionInfo.CBattlerRoleInfo defendInfo;
     public static bool msgSock;
-    List<Dictionary<string, SFSObject>> Msglist = new List<Dictionary<string, SFSObject>>();
+    List<Dictionary<string, ISFSObject>> Msglist = new List<Dictionary<string, ISFSObject>>();
 
     private static Dictionary<string, int> pt;
     private static Dictionary<string, int> pu;
@@ -105,6 +106,15 @@ public partial class NetWorld : MonoBehaviour {
     public void setstorybattle()
     {
         StartCoroutine(SetBattleTest());
+    }
+
+    /// <summary>
+    /// Asks the server for the test battle; its "Battle.test" reply plays through SetBattle.
+    /// </summary>
+    IEnumerator SetBattleTest()
+    {
+        SendQuestionScenceInfo("Battle.test", false);
+        yield break;
     }
     #endregion
 }

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System;
 using Sfs2X.Entities.Data;
-using Utils;
 
 
 /// <summary>
@@ -10,8 +9,11 @@ using Utils;
 /// friend's scene collects drops, opens their tree or challenges the world boss, and it spawns and
 /// removes the boss model.
 /// </summary>
-public class ScenceGanager : MonoBehaviour
+public class ScenceManager : MonoBehaviour
 {
+    public static ScenceManager Instation;
+    public static BuildingManager Building;
+    public static bool isClickScenceBuilding = false;
     public LuckyTreeScence Resoure;
     public Camera _camera;
 
@@ -38,9 +40,15 @@ public class ScenceGanager : MonoBehaviour
 
     public Vector3 ScenceStartPos;
     public Quaternion ScenceStartRot;
+    public Vector3 ScenceStartFarPos;
     private GameObject boss;
     private AnimationState state;
 
+
+    void Awake()
+    {
+        Instation = this;
+    }
 
     void Start()
     {

@@ -52,6 +52,7 @@ public class SdkInit : MonoBehaviour
 	public enum LoginType
 	{
 		selsaren,
+		local = selsaren,
 		uc,
 		downjoy,
 		v91,

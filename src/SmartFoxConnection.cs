@@ -18,7 +18,7 @@ public class SmartFoxConnection
         Connection.Send(new ExtensionRequest("commandRequest", data));
     }
 
-    public static void SendExtensionMessage(string cmd, SFSObject param)
+    public static void SendExtensionMessage(string cmd, ISFSObject param)
     {
         SFSObject data = new SFSObject();
         data.PutUtfString(Constants.CMD, cmd);

@@ -12,7 +12,7 @@ public class TabManager_loadOnly : MonoBehaviour
 	private const string TEXT_SEL = "string_sel";
 	private const string TEXT_UNSEL = "string_unsel";
 
-	private TabItem_loadOnly[] items = new TabItem_loadOnly[MAX_ITEM];
+	private MonoBehaviour[] items = new MonoBehaviour[MAX_ITEM];
 	private string[] tab_resource = new string[MAX_ITEM];
     private string[] tab_handler = new string[MAX_ITEM];
 
@@ -25,9 +25,9 @@ public class TabManager_loadOnly : MonoBehaviour
 	public string root_path;
 	public int TabCount;
 	public Transform parent;
-    private bool m_bInited = false;
+    protected bool m_bInited = false;
 	
-	public void SetItem(int pos, TabItem_loadOnly item, string resource, string handler)
+	public void SetItem(int pos, MonoBehaviour item, string resource, string handler)
 	{
 		if(pos >= 0 && pos < TabCount)
 		{

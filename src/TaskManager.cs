@@ -364,7 +364,7 @@ public class TaskManager : MonoBehaviour
 
 
             // Throws if the tool's indexName is not in the local tool table.
-            My2dToolInfo toolinfo = _System.dateBase.toolinfo[_task.reward[i].toolindexName];
+            Tools toolinfo = _System.dateBase.toolinfo[_task.reward[i].toolindexName];
             string icon_name = toolinfo.tu_name;
             // Uses the first atlas that contains the sprite. If none does, the icon keeps its
             // previous atlas.
@@ -456,7 +456,7 @@ public class TaskManager : MonoBehaviour
     void Click_daytask()
     {
         
-        SmartfoxNetWork_Script instance = _System.netWorld;
+        NetWorld instance = _System.netWorld;
       instance.SendQuestionScenceInfo("Task.getDailyTaskList", true);
  
     }

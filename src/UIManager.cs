@@ -3,9 +3,7 @@ using System.Collections;
 using System;
 using System.Collections.Generic;
 using Sfs2X.Entities.Data;
-using WJJNUITOOL;
 using System.Text;
-using JT_LitJson;
 
 /// <summary>
 /// 界面的加载与切换
@@ -665,7 +663,7 @@ public class UIManager : MonoBehaviour
         }
     }
 
-    public void Load_Tx_Warming(string tex, int type)
+    public void Load_Tx_Warming(string tex, int type = 1)
     {
         Load_Tx_Warming_auto(tex, type);
     }
@@ -996,7 +994,7 @@ public class UIManager : MonoBehaviour
 
         // 实例化一个新的UI
         UnityEngine.GameObject tempGO = (UnityEngine.GameObject)Instantiate(LoadWindow.transform.gameObject); 
-        tempGO.layer = (int)WJJNUITOOL.GameLayer.NGUI;
+        tempGO.layer = (int)GameLayer.NGUI;
         if (name == null || name == string.Empty)
         {
             name = LoadWindow.name;
@@ -1069,7 +1067,7 @@ public class UIManager : MonoBehaviour
     /// <summary>
     /// Recurses over the whole subtree. The root itself is toggled only when set_own is true.
     /// </summary>
-    public void set_enable(Transform _tran, bool type, bool set_own)
+    public void set_enable(Transform _tran, bool type = false, bool set_own = true)
     {
         if (_tran == null)
         {

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Security.Cryptography;
 using System.IO;
-using KXSGAssets;
 
 public class UpdateHandle : MonoBehaviour {
 
@@ -392,8 +391,8 @@ public class UpdateHandle : MonoBehaviour {
 	{
 		try
 		{
-			string root = Path.GetFullPath(UpdateSystem.GetFileSystemPath(string.Empty)).TrimEnd('/', '\\') + "/";
-			string full = Path.GetFullPath(UpdateSystem.GetFileSystemPath(path)).Replace('\\', '/');
+			string root = System.IO.Path.GetFullPath(UpdateSystem.GetFileSystemPath(string.Empty)).TrimEnd('/', '\\') + "/";
+			string full = System.IO.Path.GetFullPath(UpdateSystem.GetFileSystemPath(path)).Replace('\\', '/');
 			return full.StartsWith(root.Replace('\\', '/'), System.StringComparison.Ordinal);
 		}
 		catch (System.Exception)

@@ -27,7 +27,6 @@ public class WeaponsList : MonoBehaviour {
     /// Replaces everything before the first "/" with "HERO MOT" and appends "/MOTION". For example,
     /// "Role/Knight" becomes "HERO MOT/Knight/MOTION". A path with no "/" gives an empty string.
     /// </summary>
-    [SerializeField]
     private string SetPath(string _path)
     {
         if (_path.IndexOf("/") == -1)

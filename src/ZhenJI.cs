@@ -1,7 +1,6 @@
 using UnityEngine;
 using Sfs2X;
 using Sfs2X.Entities.Data;
-using Duplicate;
 using Sfs2X.Core;
 
 /// <summary>

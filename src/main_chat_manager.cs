@@ -64,7 +64,7 @@ public class main_chat_manager : MonoBehaviour {
             m.GetLoadUI(m.transform, "_Chat");
             m.DeleteObJ();
             m.deleTran = m.chatUI.transform;
-            _System.Instance.SetScenceCamera(false);
+            _System.Instance.SetScenceCamera(false, false);
             NetWorld.OneType = 1;
         }
     }

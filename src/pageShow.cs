@@ -1,5 +1,4 @@
 using LitJson;
-using _System;
 using UnityEngine;
 public class pageShow : MonoBehaviour {
 	
