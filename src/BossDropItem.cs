@@ -20,11 +20,11 @@ public class BossDropItem : MonoBehaviour
 	
 	/// <summary>
 	/// Drops the items one by one under parent, a fifth of a second apart, in rows of five in front
-	/// of the boss.
+	/// of the boss; the model is the city's drop (as the lucky tree's), hidden while the city is.
 	/// </summary>
 	public IEnumerator BossInstanceDropItem(Transform parent)
 	{
-		GameObject o = Resources.Load("BossMod/bossItem") as GameObject;
+		GameObject o = Resources.Load("Building/item") as GameObject;
 		for(int i = 0; i < ItemList.Count; ++i)
 		{
 			CDropItem it = ItemList[i];
@@ -33,8 +33,13 @@ public class BossDropItem : MonoBehaviour
 			drop.transform.parent = parent;
 			drop.transform.position = transform.position + new Vector3((i % 5 - 2) * 1.5f, 0, -1.5f - i / 5 * 1.5f);
 			DropDownItemAttribute attribute = drop.GetComponent<DropDownItemAttribute>();
+			if(attribute == null)
+			{
+				attribute = drop.AddComponent<DropDownItemAttribute>();
+			}
 			attribute.item.indexName = it.toolIndexName;
 			attribute.item.count = it.id;
+			drop.SetActiveRecursively(DropDownItemAttribute.isOpenPlay);
 			yield return new WaitForSeconds(0.2f);
 		}
 	}
