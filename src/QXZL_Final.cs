@@ -38,7 +38,7 @@ public class QXZL_Final : MonoBehaviour {
     /// <summary>
     /// A push: a team has got flowers.
     /// </summary>
-    public void set_flower(SFSObject result) {
+    public void set_flower(ISFSObject result) {
         int index = System.Array.IndexOf(teams, result.GetInt("teamId"));
         if (index >= 0) {
             show_flower(list.FindChild((index + 1).ToString()), result.GetInt("flowerCount"));
