@@ -1,0 +1,142 @@
+using Sfs2X.Entities.Data;
+using UnityEngine;
+
+/// <summary>
+/// Click handler of the shared buttons, by the clicked object's name (the names in Constants):
+/// the main city's tool bar, the chat panel's channel and send buttons, the bag's tabs and the
+/// panels' close button. Each button that asks the server for something sends the request whose
+/// reply opens its panel (UIManager.SetUIMessage).
+/// </summary>
+public class UIClickEvent : MonoBehaviour
+{
+	public void OnClick()
+	{
+		UIManager m = UISystemManager.uiManager;
+		switch (transform.name)
+		{
+			// 关闭界面, back to the city
+			case Constants.Close:
+				_System.netWorld.SendQuestionScenceInfo("User.mainData", true);
+				break;
+			// 关闭弹窗
+			case Constants.close:
+				UIManager.isClickScreen = true;
+				Destroy(transform.parent.gameObject);
+				break;
+			case Constants.bag:
+			case Constants.Bag:
+			case Constants._Bag:
+			case Constants.props:
+				BagManager.GetBagList(BagManager.ToolType.tool);
+				break;
+			case Constants.weapon:
+				BagManager.GetBagList(BagManager.ToolType.equitment);
+				break;
+			case Constants.material:
+				BagManager.GetBagList(BagManager.ToolType.material);
+				break;
+			case Constants.jade:
+				BagManager.GetBagList(BagManager.ToolType.jewel);
+				break;
+			case Constants.task:
+			case Constants._Task:
+				_System.netWorld.SendQuestionScenceInfo("Task.getTaskList", true);
+				break;
+			case Constants.day_task:
+				_System.netWorld.SendQuestionScenceInfo("Task.getDailyTaskList", true);
+				break;
+			case Constants.friend:
+				_System.netWorld.SendQuestionScenceInfo("Friend.getFriendList", true);
+				break;
+			case Constants.mail:
+				_System.netWorld.SendQuestionScenceInfo("Email.getMailListReceive", true);
+				break;
+			// The chat panel's legion channel has the same name as the tool bar's legion button; the
+			// channel is the one with the world channel beside it.
+			case Constants.legion:
+				if (transform.parent.FindChild(Constants.World) != null)
+				{
+					ChooseChannel(Chat_Type.legion);
+				}
+				else
+				{
+					_System.netWorld.SendQuestionScenceInfo("Legion.isInLegion", true);
+				}
+				break;
+			case Constants.activities:
+				SFSObject activity = new SFSObject();
+				activity.PutInt("type", 1);
+				_System.netWorld.Sendqestion("Activities.getActivitiesList", activity, true);
+				break;
+			case Constants.freshman_book:
+				m.GetLoadUI(m.transform, "freshman_book_new");
+				break;
+			case Constants.help:
+				m.GetLoadUI(m.transform, "freshman_instrustion");
+				break;
+			case Constants.Prepaid:
+				ClickPayEvent();
+				break;
+			case Constants.chat:
+				if (m.transform.FindChild("_Chat"))
+				{
+					return;
+				}
+				m.GetLoadUI(m.transform, "_Chat");
+				m.deleTran = m.chatUI.transform;
+				break;
+			// 聊天频道, the buttons sit side by side under the chat panel's channel root
+			case Constants.World:
+				ChooseChannel(Chat_Type.world);
+				break;
+			case Constants.Private:
+				ChooseChannel(Chat_Type.Private);
+				break;
+			case Constants.Send:
+				m.chatUI.send_chat();
+				break;
+			default:
+				// A row of the friend panel's list.
+				if (transform.name.StartsWith("Item_") && m.friendUI != null)
+				{
+					m.friendUI.ClickItem(System.Convert.ToInt32(transform.name.Substring("Item_".Length)));
+				}
+				break;
+		}
+	}
+
+	/// <summary>
+	/// Shows the channel and clears its unread count and badge.
+	/// </summary>
+	private void ChooseChannel(Chat_Type type)
+	{
+		ChatManager chat = UISystemManager.uiManager.chatUI;
+		if (type == Chat_Type.legion)
+		{
+			_System.chatDate.legion_new_num = 0;
+			chat.delete_new_chat(type);
+		}
+		else if (type == Chat_Type.Private)
+		{
+			_System.chatDate.private_new_num = 0;
+			chat.delete_new_chat(type);
+		}
+		chat.Set_chattype(type, transform.parent, transform.name);
+	}
+
+	/// <summary>
+	/// 充值: opens the recharge window (PayManager, or the egame page with its pay-type tabs).
+	/// </summary>
+	public static void ClickPayEvent()
+	{
+		if (SdkInit.g_loginType == SdkInit.LoginType.egame)
+		{
+			UISystemManager.uiManager.GetLoadWondows("Common/Pay_egame");
+		}
+		else
+		{
+			UISystemManager.uiManager.GetLoadWondows("Common/Pay");
+		}
+		UIManager.isClickScreen = false;
+	}
+}

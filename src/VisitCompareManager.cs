@@ -1,0 +1,74 @@
+using UnityEngine;
+using Sfs2X.Entities.Data;
+
+/// <summary>
+/// The hero comparison panel ("Visit_Compare_UI"): the player's heroes beside the visited
+/// friend's, a row each under "Self" and "Friend" (name, level, attack, defense, life). The
+/// equipment whose details EquipShow shows is kept in equip_save.
+/// </summary>
+public class VisitCompareManager : MonoBehaviour
+{
+	public CitemInfo equip_save;
+
+	private ISFSArray m_self = new SFSArray();
+	private ISFSArray m_friend = new SFSArray();
+
+	/// <summary>
+	/// Friend.compareHero: selfHeroList and friendHeroList.
+	/// </summary>
+	public void SetDataFromSfs(ISFSObject result)
+	{
+		m_self = result.GetSFSArray("selfHeroList");
+		m_friend = result.GetSFSArray("friendHeroList");
+	}
+
+	public void UpdateShowData()
+	{
+		ShowList(transform.FindChild("Self"), m_self);
+		ShowList(transform.FindChild("Friend"), m_friend);
+	}
+
+	/// <summary>
+	/// Once EquipShow has closed, no equipment is chosen any more.
+	/// </summary>
+	public void ResetChooseState()
+	{
+		Transform choose = transform.FindChild("Choose");
+		if (choose != null)
+		{
+			UISystemManager.uiManager.set_enable(choose, false, true);
+		}
+	}
+
+	/// <summary>
+	/// The first row under the grid is the model of the others.
+	/// </summary>
+	private void ShowList(Transform grid, ISFSArray list)
+	{
+		Transform model = grid.GetChild(0);
+		for (int i = grid.childCount - 1; i > 0; i--)
+		{
+			Destroy(grid.GetChild(i).gameObject);
+			grid.GetChild(i).parent = null;
+		}
+		model.gameObject.SetActiveRecursively(list.Count > 0);
+		for (int i = 0; i < list.Count; i++)
+		{
+			Transform row = model;
+			if (i > 0)
+			{
+				row = (Instantiate(model.gameObject) as GameObject).transform;
+				row.parent = grid;
+				row.localScale = model.localScale;
+			}
+			row.name = "item_" + i;
+			ISFSObject o = list.GetSFSObject(i);
+			row.FindChild("name").GetComponent<UILabel>().text = _System.pubElemt.GetQuali_Color(o.GetInt("quality")) + o.GetUtfString("name");
+			row.FindChild("level").GetComponent<UILabel>().text = "Lv" + o.GetInt("level");
+			row.FindChild("attack").GetComponent<UILabel>().text = o.GetInt("attack").ToString();
+			row.FindChild("defense").GetComponent<UILabel>().text = o.GetInt("defense").ToString();
+			row.FindChild("hitPoint").GetComponent<UILabel>().text = o.GetInt("hitPoint").ToString();
+		}
+		grid.GetComponent<UIGrid>().Reposition();
+	}
+}
