@@ -77,14 +77,6 @@ public class UIClickEvent : MonoBehaviour
 			case Constants.Prepaid:
 				ClickPayEvent();
 				break;
-			case Constants.chat:
-				if (m.transform.FindChild("_Chat"))
-				{
-					return;
-				}
-				m.GetLoadUI(m.transform, "_Chat");
-				m.deleTran = m.chatUI.transform;
-				break;
 			// 聊天频道, the buttons sit side by side under the chat panel's channel root
 			case Constants.World:
 				ChooseChannel(Chat_Type.world);

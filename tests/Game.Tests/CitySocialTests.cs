@@ -80,8 +80,16 @@ public class CitySocialTests
 		Assert.Equal(1, _System.chatDate.legion_new_num);
 		Assert.Contains("legion first", new List<chat_mesage>(_System.chatDate.legion_mesage.Values)[0].mes);
 
-		// The main city's chat button opens the panel, which shows the legion line's badge.
-		Obj(ui.transform, Constants.chat).gameObject.AddComponent<UIClick>().OnClick();
+		// The main city's chat bubble opens the panel, which shows the legion line's badge.
+		main_chat_manager bubble = null;
+		EngineLoop.Build(() =>
+		{
+			bubble = Obj(ui.transform, "chat").gameObject.AddComponent<main_chat_manager>();
+			bubble.transform.localPosition = new Vector3(-442f, 0f, 0f);
+			bubble.tw = bubble.gameObject.AddComponent<TweenScale>();
+		});
+		EngineLoop.Step();
+		bubble.SendMessage("OnClick");
 		EngineLoop.Step();
 		ChatManager chat = ui.chatUI;
 		Transform list = chat.transform.FindChild("list");
