@@ -270,7 +270,7 @@ public partial class NetWorld : MonoBehaviour
                     OnResponselegionBossRequest(dataObject);
                     break;
                 case "campTeamWarRequest":
-                    campTeamWarRequest(dataObject);
+                    campTeamWarRequest((SFSObject)dataObject);
                     break;
                 case "tipsRequest":
                     // Started by name so that StopCoroutine("tipsRequest") can cancel it. This

@@ -55,7 +55,7 @@ public partial class NetWorld : MonoBehaviour
     /// Dispatches faction team-war pushes by msgType. Most cases refresh only when the matching
     /// window is on screen, so pushes for closed windows are ignored.
     /// </summary>
-    private void campTeamWarRequest(ISFSObject dataObject)
+    private void campTeamWarRequest(SFSObject dataObject)
     {
         if (dataObject.ContainsKey("msgType"))
         {

@@ -15,16 +15,17 @@ public class GameDateTests
 		GameDate date = null;
 		EngineLoop.Build(() =>
 		{
-			GameObject ui = new GameObject("UISystemManager");
+			GameObject ui = new GameObject();
 			UISystemManager system = ui.AddComponent<UISystemManager>();
 			BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
 			typeof(UISystemManager).GetField("_uiManager", flags).SetValue(system, ui.AddComponent<UIManager>());
 			typeof(UISystemManager).GetField("s_instance", flags).SetValue(null, system);
-			date = new GameObject("_System").AddComponent<GameDate>();
+			date = new GameObject().AddComponent<GameDate>();
 		});
 		ISFSObject update = WireFormat.FromPlainJson(@"{ ""userId"": 7, ""userRoleId"": 9, ""userRoleName"": ""Liu"",
 			""avataId"": ""3"", ""level"": 12, ""gold"": 5000000000, ""assets"": 800, ""reputation"": 40, ""jianghun"": 60,
 			""contryId"": 2, ""regionId"": 5, ""legionId"": 0, ""vipLevel"": 1, ""vipPrivilege"": [""chat_color""],
+			""finishTaskTipsList"": [],
 			""worldBoss"": { ""worldBossState"": 1, ""worldBossInUserRoleId"": 9, ""worldBossInUserId"": 7 },
 			""newbidGuideData"": { ""isNewbie"": false, ""newbieGuideType"": 2, ""newbieGuideWeakStageId"": 4 } }");
 
