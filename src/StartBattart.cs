@@ -33,6 +33,8 @@ public class StartBattart : MonoBehaviour
 		Clear();
 		m_actions = new List<SFSObject>(actions);
 		m_rounds = new Dictionary<int, int>(rounds);
+		// A tap on a fighter shows its info while the battle plays; BattlerUI.BattleEnd stops it.
+		_System.battle.GetComponent<BattleInputManager>().SetInit(true);
 		StartCoroutine(SetNextAction(1f));
 	}
 
