@@ -96,9 +96,10 @@ namespace GameServer
 			}
 		}
 
-		/// <summary>An own-account login (loginChannel 0, not a quick game) gets clientLogin.json with
-		/// loginData {userAccount, loginKey} and each server's address set to this stand-in's game
-		/// server. Quick games and channel SDK logins are not served.</summary>
+		/// <summary>An own-account login (loginChannel 0) gets clientLogin.json with loginData
+		/// {userAccount, loginKey} and each server's address set to this stand-in's game server. A quick
+		/// game gets a new guest account, its loginKey followed by ",pid=" and random bytes in base64 (the
+		/// client keeps their decoding as the guest's password). Channel SDK logins are not served.</summary>
 		JsonNode ClientLogin(Dictionary<string, string> form)
 		{
 			JsonNode answer = ReadJson("clientLogin.json");
@@ -106,14 +107,15 @@ namespace GameServer
 			form.TryGetValue("loginChannel", out channel);
 			form.TryGetValue("loginParams", out loginParams);
 			JsonNode param = JsonNode.Parse(loginParams ?? "{}");
-			if (channel != "0" || (int?)param["isQuickGame"] == 1)
+			if (channel != "0")
 			{
 				return JsonNode.Parse("{\"success\":0,\"errorData\":{\"errorCode\":1,\"errorMessage\":\"The stand-in serves own-account logins only\"}}");
 			}
+			bool quick = (int?)param["isQuickGame"] == 1;
 			answer["loginData"] = new JsonObject
 			{
-				["userAccount"] = (string)param["userName"],
-				["loginKey"] = Guid.NewGuid().ToString("N"),
+				["userAccount"] = quick ? "guest" + Random.Shared.Next(100000, 1000000) : (string)param["userName"],
+				["loginKey"] = Guid.NewGuid().ToString("N") + (quick ? ",pid=" + Convert.ToBase64String(RandomNumberGenerator.GetBytes(8)) : string.Empty),
 			};
 			foreach (JsonNode server in answer["serverList"].AsArray())
 			{

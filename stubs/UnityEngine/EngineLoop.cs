@@ -56,6 +56,12 @@ namespace UnityEngine
 			return Path.Combine(Directory.GetCurrentDirectory(), name);
 		}
 
+		/// <summary>The scene's root objects (the host's screen starts from them).</summary>
+		public static GameObject[] Roots
+		{
+			get { return s_Roots.ToArray(); }
+		}
+
 		/// <summary>A scene that Application.LoadLevel loads by name or by its build index (the order of registration).</summary>
 		public static void RegisterScene(string name, Action build)
 		{
