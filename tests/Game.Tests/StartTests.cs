@@ -1,0 +1,48 @@
+using System.Reflection;
+using GameServer;
+using UnityEngine;
+using Xunit;
+
+// The start (host/): the own-account path from the first scene to the main city, as the player runs
+// it with the host's commands, through the frame loop, with the game's servers stood in in-process.
+public class StartTests
+{
+	static string Label(string path)
+	{
+		return GameObject.Find(path).GetComponent<UILabel>().text;
+	}
+
+	[Fact]
+	public void OwnAccountReachesTheMainCity()
+	{
+		StandIn server = new StandIn();
+		server.Start(null, 0, 0);
+		try
+		{
+			EngineLoop.Reset();
+			// Instances found once and kept by the game (another test may have left one).
+			typeof(_System).GetField("s_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+			typeof(UISystemManager).GetField("s_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+			UnityPlayer.Start(server.HttpPort);
+			UnityPlayer.Command("type Account alice");
+			UnityPlayer.Command("type Password secret");
+			UnityPlayer.Command("tap StartGame");
+
+			// A server under maintenance (condition 0) gets the code's message box, no connection.
+			UnityPlayer.Command("tap item_1");
+			UnityPlayer.Command("tap Confirm");
+			Assert.Equal("服务器维护中", Label("UISystemManager/UI/ChooseServer/ConfirmMessageBox/Label"));
+			Assert.Null(_System.netWorld.smartFox);
+
+			UnityPlayer.Command("tap item_0");
+			UnityPlayer.Command("tap Confirm");
+			Assert.Contains("name \"player\"", UnityPlayer.Command("show Main_UI"));
+			Assert.Equal("1", Label("UISystemManager/UI/Main_UI/level"));
+			Assert.Equal("100", Label("UISystemManager/UI/Main_UI/gold"));
+		}
+		finally
+		{
+			server.Stop();
+		}
+	}
+}
