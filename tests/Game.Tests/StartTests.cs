@@ -20,9 +20,10 @@ public class StartTests
 		try
 		{
 			EngineLoop.Reset();
-			// Instances found once and kept by the game (another test may have left one).
+			// What the game keeps from its start (another test may have left it otherwise).
 			typeof(_System).GetField("s_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 			typeof(UISystemManager).GetField("s_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+			UIManager.firsttime_in = true;
 			UnityPlayer.Start(server.HttpPort);
 			UnityPlayer.Command("type Account alice");
 			UnityPlayer.Command("type Password secret");
