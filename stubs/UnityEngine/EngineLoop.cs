@@ -116,6 +116,7 @@ namespace UnityEngine
 			QuitRequested = false;
 			Time.s_Time = 0f;
 			Time.s_FrameCount = 0;
+			s_Clock.Restart();
 			Application.s_LoadedLevelName = string.Empty;
 			PlayerPrefs.s_Values.Clear();
 			Resources.s_Cache.Clear();

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using System.Threading;
 using GameServer;
 using UnityEngine;
@@ -26,10 +25,7 @@ public class ConnectionTests
 		server.Start(data, 0, 0);
 		try
 		{
-			EngineLoop.Reset();
-			typeof(_System).GetField("s_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-			typeof(UISystemManager).GetField("s_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-			UIManager.firsttime_in = true;
+			GameRun.New();
 			// The game scene as the account screen leaves it: the chosen server and the login key.
 			UnityPlayer.Start(server.HttpPort);
 			Application.LoadLevel("Game");

@@ -1,4 +1,3 @@
-using System.Reflection;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -19,11 +18,7 @@ public class StartTests
 		server.Start(null, 0, 0);
 		try
 		{
-			EngineLoop.Reset();
-			// What the game keeps from its start (another test may have left it otherwise).
-			typeof(_System).GetField("s_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-			typeof(UISystemManager).GetField("s_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-			UIManager.firsttime_in = true;
+			GameRun.New();
 			UnityPlayer.Start(server.HttpPort);
 			UnityPlayer.Command("type Account alice");
 			UnityPlayer.Command("type Password secret");
@@ -40,6 +35,27 @@ public class StartTests
 			Assert.Contains("name \"player\"", UnityPlayer.Command("show Main_UI"));
 			Assert.Equal("1", Label("UISystemManager/UI/Main_UI/level"));
 			Assert.Equal("100", Label("UISystemManager/UI/Main_UI/gold"));
+		}
+		finally
+		{
+			server.Stop();
+		}
+	}
+
+	[Fact]
+	public void QuickGameReachesTheMainCityWithANewGuestAccount()
+	{
+		StandIn server = new StandIn();
+		server.Start(null, 0, 0);
+		try
+		{
+			GameRun.New();
+			UnityPlayer.Start(server.HttpPort);
+			UnityPlayer.Command("tap FastGame");
+			UnityPlayer.Command("tap Confirm");
+			Assert.Contains("gold \"100\"", UnityPlayer.Command("show Main_UI"));
+			Assert.StartsWith("guest", SdkInit.g_userName);
+			Assert.Equal(SdkInit.g_userName, PlayerPrefs.GetString("userAccount"));
 		}
 		finally
 		{
