@@ -1,0 +1,172 @@
+using System;
+using System.IO;
+using GameServer;
+using Sfs2X.Entities.Data;
+using Sfs2X.Protocol;
+using UnityEngine;
+using Xunit;
+
+// Legion war, ranking board, camp team war, hero challenge, relay and activity jobs, from the main
+// city of a logged-in game, with the game's servers stood in: each test gives the replies its job gets.
+public class EventTests : IDisposable
+{
+	readonly StandIn server = new StandIn();
+	readonly string data = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "gameserver-" + Guid.NewGuid().ToString("N"));
+
+	public EventTests()
+	{
+		foreach (string file in Directory.GetFiles(StandIn.DefaultDataFolder, "*", SearchOption.AllDirectories))
+		{
+			string copy = System.IO.Path.Combine(data, System.IO.Path.GetRelativePath(StandIn.DefaultDataFolder, file));
+			Directory.CreateDirectory(System.IO.Path.GetDirectoryName(copy));
+			File.Copy(file, copy);
+		}
+		server.Start(data, 0, 0);
+		GameRun.New();
+		UnityPlayer.Start(server.HttpPort);
+		Application.LoadLevel("Game");
+		SdkInit.g_externalLogin = true;
+		SdkInit.g_userName = "alice";
+		NetWorld.serverIp = "127.0.0.1";
+		NetWorld.serverPort = server.GamePort;
+		NetWorld.zone = "Selsaren";
+		EngineLoop.Step();
+		_System.netWorld.StartLink();
+		Until(() => GameObject.Find("Main_UI") != null && !NetWorld.msgSock);
+	}
+
+	public void Dispose()
+	{
+		server.Stop();
+		Directory.Delete(data, true);
+	}
+
+	void Reply(string cmd, string json)
+	{
+		File.WriteAllText(System.IO.Path.Combine(data, "replies", cmd + ".json"), json);
+	}
+
+	void Push(string extension, string json)
+	{
+		server.Push(extension, (SFSObject)WireFormat.FromPlainJson(json));
+	}
+
+	static void Until(Func<bool> condition)
+	{
+		Assert.True(EngineLoop.RunUntil(condition, 3000));
+	}
+
+	static T Find<T>(string path) where T : Component
+	{
+		GameObject go = null;
+		Until(() => (go = GameObject.Find(path)) != null);
+		return go.GetComponent<T>();
+	}
+
+	[Fact]
+	public void LegionWarOpponentIsChosenOnceAndShownAsMine()
+	{
+		const string list = "UISystemManager/UI/Armywar/Waring_UI/List/";
+		Reply("LegionWar.getLegionWarState", @"{ ""legionWarState"": 1, ""isInEnroll"": true }");
+		Reply("LegionWar.getLegionWarList", @"{ ""legionWarState"": 1, ""openLeaveTime"": 90, ""list"": [
+			{ ""userRoleId"": 5, ""userRoleName"": ""Cao"", ""legionName"": ""Wei"", ""contryId"": 2, ""userHead"": 1, ""userLevel"": 30, ""status"": 0 },
+			{ ""userRoleId"": 6, ""userRoleName"": ""Sun"", ""legionName"": ""Wu"", ""contryId"": 3, ""userHead"": 2, ""userLevel"": 28, ""status"": 1 } ] }");
+		_System.netWorld.SendQuestionScenceInfo("LegionWar.getLegionWarState", false);
+		Assert.Equal("Cao", Find<UILabel>(list + "item_0/name").text);
+		Assert.Equal("box_gray_0", Find<UISprite>(list + "item_1/bg").spriteName);
+		Assert.Equal("00:01:30", Find<UILabel>("UISystemManager/UI/Armywar/Waring_UI/time").text);
+
+		// One taken by another member is refused; a free one is asked for.
+		UnityPlayer.Command("tap " + list + "item_1");
+		UnityPlayer.Command("tap " + list + "item_0");
+		Until(() => Array.IndexOf(server.Requests, "LegionWar.chooseLegionWarRival") >= 0);
+		Assert.Single(server.Requests, "LegionWar.chooseLegionWarRival");
+
+		// The server tells every member who chose whom; my choice (I am role 1) shows as mine.
+		Push("legionWarRequest", @"{ ""msgType"": ""sendData"", ""attack"": 1, ""defend"": 5 }");
+		UISprite bg = Find<UISprite>(list + "item_0/bg");
+		Until(() => bg.spriteName == "box_yellow_0");
+	}
+
+	[Fact]
+	public void RankingBoardShowsTheLatestRanking()
+	{
+		const string ui = "UISystemManager/UI/Common_rank/";
+		Reply("Ranking.getRanking", @"{ ""myRank"": 12, ""list"": [
+			{ ""rankId"": 1, ""userRoleName"": ""Cao"", ""userLevel"": 40, ""value"": 9000 },
+			{ ""rankId"": 2, ""userRoleName"": ""Sun"", ""userLevel"": 38, ""value"": 8000 } ] }");
+		_System.netWorld.SendQuestionScenceInfo("Ranking.getRanking", false);
+		Transform list = Find<Transform>(ui + "list");
+		Until(() => list.childCount == 2);
+		Assert.Equal("Sun", list.GetChild(1).FindChild("name").GetComponent<UILabel>().text);
+		Assert.Equal("12", Find<UILabel>(ui + "my_rank").text);
+
+		// A shorter ranking leaves no rows of the last one behind.
+		Until(() => !NetWorld.msgSock);
+		Reply("Ranking.getRanking", @"{ ""myRank"": 3, ""list"": [ { ""rankId"": 1, ""userRoleName"": ""Liu"", ""userLevel"": 41, ""value"": 9900 } ] }");
+		_System.netWorld.SendQuestionScenceInfo("Ranking.getRanking", false);
+		Until(() => list.childCount == 1);
+		Assert.Equal("Liu", list.GetChild(0).FindChild("name").GetComponent<UILabel>().text);
+	}
+
+	[Fact]
+	public void CampTeamWarFinalCountsATeamsFlowers()
+	{
+		const string row = "UISystemManager/UI/QXZL_Final/list/1/";
+		Reply("CampTeamWar.getCampTeamWarInfo", @"{ ""campTeamWarNowStage"": 2, ""campTeamWarState"": 1, ""isIn"": true,
+			""stageTwoBattle"": { ""teamList"": [ { ""teamId"": 3, ""teamName"": ""Shu"", ""flowerCount"": 10, ""buffTips"": ""attack+5%"" } ] } }");
+		_System.netWorld.SendQuestionScenceInfo("CampTeamWar.getCampTeamWarInfo", false);
+		UILabel flower = Find<UILabel>(row + "flower");
+		Assert.Equal("10", flower.text);
+
+		UnityPlayer.Command("tap " + row + "buff");
+		Assert.Equal("attack+5%", Find<UILabel>("UISystemManager/UI/QXZL_Final/buff").text);
+
+		Push("campTeamWarRequest", @"{ ""msgType"": ""activityStageTwoFlower"", ""teamId"": 3, ""flowerCount"": 11 }");
+		Until(() => flower.text == "11");
+	}
+
+	[Fact]
+	public void HeroChallengeFailureOpensTheRewardWindowOnce()
+	{
+		const string ui = "UISystemManager/UI/";
+		Reply("HeroQuest.startNewChallenge", @"{ ""currentLevel"": 3, ""totalStar"": 7, ""challengeList"": [ { ""star"": 1 }, { ""star"": 3 } ] }");
+		Reply("HeroQuest.challengeWithoutFightRecord", @"{ ""battleResult"": false,
+			""failData"": { ""currentLevel"": 3, ""totalStar"": 7, ""rewardList"": [ { ""toolName"": ""silver"", ""toolCount"": 500 } ] },
+			""s_nextMainData"": { ""state"": 2, ""currentLevel"": 0, ""totalStar"": 0, ""challengeList"": [] } }");
+		_System.netWorld.SendQuestionScenceInfo("HeroQuest.startNewChallenge", false);
+		Assert.Equal("3", Find<UILabel>(ui + "Hero_ChallengeStage/choose/dum2/star").text);
+
+		UnityPlayer.Command("tap " + ui + "Hero_ChallengeStage/choose/dum2/skip");
+		Assert.Equal("silverx500\n", Find<UILabel>(ui + "Hero_Challenge_FinalReward/reward").text);
+		// The next stage data came with the reply; it opens no second window.
+		UILabel star = Find<UILabel>(ui + "Hero_ChallengeStage/star");
+		Until(() => star.text == "0");
+		int windows = 0;
+		foreach (Transform t in UISystemManager.uiManager.transform)
+			if (t.name == "Hero_Challenge_FinalReward")
+				windows++;
+		Assert.Equal(1, windows);
+	}
+
+	[Fact]
+	public void RelayCaravanPageShowsTheCaravan()
+	{
+		const string ui = "UISystemManager/UI/YZ/";
+		Reply("Relay.showCaravan", @"{ ""caravanType"": 2, ""leftCount"": 3, ""leftTime"": 0 }");
+		_System.netWorld.SendQuestionScenceInfo("Relay.showCaravan", false);
+		UILabel count = Find<UILabel>(ui + "Shangdui_UI/count");
+		Until(() => count.text == "3");
+		Assert.Equal("caravan2", Find<UISprite>(ui + "Shangdui_UI/type").spriteName);
+		Assert.Equal("100", Find<UILabel>(ui + "gold").text);
+	}
+
+	[Fact]
+	public void DungeonRewardActivityShowsItsRules()
+	{
+		Reply("Activities.getDungeonRewardActivityIntro", @"{ ""desc"": ""double drops"", ""startTime"": ""12:00-14:00"" }");
+		_System.netWorld.SendQuestionScenceInfo("Activities.getDungeonRewardActivityIntro", true);
+		UILabel intro = Find<UILabel>("UISystemManager/UI/MoneyGo_UI/intro");
+		Until(() => intro.text == "double drops");
+	}
+}
