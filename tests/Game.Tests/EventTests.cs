@@ -6,8 +6,9 @@ using Sfs2X.Protocol;
 using UnityEngine;
 using Xunit;
 
-// Legion war, ranking board, camp team war, hero challenge, relay and activity jobs, from the main
-// city of a logged-in game, with the game's servers stood in: each test gives the replies its job gets.
+// Legion war, world boss drops, ranking board, camp team war, hero challenge, relay and activity
+// jobs, from the main city of a logged-in game, with the game's servers stood in: each test gives the
+// replies its job gets.
 public class EventTests : IDisposable
 {
 	readonly StandIn server = new StandIn();
@@ -86,6 +87,24 @@ public class EventTests : IDisposable
 		Push("legionWarRequest", @"{ ""msgType"": ""sendData"", ""attack"": 1, ""defend"": 5 }");
 		UISprite bg = Find<UISprite>(list + "item_0/bg");
 		Until(() => bg.spriteName == "box_yellow_0");
+	}
+
+	[Fact]
+	public void DeadWorldBossLeavesItsDropsInTheCity()
+	{
+		// As WorldBossManager does with the dead boss's reward list.
+		Transform boss = _System.scence.InitBossTransfrom();
+		BossDropItem.CDropItem item = new BossDropItem.CDropItem();
+		item.id = 4;
+		item.toolIndexName = "tool_1";
+		boss.GetComponent<BossDropItem>().ItemList.Add(item);
+		_System.scence.BossDeath();
+
+		// After the death animation the drop lies in the city, the id kept as the pickup index.
+		Transform drops = _System.scence.transform.FindChild("LuckyTree/newDropDownList");
+		Until(() => drops.childCount == 1);
+		Assert.Equal("bossItem", drops.GetChild(0).name);
+		Assert.Equal(4, drops.GetChild(0).GetComponent<DropDownItemAttribute>().item.count);
 	}
 
 	[Fact]
