@@ -30,6 +30,7 @@ public class ConnectionTests
 			typeof(_System).GetField("s_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 			typeof(UISystemManager).GetField("s_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 			UIManager.firsttime_in = true;
+			NetWorld.msgSock = false;
 			// The game scene as the account screen leaves it: the chosen server and the login key.
 			UnityPlayer.Start(server.HttpPort);
 			Application.LoadLevel("Game");

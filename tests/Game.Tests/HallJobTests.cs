@@ -6,9 +6,9 @@ using Sfs2X.Entities.Data;
 using UnityEngine;
 using Xunit;
 
-// The hero hall, workshop, jade hall and battle jobs: the game's roots (as the "Game" scene holds
-// them) connected to the game server stand-in, whose replies come from a data folder the test
-// writes; a request goes out through NetWorld and its reply comes back through NetWorld's handlers.
+// The hero hall, workshop and battle jobs: the game logged in to the game server stand-in, whose
+// replies come from a data folder the test writes; a request goes out through NetWorld and its
+// reply comes back through NetWorld's handlers to the panels.
 public class HallJobTests : IDisposable
 {
 	readonly StandIn server = new StandIn();
@@ -16,27 +16,35 @@ public class HallJobTests : IDisposable
 
 	public HallJobTests()
 	{
-		Directory.CreateDirectory(System.IO.Path.Combine(data, "replies"));
-		foreach (string file in Directory.GetFiles(StandIn.DefaultDataFolder))
-			File.Copy(file, System.IO.Path.Combine(data, System.IO.Path.GetFileName(file)));
+		foreach (string file in Directory.GetFiles(StandIn.DefaultDataFolder, "*", SearchOption.AllDirectories))
+		{
+			string copy = System.IO.Path.Combine(data, System.IO.Path.GetRelativePath(StandIn.DefaultDataFolder, file));
+			Directory.CreateDirectory(System.IO.Path.GetDirectoryName(copy));
+			File.Copy(file, copy);
+		}
 		server.Start(data);
 		EngineLoop.Reset();
 		BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Static;
 		typeof(_System).GetField("s_instance", flags).SetValue(null, null);
 		typeof(UISystemManager).GetField("s_instance", flags).SetValue(null, null);
-		EngineLoop.Build(BuildGame);
-		NetWorld.msgSock = false;
 		UIManager.firsttime_in = true;
+		NetWorld.msgSock = false;
+		UnityPlayer.Start(server.HttpPort);
+		Application.LoadLevel("Game");
+		SdkInit.g_externalLogin = true;
+		SdkInit.g_userName = "alice";
 		NetWorld.serverIp = "127.0.0.1";
 		NetWorld.serverPort = server.GamePort;
-		SdkInit.g_externalLogin = false;
+		EngineLoop.Step();
 		_System.netWorld.StartLink();
-		Assert.True(EngineLoop.RunUntil(() => NetWorld.isLinkServer, 300));
+		Assert.True(EngineLoop.RunUntil(() => GameObject.Find("Main_UI") != null && !NetWorld.msgSock, 3000));
 	}
 
 	public void Dispose()
 	{
+		// A reply may still be in flight: the next game starts with none.
 		NetWorld.isLinkServer = false;
+		NetWorld.msgSock = false;
 		server.Stop();
 		Directory.Delete(data, true);
 	}
@@ -82,6 +90,47 @@ public class HallJobTests : IDisposable
 	}
 
 	[Fact]
+	public void BattlePlaysTheRecordToItsEndAndShowsTheReward()
+	{
+		Reply("Battle.show", @"{ ""battlemsg"": { ""result"": 1, ""reward"": { ""exp"": 50, ""asset"": 20 },
+			""header"": { ""type"": 1,
+				""attacker"": { ""info"": { ""sex"": 1, ""type"": 1, ""name"": ""刘备"", ""level"": 10, ""wing"": -1, ""weapon"": """" },
+					""units"": [ { ""id"": 0, ""pos"": 4, ""hits"": 1000, ""maxHitPoint"": 1000, ""level"": 10 } ] },
+				""defender"": { ""info"": { ""sex"": 2, ""type"": 1, ""name"": ""貂蝉"", ""level"": 8, ""wing"": -1, ""weapon"": """" },
+					""units"": [ { ""id"": 0, ""pos"": 4, ""hits"": 300, ""maxHitPoint"": 300, ""level"": 8 } ] } },
+			""procedure"": [
+				[ { ""atk"": true, ""pos"": 4, ""fight"": 20, ""targets"": [ { ""atk"": false, ""pos"": 4, ""hits"": -200, ""fight"": 10 } ] } ],
+				[ { ""atk"": false, ""pos"": 4, ""targets"": [ { ""atk"": true, ""pos"": 4, ""hits"": -150, ""result"": 2 } ] },
+				  { ""atk"": true, ""pos"": 4, ""targets"": [ { ""atk"": false, ""pos"": 4, ""hits"": -100 } ] } ] ] } }");
+
+		_System.netWorld.SendQuestionScenceInfo("Battle.show", false);
+		Assert.True(EngineLoop.RunUntil(() => Panel("BattlerUI") != null, 600));
+		// The fighters' art bundles, as the update system holds them once downloaded (the panel
+		// switch has just released the earlier ones).
+		Bundle("Role/male/warrior");
+		Bundle("Role/female/warrior");
+		Assert.True(EngineLoop.RunUntil(() => Panel("BattleReward") != null && Text(Panel("BattleReward"), "des") != string.Empty, 3000));
+
+		Transform action = _System.battle.actionInfo.transform;
+		MyBattlerCharantBeHaviour liu = action.FindChild("Player/4/Role").GetComponent<MyBattlerCharantBeHaviour>();
+		MyBattlerCharantBeHaviour diao = action.FindChild("Enemy/4/Role").GetComponent<MyBattlerCharantBeHaviour>();
+		Assert.Equal(850, liu.curBlood);
+		Assert.Equal(0.85f, action.FindChild("Player/4/Blood").localScale.x, 3);
+		Assert.Equal(0, diao.curBlood);
+		Assert.Equal("Death", diao.GetComponent<MyBehaviourController>().currentBehaviourName);
+		Assert.Equal("第[fffd34]2[-]回合", Text(Panel("BattlerUI"), "Battleinfo(Clone)/round"));
+		Assert.Equal("经验+50 银两+20 ", Text(Panel("BattleReward"), "des"));
+		Assert.Equal("Win", Panel("BattleReward").FindChild("bg").GetComponent<UISprite>().spriteName);
+	}
+
+	static void Bundle(string path)
+	{
+		AssetBundle bundle = (AssetBundle)Activator.CreateInstance(typeof(AssetBundle), true);
+		typeof(AssetBundle).GetField("m_MainAsset", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(bundle, Resources.Load(path));
+		UpdateSystem.g_pathMapBundle[path] = bundle;
+	}
+
+	[Fact]
 	public void HeroHallShowsTheFirstHerosSoulAndWhatRefiningOffers()
 	{
 		Reply("hero.getHeroList", @"{ ""heroList"": [
@@ -110,56 +159,5 @@ public class HallJobTests : IDisposable
 		Assert.Equal(string.Empty, Text(page, "change_intelligence"));
 		Assert.Equal(2, UISystemManager.uiManager.djtUI.free_cost);
 		Assert.Equal("2", Text(Panel("DJT"), "lianhun_free"));
-	}
-
-	/// <summary>The "Game" scene's roots that these jobs reach: "_System" with its managers and the
-	/// data tables, "UISystemManager" with the UI root and the loading screen.</summary>
-	static void BuildGame()
-	{
-		GameObject system = new GameObject { name = "_System" };
-		system.AddComponent<_System>();
-		system.AddComponent<NetWorld>();
-		system.AddComponent<GameDate>();
-		PublicElement pub = system.AddComponent<PublicElement>();
-		Set(pub, "col", new[] { "", "", "", "", "" });
-		Set(pub, "qualityName", new[] { "普通", "优秀", "传说", "史诗", "神器" });
-		system.AddComponent<Chat_Date>();
-		system.AddComponent<LoadRes>();
-		system.AddComponent<Music_Manager>();
-		GameObject tables = new GameObject { name = "DateBase" };
-		tables.transform.parent = system.transform;
-		DataBase db = tables.AddComponent<DataBase>();
-		foreach (string file in Directory.GetFiles(EngineLoop.FindFolder("data"), "*.csv"))
-			Set(db, System.IO.Path.GetFileNameWithoutExtension(file), EngineLoop.LoadTextAsset(file));
-
-		GameObject manager = new GameObject { name = "UISystemManager" };
-		GameObject ui = new GameObject { name = "UI" };
-		ui.transform.parent = manager.transform;
-		GameObject loading = new GameObject { name = "UISwitchLoading" };
-		loading.transform.parent = ui.transform;
-		UISwitchLoading switchLoading = loading.AddComponent<UISwitchLoading>();
-		Set(switchLoading, "bar", loading.AddComponent<UISlider>());
-		Set(switchLoading, "barLabel", loading.AddComponent<UILabel>());
-		Set(switchLoading, "runner", loading.transform);
-		Set(switchLoading, "m_spriteRolling", loading.AddComponent<UISprite>());
-		UIManager uiManager = ui.AddComponent<UIManager>();
-		Set(uiManager, "LoadPath", "UI/");
-		Set(uiManager, "m_uiSwitchLoading", loading);
-		Set(manager.AddComponent<UISystemManager>(), "_uiManager", uiManager);
-		ui.AddComponent<ShowTip>();
-		Set(ui.AddComponent<LoadingType>(), "psth", "UI/Common/Loading");
-	}
-
-	static void Set(object target, string name, object value)
-	{
-		for (Type t = target.GetType(); t != null; t = t.BaseType)
-		{
-			FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-			if (f != null)
-			{
-				f.SetValue(target, value);
-				return;
-			}
-		}
 	}
 }

@@ -24,6 +24,7 @@ public class StartTests
 			typeof(_System).GetField("s_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 			typeof(UISystemManager).GetField("s_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 			UIManager.firsttime_in = true;
+			NetWorld.msgSock = false;
 			UnityPlayer.Start(server.HttpPort);
 			UnityPlayer.Command("type Account alice");
 			UnityPlayer.Command("type Password secret");
