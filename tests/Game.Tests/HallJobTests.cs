@@ -23,12 +23,7 @@ public class HallJobTests : IDisposable
 			File.Copy(file, copy);
 		}
 		server.Start(data);
-		EngineLoop.Reset();
-		BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Static;
-		typeof(_System).GetField("s_instance", flags).SetValue(null, null);
-		typeof(UISystemManager).GetField("s_instance", flags).SetValue(null, null);
-		UIManager.firsttime_in = true;
-		NetWorld.msgSock = false;
+		GameRun.New();
 		UnityPlayer.Start(server.HttpPort);
 		Application.LoadLevel("Game");
 		SdkInit.g_externalLogin = true;
@@ -42,9 +37,6 @@ public class HallJobTests : IDisposable
 
 	public void Dispose()
 	{
-		// A reply may still be in flight: the next game starts with none.
-		NetWorld.isLinkServer = false;
-		NetWorld.msgSock = false;
 		server.Stop();
 		Directory.Delete(data, true);
 	}
