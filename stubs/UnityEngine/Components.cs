@@ -231,7 +231,8 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>An update package: its main asset is the file it was made from, as a TextAsset.</summary>
+	/// <summary>An update package: its main asset is the Resources asset it was built from (see WWW),
+	/// else the file, as a TextAsset.</summary>
 	public class AssetBundle : Object
 	{
 		internal Object m_MainAsset;

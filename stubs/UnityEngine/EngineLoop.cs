@@ -30,6 +30,11 @@ namespace UnityEngine
 		/// Keeps the game's own timeouts from running out before a server on this machine answers.</summary>
 		public static float RealTimeScale = 0.1f;
 
+		/// <summary>The folder of the device's storage where the game keeps its downloaded packages
+		/// (asset bundles). A package read there with WWW is the asset that Resources/ holds at its
+		/// path, as the project was built; null: none.</summary>
+		public static string PackageFolder;
+
 		/// <summary>Set by Application.Quit.</summary>
 		public static bool QuitRequested { get; internal set; }
 

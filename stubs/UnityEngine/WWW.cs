@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's WWW and WWWForm: real HTTP through HttpClient (a form is posted
-// url-encoded, as Unity posts one without files), and file:// URLs read from disk. The request runs
-// in the background; a coroutine that yields the WWW resumes once it is done.
+// url-encoded, as Unity posts one without files), and file:// URLs read from disk, but for a package
+// under EngineLoop.PackageFolder, which is the asset at its path in Resources/. The request runs in
+// the background; a coroutine that yields the WWW resumes once it is done.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -31,6 +32,7 @@ namespace UnityEngine
 		readonly Task m_Task;
 		byte[] m_Bytes = new byte[0];
 		string m_Error;
+		string m_Package;
 
 		public WWW(string url) : this(url, null)
 		{
@@ -47,7 +49,12 @@ namespace UnityEngine
 			{
 				if (url.StartsWith("file://", StringComparison.Ordinal))
 				{
-					m_Bytes = File.ReadAllBytes(new Uri(url).LocalPath);
+					string file = new Uri(url).LocalPath;
+					string folder = EngineLoop.PackageFolder;
+					if (folder != null && file.StartsWith(folder, StringComparison.Ordinal))
+						m_Package = file.Substring(folder.Length, file.Length - folder.Length - Path.GetExtension(file).Length);
+					else
+						m_Bytes = File.ReadAllBytes(file);
 					return;
 				}
 				HttpResponseMessage response = form == null
@@ -77,7 +84,7 @@ namespace UnityEngine
 			{
 				if (!isDone || m_Error != null)
 					return null;
-				return new AssetBundle { m_MainAsset = new TextAsset(m_Bytes) };
+				return new AssetBundle { m_MainAsset = m_Package != null ? Resources.Load(m_Package) : new TextAsset(m_Bytes) };
 			}
 		}
 	}

@@ -97,10 +97,6 @@ public class HallJobTests : IDisposable
 
 		_System.netWorld.SendQuestionScenceInfo("Battle.show", false);
 		Assert.True(EngineLoop.RunUntil(() => Panel("BattlerUI") != null, 600));
-		// The fighters' art bundles, as the update system holds them once downloaded (the panel
-		// switch has just released the earlier ones).
-		Bundle("Role/male/warrior");
-		Bundle("Role/female/warrior");
 		Assert.True(EngineLoop.RunUntil(() => Panel("BattleReward") != null && Text(Panel("BattleReward"), "des") != string.Empty, 3000));
 
 		Transform action = _System.battle.actionInfo.transform;
@@ -113,13 +109,6 @@ public class HallJobTests : IDisposable
 		Assert.Equal("第[fffd34]2[-]回合", Text(Panel("BattlerUI"), "Battleinfo(Clone)/round"));
 		Assert.Equal("经验+50 银两+20 ", Text(Panel("BattleReward"), "des"));
 		Assert.Equal("Win", Panel("BattleReward").FindChild("bg").GetComponent<UISprite>().spriteName);
-	}
-
-	static void Bundle(string path)
-	{
-		AssetBundle bundle = (AssetBundle)Activator.CreateInstance(typeof(AssetBundle), true);
-		typeof(AssetBundle).GetField("m_MainAsset", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(bundle, Resources.Load(path));
-		UpdateSystem.g_pathMapBundle[path] = bundle;
 	}
 
 	[Fact]
