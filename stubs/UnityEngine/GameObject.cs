@@ -119,7 +119,8 @@ namespace UnityEngine
 			return c;
 		}
 
-		/// <summary>Finds an active object in the scene by name, or by a path such as "Root/Child".</summary>
+		/// <summary>Finds an active object in the scene by name, or by a path such as "a/b" (from an
+		/// object named a anywhere; "/a/b" from a root).</summary>
 		public static GameObject Find(string name)
 		{
 			string path = name.TrimStart('/');
@@ -129,31 +130,30 @@ namespace UnityEngine
 			{
 				if (root.m_Destroyed || !root.m_ActiveSelf)
 					continue;
-				if (slash >= 0)
-				{
-					if (root.name != first)
-						continue;
-					Transform t = root.transform.Find(path.Substring(slash + 1));
-					if (t != null && t.m_GameObject.activeInHierarchy)
-						return t.m_GameObject;
-					continue;
-				}
-				GameObject found = FindActive(root, name);
+				GameObject found = FindActive(root, first, slash >= 0 && name[0] == '/' ? 0 : int.MaxValue, slash < 0 ? null : path.Substring(slash + 1));
 				if (found != null)
 					return found;
 			}
 			return null;
 		}
 
-		static GameObject FindActive(GameObject go, string name)
+		static GameObject FindActive(GameObject go, string name, int depth, string rest)
 		{
 			if (go.name == name)
-				return go;
+			{
+				if (rest == null)
+					return go;
+				Transform t = go.transform.Find(rest);
+				if (t != null && t.m_GameObject.activeInHierarchy)
+					return t.m_GameObject;
+			}
+			if (depth == 0)
+				return null;
 			foreach (Transform child in go.m_Transform.m_Children)
 			{
 				if (child.m_Destroyed || !child.m_GameObject.m_ActiveSelf)
 					continue;
-				GameObject found = FindActive(child.m_GameObject, name);
+				GameObject found = FindActive(child.m_GameObject, name, depth - 1, rest);
 				if (found != null)
 					return found;
 			}
