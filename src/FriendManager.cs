@@ -93,22 +93,10 @@ public class FriendManager : MonoBehaviour
 	{
 		ISFSArray list = ShownList();
 		Transform grid = transform.FindChild("List");
-		Transform model = grid.GetChild(0);
-		for (int i = grid.childCount - 1; i > 0; i--)
-		{
-			Destroy(grid.GetChild(i).gameObject);
-			grid.GetChild(i).parent = null;
-		}
-		model.gameObject.SetActiveRecursively(list.Count > 0);
+		Transform[] rows = Common_rank.GetRows(grid.GetChild(0), list.Count);
 		for (int i = 0; i < list.Count; i++)
 		{
-			Transform row = model;
-			if (i > 0)
-			{
-				row = (Instantiate(model.gameObject) as GameObject).transform;
-				row.parent = grid;
-				row.localScale = model.localScale;
-			}
+			Transform row = rows[i];
 			row.name = "Item_" + i;
 			ISFSObject o = list.GetSFSObject(i);
 			row.FindChild("name").GetComponent<UILabel>().text = o.GetUtfString("name");
