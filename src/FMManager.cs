@@ -28,17 +28,12 @@ public class FMManager : MonoBehaviour
 	/// </summary>
 	public void SetStart()
 	{
-		foreach (heroequip hero in UISystemManager.uiManager.sbfUI.get_equip_list().Values)
+		int heroId;
+		CitemInfo item = UISystemManager.uiManager.sbfUI.FirstEquipment(out heroId);
+		if (item != null)
 		{
-			for (int i = 1; i < hero.equipments.Length; i++)
-			{
-				if (hero.equipments[i] != null)
-				{
-					hero_id = hero.heroid;
-					SetEquip(hero.equipments[i]);
-					return;
-				}
-			}
+			hero_id = heroId;
+			SetEquip(item);
 		}
 	}
 

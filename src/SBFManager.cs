@@ -47,6 +47,26 @@ public class SBFManager : MonoBehaviour
 	}
 
 	/// <summary>
+	/// The first equipment that a hero of the list wears, and that hero; null with none.
+	/// </summary>
+	public CitemInfo FirstEquipment(out int heroId)
+	{
+		heroId = -1;
+		foreach (heroequip hero in equip_list.Values)
+		{
+			for (int i = 1; i < hero.equipments.Length; i++)
+			{
+				if (hero.equipments[i] != null)
+				{
+					heroId = hero.heroid;
+					return hero.equipments[i];
+				}
+			}
+		}
+		return null;
+	}
+
+	/// <summary>
 	/// The equipment in the bag, by tool id.
 	/// </summary>
 	public void set_equiplist(Dictionary<int, CitemInfo> list)

@@ -68,10 +68,5 @@ namespace UnityEngine
 		{
 			s_Answers.Add(new[] { javaMethod, gameObject, message, value });
 		}
-
-		public static void Clear()
-		{
-			s_Answers.Clear();
-		}
 	}
 }

@@ -127,7 +127,6 @@ namespace UnityEngine
 			Resources.s_Cache.Clear();
 			Random.s_Random = new System.Random(0);
 			AndroidJavaObject.s_Pending.Clear();
-			Input.s_KeysUp.Clear();
 		}
 
 		public static void Run(int frames)
@@ -148,12 +147,6 @@ namespace UnityEngine
 			return condition();
 		}
 
-		/// <summary>The key counts as released during the next frame.</summary>
-		public static void PressKey(KeyCode key)
-		{
-			Input.s_KeysUp.Add(key);
-		}
-
 		/// <summary>One frame: Start, FixedUpdate, Update, Invoke, coroutines, LateUpdate, end of frame,
 		/// then what was destroyed goes and a level asked for is loaded.</summary>
 		public static void Step()
@@ -169,7 +162,6 @@ namespace UnityEngine
 			Coroutines.Resume(CoroutinePhase.Update);
 			CallAll("LateUpdate");
 			Coroutines.Resume(CoroutinePhase.EndOfFrame);
-			Input.s_KeysUp.Clear();
 			foreach (Object o in s_PendingDestroy.ToArray())
 				if (!o.m_Destroyed)
 					DestroyNow(o);

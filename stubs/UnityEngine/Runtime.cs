@@ -150,11 +150,9 @@ namespace UnityEngine
 		public int tapCount { get; internal set; }
 	}
 
-	/// <summary>No device: no touch, no button, no tilt; EngineLoop.PressKey releases a key for a frame.</summary>
+	/// <summary>No device: no touch, no key, no button, no tilt.</summary>
 	public static class Input
 	{
-		internal static readonly HashSet<KeyCode> s_KeysUp = new HashSet<KeyCode>();
-
 		public static Vector3 mousePosition { get { return Vector3.zero; } }
 		public static Vector3 acceleration { get { return Vector3.zero; } }
 		public static int touchCount { get { return 0; } }
@@ -164,7 +162,7 @@ namespace UnityEngine
 			throw new ArgumentException("Index out of bounds.");
 		}
 
-		public static bool GetKeyUp(KeyCode key) { return s_KeysUp.Contains(key); }
+		public static bool GetKeyUp(KeyCode key) { return false; }
 		public static bool GetKey(KeyCode key) { return false; }
 		public static bool GetMouseButtonDown(int button) { return false; }
 		public static bool GetMouseButtonUp(int button) { return false; }

@@ -12,33 +12,14 @@ public class ConnectionTests
 	[Fact]
 	public void ARequestQueuedBehindAnotherGoesOutAfterTheFirstReply()
 	{
-		string data = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "gameserver-" + Guid.NewGuid().ToString("N"));
-		foreach (string file in Directory.GetFiles(StandIn.DefaultDataFolder, "*", SearchOption.AllDirectories))
-		{
-			string copy = System.IO.Path.Combine(data, System.IO.Path.GetRelativePath(StandIn.DefaultDataFolder, file));
-			Directory.CreateDirectory(System.IO.Path.GetDirectoryName(copy));
-			File.Copy(file, copy);
-		}
+		string data = GameRun.CopyServerData();
 		File.WriteAllText(System.IO.Path.Combine(data, "replies", "Friend.getFriendList.json"),
 			@"{ ""friendCount"": 1, ""maxFriendCount"": 50, ""friendList"": [ { ""userId"": 5, ""roleId"": 6, ""name"": ""Zhang"", ""level"": 12, ""sex"": 1 } ] }");
 		StandIn server = new StandIn();
 		server.Start(data, 0, 0);
 		try
 		{
-			GameRun.New();
-			// The game scene as the account screen leaves it: the chosen server and the login key.
-			UnityPlayer.Start(server.HttpPort);
-			Application.LoadLevel("Game");
-			SdkInit.g_externalLogin = true;
-			SdkInit.g_userName = "alice";
-			SdkInit.g_loginKey = "key";
-			NetWorld.serverIp = "127.0.0.1";
-			NetWorld.serverPort = server.GamePort;
-			NetWorld.zone = "Selsaren";
-			EngineLoop.Step();
-
-			_System.netWorld.StartLink();
-			Assert.True(EngineLoop.RunUntil(() => GameObject.Find("Main_UI") != null && !NetWorld.msgSock, 3000));
+			GameRun.LogIn(server);
 
 			int sent = server.Requests.Length;
 			_System.netWorld.SendQuestionScenceInfo("Friend.getFriendList");

@@ -12,27 +12,12 @@ using Xunit;
 public class HallJobTests : IDisposable
 {
 	readonly StandIn server = new StandIn();
-	readonly string data = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "p3-" + Guid.NewGuid().ToString("N"));
+	readonly string data = GameRun.CopyServerData();
 
 	public HallJobTests()
 	{
-		foreach (string file in Directory.GetFiles(StandIn.DefaultDataFolder, "*", SearchOption.AllDirectories))
-		{
-			string copy = System.IO.Path.Combine(data, System.IO.Path.GetRelativePath(StandIn.DefaultDataFolder, file));
-			Directory.CreateDirectory(System.IO.Path.GetDirectoryName(copy));
-			File.Copy(file, copy);
-		}
 		server.Start(data);
-		GameRun.New();
-		UnityPlayer.Start(server.HttpPort);
-		Application.LoadLevel("Game");
-		SdkInit.g_externalLogin = true;
-		SdkInit.g_userName = "alice";
-		NetWorld.serverIp = "127.0.0.1";
-		NetWorld.serverPort = server.GamePort;
-		EngineLoop.Step();
-		_System.netWorld.StartLink();
-		Assert.True(EngineLoop.RunUntil(() => GameObject.Find("Main_UI") != null && !NetWorld.msgSock, 3000));
+		GameRun.LogIn(server);
 	}
 
 	public void Dispose()
