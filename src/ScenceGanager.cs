@@ -13,7 +13,16 @@ public class ScenceManager : MonoBehaviour
 {
     public static ScenceManager Instation;
     public static BuildingManager Building;
-    public static bool isClickScenceBuilding = false;
+    /// <summary>
+    /// Whether the city's buildings take taps: UIManager sets it as each panel opens (true on the
+    /// main, visit and world boss panels), which ends the wait that a building tap began
+    /// (isTheResources).
+    /// </summary>
+    public static bool isClickScenceBuilding
+    {
+        get { return !isTheResources; }
+        set { isTheResources = !value; }
+    }
     public LuckyTreeScence Resoure;
     public Camera _camera;
 
@@ -277,7 +286,7 @@ public class ScenceManager : MonoBehaviour
             if ((hit.transform.name != "item"))
             {
                 // Set for every non-item hit, including the default case, and blocks further scene
-                // clicks; it is not cleared here.
+                // clicks until a panel that allows them opens (isClickScenceBuilding).
                 isTheResources = true;
                 ClickBuildingEffect();
                 yield return new WaitForSeconds(0.5f);

@@ -4,7 +4,7 @@
 //   --port N          GAMESERVER_PORT       game server port (default 9933; 0 = a free port)
 //   --http-port N     GAMESERVER_HTTP_PORT  HTTP port (default 8080; 0 = a free port)
 // Commands on standard input: `push <extension> <json>` sends a server push to every client,
-// `quit` stops.
+// `quit` stops. Each request that a client sends is printed, its command and params.
 using System;
 using System.Threading;
 using Sfs2X.Protocol;
@@ -15,7 +15,7 @@ namespace GameServer
 	{
 		static void Main(string[] args)
 		{
-			StandIn standIn = new StandIn();
+			StandIn standIn = new StandIn { Log = Console.Out };
 			standIn.Start(Setting(args, "--data", "GAMESERVER_DATA", null),
 				int.Parse(Setting(args, "--port", "GAMESERVER_PORT", "9933")),
 				int.Parse(Setting(args, "--http-port", "GAMESERVER_HTTP_PORT", "8080")));

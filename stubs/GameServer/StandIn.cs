@@ -4,10 +4,12 @@
 // a test decides the data.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Text.Json.Nodes;
 using System.Threading;
 using Sfs2X.Entities.Data;
 using Sfs2X.Protocol;
@@ -19,6 +21,10 @@ namespace GameServer
 		readonly List<string> requests = new List<string>();
 		readonly List<StreamWriter> clients = new List<StreamWriter>();
 		TcpListener listener;
+		JsonObject player;
+
+		/// <summary>Where each request is printed, its command and params (none: not printed).</summary>
+		public TextWriter Log;
 
 		/// <summary>The data folder shipped with the program (stubs/GameServer/data, copied to the output).</summary>
 		public static string DefaultDataFolder
@@ -42,6 +48,7 @@ namespace GameServer
 		public void Start(string dataFolder, int gamePort = 0, int httpPort = 0)
 		{
 			DataFolder = dataFolder ?? DefaultDataFolder;
+			player = JsonNode.Parse(File.ReadAllText(Path.Combine(DataFolder, "player.json"))).AsObject();
 			listener = new TcpListener(IPAddress.Loopback, gamePort);
 			listener.Start();
 			GamePort = ((IPEndPoint)listener.LocalEndpoint).Port;
@@ -141,11 +148,14 @@ namespace GameServer
 					if (extension != "commandRequest")
 					{
 						Record(extension);
+						Log?.WriteLine("> " + extension + " " + WireFormat.ToPlainJson(message.GetSFSObject("params")));
 						return;
 					}
 					string cmd = message.GetSFSObject("params").GetUtfString("cmd");
+					ISFSObject args = message.GetSFSObject("params").GetSFSObject("params");
 					Record(cmd);
-					answer = Response(extension, Reply(cmd));
+					Log?.WriteLine("> " + cmd + (args == null ? string.Empty : " " + WireFormat.ToPlainJson(args)));
+					answer = Response(extension, Reply(cmd, args));
 					break;
 				default:
 					return;
@@ -159,19 +169,44 @@ namespace GameServer
 		}
 
 		/// <summary>The reply to a command: result from replies/&lt;cmd&gt;.json (empty when there is none),
-		/// update from player.json. A responseMsg or responseMsgType at the top of the reply file also
-		/// goes into the envelope, for an error answer.</summary>
-		SFSObject Reply(string cmd)
+		/// or from replies/&lt;cmd&gt;.&lt;key&gt;=&lt;value&gt;.json where the request has that param; update,
+		/// the player record. A responseMsg or responseMsgType at the top of the reply file also goes
+		/// into the envelope, for an error answer; its update object's keys go into the player record,
+		/// which later replies keep.</summary>
+		SFSObject Reply(string cmd, ISFSObject args)
 		{
 			long start = Environment.TickCount64;
 			string file = Path.Combine("replies", cmd + ".json");
-			SFSObject result = File.Exists(Path.Combine(DataFolder, file)) ? Read(file) : new SFSObject();
+			if (args != null)
+				foreach (KeyValuePair<string, JsonNode> param in JsonNode.Parse(WireFormat.ToPlainJson(args)).AsObject())
+				{
+					string keyed = Path.Combine("replies", cmd + "." + param.Key + "=" + (param.Value is JsonValue v && v.TryGetValue(out string text) ? text : param.Value?.ToJsonString()) + ".json");
+					if (File.Exists(Path.Combine(DataFolder, keyed)))
+					{
+						file = keyed;
+						break;
+					}
+				}
+			JsonObject data = File.Exists(Path.Combine(DataFolder, file)) ? JsonNode.Parse(File.ReadAllText(Path.Combine(DataFolder, file))).AsObject() : new JsonObject();
 			SFSObject reply = new SFSObject();
+			lock (player)
+			{
+				if (data["update"] is JsonObject update)
+				{
+					data.Remove("update");
+					foreach (KeyValuePair<string, JsonNode> key in update.ToArray())
+					{
+						update.Remove(key.Key);
+						player[key.Key] = key.Value;
+					}
+				}
+				reply.PutSFSObject("update", WireFormat.FromPlainJson(player.ToJsonString()));
+			}
+			SFSObject result = WireFormat.FromPlainJson(data.ToJsonString());
 			reply.PutUtfString("cmd", cmd);
 			reply.PutUtfString("responseMsg", result.GetUtfString("responseMsg") ?? string.Empty);
 			reply.PutInt("responseMsgType", result.GetInt("responseMsgType"));
 			reply.PutSFSObject("result", result);
-			reply.PutSFSObject("update", Read("player.json"));
 			reply.PutLong("sysUseTime", Environment.TickCount64 - start);
 			return reply;
 		}

@@ -1,6 +1,6 @@
 // Replacement for the NGUI toolkit (2.x): the controls that keep a value the code reads or sets (a
 // slider's value, a checkbox that a click toggles, an image button's sprite, an input's label and
-// focus, a popup list's items and selection).
+// focus, a popup list's items and selection) and the button that sends a message by name.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -49,6 +49,20 @@ public class UICheckbox : MonoBehaviour
 public class UIImageButton : MonoBehaviour
 {
 	public string normalSprite;
+}
+
+/// <summary>A button that calls a method by name: on a click it sends functionName to target (this
+/// object when none), with the clicked object.</summary>
+public class UIButtonMessage : MonoBehaviour
+{
+	public GameObject target;
+	public string functionName;
+
+	void OnClick()
+	{
+		if (!string.IsNullOrEmpty(functionName))
+			(target != null ? target : gameObject).SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
+	}
 }
 
 /// <summary>A text field: its text is its label's; while selected the label shows a caret "|".</summary>

@@ -31,11 +31,10 @@ namespace Sfs2X.Entities.Data
 		void PutSFSArray(string key, ISFSArray value);
 	}
 
-	/// <summary>Enumerates its values, as the scripts' foreach loops do.</summary>
-	public interface ISFSArray : IEnumerable
+	/// <summary>A collection of its values, as the scripts' foreach loops and casts read it.</summary>
+	public interface ISFSArray : ICollection
 	{
 		int Size();
-		int Count { get; }
 		int GetInt(int index);
 		string GetUtfString(int index);
 		ISFSObject GetSFSObject(int index);
@@ -90,6 +89,9 @@ namespace Sfs2X.Entities.Data
 		public void AddInt(int value) { values.Add(value); }
 		public void AddSFSObject(ISFSObject value) { values.Add(value); }
 		public IEnumerator GetEnumerator() { return values.GetEnumerator(); }
+		public void CopyTo(Array array, int index) { ((ICollection)values).CopyTo(array, index); }
+		public bool IsSynchronized { get { return false; } }
+		public object SyncRoot { get { return values; } }
 	}
 
 	/// <summary>Reads a stored value as the type a getter asks for.</summary>

@@ -2,7 +2,7 @@
 // and the game server stand-in (stubs/GameServer). Every message is an SFSObject written as one
 // line of JSON, each value as [type, value] so ints, longs, floats, doubles, bools, strings, arrays
 // and nested objects come back as what was put. The stand-in also reads its plain-JSON data files
-// here (FromPlainJson), guessing each value's type.
+// here (FromPlainJson), guessing each value's type, and prints a message for a person (ToPlainJson).
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -38,6 +38,41 @@ namespace Sfs2X.Protocol
 			using (JsonDocument doc = JsonDocument.Parse(json))
 			{
 				return (SFSObject)Guess(doc.RootElement);
+			}
+		}
+
+		/// <summary>An SFSObject as plain JSON, its types left out (for a person to read).</summary>
+		public static string ToPlainJson(ISFSObject message)
+		{
+			MemoryStream stream = new MemoryStream();
+			using (Utf8JsonWriter w = new Utf8JsonWriter(stream, new JsonWriterOptions { Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping }))
+			{
+				WritePlain(w, message);
+			}
+			return Encoding.UTF8.GetString(stream.ToArray());
+		}
+
+		static void WritePlain(Utf8JsonWriter w, object v)
+		{
+			switch (v)
+			{
+				case SFSObject o:
+					w.WriteStartObject();
+					foreach (var pair in o.values)
+					{
+						w.WritePropertyName(pair.Key);
+						WritePlain(w, pair.Value);
+					}
+					w.WriteEndObject();
+					break;
+				case SFSArray a:
+					w.WriteStartArray();
+					foreach (object item in a.values) WritePlain(w, item);
+					w.WriteEndArray();
+					break;
+				default:
+					JsonSerializer.Serialize(w, v);
+					break;
 			}
 		}
 

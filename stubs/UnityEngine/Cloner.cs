@@ -44,6 +44,7 @@ namespace UnityEngine
 			GameObject copy = new GameObject(source.name, false);
 			copy.m_ActiveSelf = source.m_ActiveSelf;
 			copy.layer = source.layer;
+			copy.tag = source.tag;
 			Transform st = source.transform, ct = copy.transform;
 			ct.localPosition = st.localPosition;
 			ct.localRotation = st.localRotation;

@@ -22,7 +22,7 @@ namespace UnityEngine
 		public float depth { get { return m_Depth; } set { m_Depth = value; } }
 		public Rect rect { get { return m_Rect; } set { m_Rect = value; } }
 
-		/// <summary>The first enabled camera in the scene.</summary>
+		/// <summary>The first enabled camera in the scene whose object is tagged "MainCamera".</summary>
 		public static Camera main
 		{
 			get
@@ -30,7 +30,7 @@ namespace UnityEngine
 				foreach (GameObject go in EngineLoop.AllSceneObjects())
 				{
 					Camera c = go.GetComponent<Camera>();
-					if (c != null && c.enabled && go.activeInHierarchy)
+					if (c != null && c.enabled && go.activeInHierarchy && go.tag == "MainCamera")
 						return c;
 				}
 				return null;

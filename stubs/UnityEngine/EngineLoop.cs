@@ -67,6 +67,16 @@ namespace UnityEngine
 			get { return s_Roots.ToArray(); }
 		}
 
+		/// <summary>Whether a script of the object has the message (OnClick: a widget that NGUI's camera
+		/// sends the touch to).</summary>
+		public static bool Receives(GameObject go, string message)
+		{
+			foreach (Component c in go.m_Components)
+				if (c is MonoBehaviour mb && Messages.Has(mb, message))
+					return true;
+			return false;
+		}
+
 		/// <summary>A scene that Application.LoadLevel loads by name or by its build index (the order of registration).</summary>
 		public static void RegisterScene(string name, Action build)
 		{
@@ -127,6 +137,7 @@ namespace UnityEngine
 			Resources.s_Cache.Clear();
 			Random.s_Random = new System.Random(0);
 			AndroidJavaObject.s_Pending.Clear();
+			Input.EndFrame();
 		}
 
 		public static void Run(int frames)
@@ -162,6 +173,7 @@ namespace UnityEngine
 			Coroutines.Resume(CoroutinePhase.Update);
 			CallAll("LateUpdate");
 			Coroutines.Resume(CoroutinePhase.EndOfFrame);
+			Input.EndFrame();
 			foreach (Object o in s_PendingDestroy.ToArray())
 				if (!o.m_Destroyed)
 					DestroyNow(o);

@@ -14,6 +14,8 @@ namespace UnityEngine
 		Transform m_Transform;
 
 		public int layer;
+		/// <summary>"MainCamera" marks the camera that Camera.main gives.</summary>
+		public string tag = "Untagged";
 
 		public GameObject() : this("New Game Object", true)
 		{

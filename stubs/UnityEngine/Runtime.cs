@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: Time, Debug (to the console), PlayerPrefs (in memory), Application
-// (levels through EngineLoop), Screen and Input (fixed values: there is no device), and the
+// (levels through EngineLoop), Screen, Input (a touch or key for a frame), and the
 // attributes the scripts carry.
 using System;
 using System.Collections.Generic;
@@ -150,20 +150,46 @@ namespace UnityEngine
 		public int tapCount { get; internal set; }
 	}
 
-	/// <summary>No device: no touch, no key, no button, no tilt.</summary>
+	/// <summary>The device's input as the game reads it on Android: a touch of the first finger or a
+	/// key (the back key is Escape) lasts the one frame that the player's command gives it
+	/// (Touch, PressKey); there is no mouse button or tilt.</summary>
 	public static class Input
 	{
-		public static Vector3 mousePosition { get { return Vector3.zero; } }
+		static Vector2? s_Touch;
+		static KeyCode? s_Key;
+
+		/// <summary>A tap of one finger at this screen point, for the next frame.</summary>
+		public static void Touch(Vector2 position)
+		{
+			s_Touch = position;
+		}
+
+		/// <summary>A key pressed and let go within the next frame.</summary>
+		public static void PressKey(KeyCode key)
+		{
+			s_Key = key;
+		}
+
+		internal static void EndFrame()
+		{
+			s_Touch = null;
+			s_Key = null;
+		}
+
+		/// <summary>Follows the first finger, as on a touch device.</summary>
+		public static Vector3 mousePosition { get { return s_Touch.HasValue ? new Vector3(s_Touch.Value.x, s_Touch.Value.y, 0f) : Vector3.zero; } }
 		public static Vector3 acceleration { get { return Vector3.zero; } }
-		public static int touchCount { get { return 0; } }
+		public static int touchCount { get { return s_Touch.HasValue ? 1 : 0; } }
 
 		public static Touch GetTouch(int index)
 		{
-			throw new ArgumentException("Index out of bounds.");
+			if (index != 0 || !s_Touch.HasValue)
+				throw new ArgumentException("Index out of bounds.");
+			return new Touch { phase = TouchPhase.Began, position = s_Touch.Value, tapCount = 1 };
 		}
 
-		public static bool GetKeyUp(KeyCode key) { return false; }
-		public static bool GetKey(KeyCode key) { return false; }
+		public static bool GetKeyUp(KeyCode key) { return s_Key == key; }
+		public static bool GetKey(KeyCode key) { return s_Key == key; }
 		public static bool GetMouseButtonDown(int button) { return false; }
 		public static bool GetMouseButtonUp(int button) { return false; }
 	}
