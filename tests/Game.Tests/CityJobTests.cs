@@ -70,6 +70,8 @@ public class CityJobTests : IDisposable
 		{
 			UnityPlayer.Command("tap " + b[0]);
 			Assert.True(Sent(b[1]), b[0]);
+			// Its answer (an error) comes before the next tap, which it would otherwise drop from the queue.
+			Assert.True(EngineLoop.RunUntil(() => !NetWorld.msgSock, 900));
 			// A tap waits for the panel it opens; the main panel opening again lets the next one in.
 			Assert.False(ScenceManager.isClickScenceBuilding);
 			ScenceManager.isClickScenceBuilding = true;

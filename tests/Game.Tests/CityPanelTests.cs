@@ -1,0 +1,57 @@
+using System;
+using System.IO;
+using GameServer;
+using UnityEngine;
+using Xunit;
+
+// The city's panels as the player opens them with the host's commands: the daily login and the
+// seven-day gift, the bag, the lucky tree, the help book and its jumps, on the game server stand-in
+// with its shipped replies.
+public class CityPanelTests : IDisposable
+{
+	readonly StandIn server = new StandIn();
+	readonly string data = GameRun.CopyServerData();
+
+	public CityPanelTests()
+	{
+		server.Start(data);
+		GameRun.LogIn(server);
+	}
+
+	public void Dispose()
+	{
+		server.Stop();
+		Directory.Delete(data, true);
+	}
+
+	static string Label(string path)
+	{
+		return GameObject.Find(path).GetComponent<UILabel>().text;
+	}
+
+	bool Sent(string cmd)
+	{
+		return EngineLoop.RunUntil(() => Array.IndexOf(server.Requests, cmd) >= 0, 900);
+	}
+
+	/// <summary>Whether `show PATH` comes to print the text (a toast under warm_object, a label's value).</summary>
+	static bool Shows(string path, string text)
+	{
+		return EngineLoop.RunUntil(() => UnityPlayer.Command("show " + path).Contains(text), 900);
+	}
+
+	[Fact]
+	public void DailyLoginAndSevenDayGiftClaimADayAndShowItsReward()
+	{
+		UnityPlayer.Command("tap Continuous_log_in/list/1");
+		Assert.True(Shows("warm_object", "经验丹x2"));
+		Assert.Equal("110", Label("Main_UI/gold"));
+
+		UnityPlayer.Command("tap Main_UI/seven_present");
+		Assert.Contains("reward1 \"5000\"", UnityPlayer.Command("show Continuous_log_in_sp/list/3"));
+		UnityPlayer.Command("tap Continuous_log_in_sp/list/3/btn_get");
+		Assert.True(EngineLoop.RunUntil(() => Label("Continuous_log_in_sp/list/3/btn_get/Label") == "已 领" && !NetWorld.msgSock, 900));
+		UnityPlayer.Command("tap Continuous_log_in_sp/list/2/btn_get");
+		Assert.True(Shows("warm_object", "背包已满，请先整理背包"));
+	}
+}
