@@ -54,4 +54,23 @@ public class CityPanelTests : IDisposable
 		UnityPlayer.Command("tap Continuous_log_in_sp/list/2/btn_get");
 		Assert.True(Shows("warm_object", "背包已满，请先整理背包"));
 	}
+
+	[Fact]
+	public void BagUsesAnItemAndSellsAllOfIt()
+	{
+		UnityPlayer.Command("tap Continuous_log_in/close");
+		UnityPlayer.Command("tap Main_UI/tool/tool_h/bag");
+		Assert.True(Shows("Bag/List/Pages/Page_1/item_2", "count \"5\""));
+		UnityPlayer.Command("tap Bag/Use_Btn");
+		Assert.True(Shows("warm_object", "获得银两x500"));
+		Assert.True(EngineLoop.RunUntil(() => Label("Bag/List/Pages/Page_1/item_1/count") == "2" && !NetWorld.msgSock, 900));
+
+		UnityPlayer.Command("tap Bag/Sell_Btn");
+		UnityPlayer.Command("wait 0.1");
+		UnityPlayer.Command("tap SellConfirmDlg/Dialog/Right");
+		Assert.Equal("100", Label("SellConfirmDlg/Dialog/price"));
+		UnityPlayer.Command("tap SellConfirmDlg/Dialog/Yes");
+		Assert.True(Sent("Tool.sell"));
+		Assert.True(EngineLoop.RunUntil(() => !GameObject.Find("Bag/List/Pages/Page_1/item_1/icon").GetComponent<UISprite>().enabled, 900));
+	}
 }
