@@ -37,7 +37,7 @@ public class CityPanelTests : IDisposable
 	/// <summary>Whether `show PATH` comes to print the text (a toast under warm_object, a label's value).</summary>
 	static bool Shows(string path, string text)
 	{
-		return EngineLoop.RunUntil(() => UnityPlayer.Command("show " + path).Contains(text), 900);
+		return EngineLoop.RunUntil(() => GameObject.Find(path) is GameObject shown && UnityPlayer.Show(shown).Contains(text), 900);
 	}
 
 	[Fact]
@@ -72,5 +72,29 @@ public class CityPanelTests : IDisposable
 		UnityPlayer.Command("tap SellConfirmDlg/Dialog/Yes");
 		Assert.True(Sent("Tool.sell"));
 		Assert.True(EngineLoop.RunUntil(() => !GameObject.Find("Bag/List/Pages/Page_1/item_1/icon").GetComponent<UISprite>().enabled, 900));
+	}
+
+	[Fact]
+	public void LuckyTreeWatersTheOwnTreeAFriendsAndAllOfThemAtOnce()
+	{
+		const string tree = "UISystemManager/UI/LuckyTreeUI/";
+		// The daily window and the news hold the city's taps until they are closed.
+		UnityPlayer.Command("tap Continuous_log_in/close");
+		UnityPlayer.Command("tap Notice/close");
+		UnityPlayer.Command("tap LuckyTreeUI");
+		Assert.True(Shows(tree + "experience", "150/300"));
+		UnityPlayer.Command("tap " + tree + "Ground");
+		Assert.True(Shows(tree + "experience", "\"180/300\""));
+
+		UnityPlayer.Command("tap " + tree + "friendList/2");
+		Assert.True(Shows(tree + "name", "赵云"));
+		UnityPlayer.Command("tap " + tree + "Ground");
+		Assert.True(Shows("warm_object", "谢谢好心人，好友招财树经验+5"));
+		Assert.True(Shows(tree + "jiaoshui_num", "4/20"));
+
+		UnityPlayer.Command("tap " + tree + "onekey_water_p/onekey_water");
+		UnityPlayer.Command("tap " + tree + "Ground");
+		Assert.True(Sent("LuckyTree.OneKeyWaterTree"));
+		Assert.True(Shows(tree + "jiaoshui_num", "3/20"));
 	}
 }
