@@ -97,4 +97,21 @@ public class CityPanelTests : IDisposable
 		Assert.True(Sent("LuckyTree.OneKeyWaterTree"));
 		Assert.True(Shows(tree + "jiaoshui_num", "3/20"));
 	}
+
+	[Fact]
+	public void HelpBookWarnsOfALockedAreaAndJumpsToTheLuckyTree()
+	{
+		UnityPlayer.Command("tap Continuous_log_in/close");
+		UnityPlayer.Command("tap Main_UI/tool/tool_h/help");
+		Assert.Contains("close", UnityPlayer.Command("show freshman_instrustion"));
+		UnityPlayer.Command("tap freshman_instrustion/close");
+
+		UnityPlayer.Command("tap Main_UI/tool/tool_h/freshman_book");
+		UnityPlayer.Command("tap freshman_book_new/resource");
+		Assert.True(Shows("freshman_book_new/pages/resource/FB_YXSL", "warnText(Clone) \"需要主线开启\""));
+		Assert.DoesNotContain("warnText", UnityPlayer.Command("show freshman_book_new/pages/resource/ZCS"));
+		UnityPlayer.Command("tap freshman_book_new/pages/resource/ZCS");
+		Assert.True(Sent("LuckyTree.getLuckyTreeMainInfo"));
+		Assert.True(Shows("UISystemManager/UI/LuckyTreeUI/name", "player"));
+	}
 }
