@@ -109,6 +109,8 @@ public class UpdateHandle : MonoBehaviour {
 			objInst.transform.parent = transform;
 			objInst.transform.localPosition = objRes.transform.localPosition;
 			objInst.transform.localScale = objRes.transform.localScale;
+			// Its button starts the download here.
+			objInst.transform.GetComponentInChildren<UIButtonMessage>().target = gameObject;
 			
 			float nd = (float)m_totalBeDownSize / 1000.0f;
 			nd = (nd > 0.1f) ? nd : 0.1f;

@@ -96,10 +96,11 @@ namespace GameServer
 			}
 		}
 
-		/// <summary>An own-account login (loginChannel 0) gets clientLogin.json with loginData
-		/// {userAccount, loginKey} and each server's address set to this stand-in's game server. A quick
-		/// game gets a new guest account, its loginKey followed by ",pid=" and random bytes in base64 (the
-		/// client keeps their decoding as the guest's password). Channel SDK logins are not served.</summary>
+		/// <summary>A login gets clientLogin.json with loginData {userAccount, loginKey} and each server's
+		/// address set to this stand-in's game server. An own account (loginChannel 0) is the userName it
+		/// names; a quick game gets a new guest account, its loginKey followed by ",pid=" and random bytes
+		/// in base64 (the client keeps their decoding as the guest's password). A channel's login (its SDK's
+		/// sign-in, loginParams as that channel's client makes them) is the channel's user id there.</summary>
 		JsonNode ClientLogin(Dictionary<string, string> form)
 		{
 			JsonNode answer = ReadJson("clientLogin.json");
@@ -107,14 +108,10 @@ namespace GameServer
 			form.TryGetValue("loginChannel", out channel);
 			form.TryGetValue("loginParams", out loginParams);
 			JsonNode param = JsonNode.Parse(loginParams ?? "{}");
-			if (channel != "0")
-			{
-				return JsonNode.Parse("{\"success\":0,\"errorData\":{\"errorCode\":1,\"errorMessage\":\"The stand-in serves own-account logins only\"}}");
-			}
-			bool quick = (int?)param["isQuickGame"] == 1;
+			bool quick = channel == "0" && (int?)param["isQuickGame"] == 1;
 			answer["loginData"] = new JsonObject
 			{
-				["userAccount"] = quick ? "guest" + Random.Shared.Next(100000, 1000000) : (string)param["userName"],
+				["userAccount"] = quick ? "guest" + Random.Shared.Next(100000, 1000000) : channel == "0" ? (string)param["userName"] : ChannelUser(param.AsObject()),
 				["loginKey"] = Guid.NewGuid().ToString("N") + (quick ? ",pid=" + Convert.ToBase64String(RandomNumberGenerator.GetBytes(8)) : string.Empty),
 			};
 			foreach (JsonNode server in answer["serverList"].AsArray())
@@ -123,6 +120,15 @@ namespace GameServer
 				server["serverPort"] = GamePort;
 			}
 			return answer;
+		}
+
+		/// <summary>The user id in a channel's sign-in: the param that names the user (uid, uin, mid,
+		/// userAccount, uuid, openId, id), else the first, up to a comma.</summary>
+		static string ChannelUser(JsonObject param)
+		{
+			string[] names = { "uid", "uin", "mid", "userAccount", "uuid", "openId", "id" };
+			JsonNode user = param.FirstOrDefault(p => names.Contains(p.Key)).Value ?? param.First().Value;
+			return ((string)user).Split(',')[0];
 		}
 
 		/// <summary>The zones a login may name: those of clientLogin.json's server list.</summary>

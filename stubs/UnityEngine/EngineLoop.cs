@@ -137,6 +137,9 @@ namespace UnityEngine
 			Resources.s_Cache.Clear();
 			Random.s_Random = new System.Random(0);
 			AndroidJavaObject.s_Pending.Clear();
+			AndroidSide.s_Answers.Clear();
+			s_Scenes.Clear();
+			s_SceneNames.Clear();
 			Input.EndFrame();
 		}
 

@@ -1,3 +1,4 @@
+using System.IO;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -11,11 +12,21 @@ public class StartTests
 		return GameObject.Find(path).GetComponent<UILabel>().text;
 	}
 
+	/// <summary>The stand-in's data with an update that lists no file: the update screen goes on to the
+	/// account screen at once.</summary>
+	static string NothingToUpdate()
+	{
+		string data = GameRun.CopyServerData();
+		File.WriteAllText(System.IO.Path.Combine(data, "update", "update.txt"), string.Empty);
+		return data;
+	}
+
 	[Fact]
 	public void OwnAccountReachesTheMainCity()
 	{
 		StandIn server = new StandIn();
-		server.Start(null, 0, 0);
+		string data = NothingToUpdate();
+		server.Start(data, 0, 0);
 		try
 		{
 			GameRun.New();
@@ -39,6 +50,7 @@ public class StartTests
 		finally
 		{
 			server.Stop();
+			Directory.Delete(data, true);
 		}
 	}
 
@@ -46,7 +58,8 @@ public class StartTests
 	public void QuickGameReachesTheMainCityWithANewGuestAccount()
 	{
 		StandIn server = new StandIn();
-		server.Start(null, 0, 0);
+		string data = NothingToUpdate();
+		server.Start(data, 0, 0);
 		try
 		{
 			GameRun.New();
@@ -60,6 +73,7 @@ public class StartTests
 		finally
 		{
 			server.Stop();
+			Directory.Delete(data, true);
 		}
 	}
 }
