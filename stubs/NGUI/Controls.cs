@@ -12,13 +12,15 @@ public class UISlider : MonoBehaviour
 	public float sliderValue { get { return m_Value; } set { m_Value = Mathf.Clamp01(value); } }
 }
 
-/// <summary>Starts as startsChecked says; a click toggles it.</summary>
+/// <summary>Starts as startsChecked says; a click toggles it. Checkboxes under one radioButtonRoot are
+/// the options of one choice: checking one unchecks the others, and a click leaves a checked one checked.</summary>
 public class UICheckbox : MonoBehaviour
 {
 	/// <summary>The checkbox whose change is being handled, if any.</summary>
 	public static UICheckbox current;
 
 	public bool startsChecked = true;
+	public Transform radioButtonRoot;
 
 	bool m_Checked;
 	bool m_Started;
@@ -28,6 +30,16 @@ public class UICheckbox : MonoBehaviour
 		get { return m_Started ? m_Checked : startsChecked; }
 		set
 		{
+			if (value && radioButtonRoot != null)
+				foreach (Transform option in radioButtonRoot)
+				{
+					UICheckbox other = option.GetComponent<UICheckbox>();
+					if (other != null && other != this && other.radioButtonRoot == radioButtonRoot)
+					{
+						other.m_Started = true;
+						other.m_Checked = false;
+					}
+				}
 			m_Started = true;
 			m_Checked = value;
 		}
@@ -36,12 +48,16 @@ public class UICheckbox : MonoBehaviour
 	void Start()
 	{
 		if (!m_Started)
-			isChecked = startsChecked;
+		{
+			m_Started = true;
+			m_Checked = startsChecked;
+		}
 	}
 
 	void OnClick()
 	{
-		isChecked = !isChecked;
+		if (radioButtonRoot == null || !isChecked)
+			isChecked = !isChecked;
 	}
 }
 

@@ -85,4 +85,54 @@ public class StartJobTests : IDisposable
 			Directory.Delete(UpdateSystem.GetFileSystemPath(folder), true);
 		}
 	}
+
+	[Fact]
+	public void NewsBoardOnTheAccountScreenHoldsTheGameUntilItIsClosed()
+	{
+		Write("update/update.txt", string.Empty);
+		Start();
+		UnityPlayer.Command("tap Login/Camera/Anchor/Panel/notice");
+		Assert.True(EngineLoop.RunUntil(() => GameObject.Find("Notice/list/not(Clone)") != null, 300));
+		Assert.Equal("更新说明", Label("Notice/list/not(Clone)/Label"));
+		UnityPlayer.Command("tap Notice/list/not(Clone)");
+		Assert.Equal("新服开启，新手引导全面优化。", Label("Notice/text/tx"));
+
+		// A login while the board is open waits for it to close.
+		UnityPlayer.Command("type Account alice");
+		UnityPlayer.Command("tap StartGame");
+		Assert.True(EngineLoop.RunUntil(() => UpdateHandle.update_fin, 300));
+		UnityPlayer.Command("wait 2");
+		Assert.Null(GameObject.Find("ChooseServer"));
+		UnityPlayer.Command("tap Notice/close");
+		Assert.Contains("item_0", UnityPlayer.Command("show ChooseServer/List"));
+	}
+
+	[Fact]
+	public void SettingsFromTheServerListChangeTheSavedSettings()
+	{
+		Write("update/update.txt", string.Empty);
+		Start();
+		UnityPlayer.Command("type Account alice");
+		UnityPlayer.Command("tap StartGame");
+		// The game's music plays on the UI camera, whose volume the settings set.
+		UnityPlayer.Command("show ChooseServer");
+		UnityPlayer.Command("wait 2");
+		UnityPlayer.Command("tap ChooseServer/tool/Set");
+		string set = UnityPlayer.Command("show UISystemManager/UI/Set");
+		Assert.Contains("MusicOpen (checked)", set);
+		Assert.Contains("ChatClose (checked)", set);
+
+		UnityPlayer.Command("tap Set/Music/MusicClose");
+		UnityPlayer.Command("tap Set/Chat/ChatOpen");
+		set = UnityPlayer.Command("show UISystemManager/UI/Set");
+		Assert.Contains("MusicClose (checked)", set);
+		Assert.DoesNotContain("MusicOpen (checked)", set);
+		Assert.Contains("ChatOpen (checked)", set);
+		Assert.Equal(0f, PlayerPrefs.GetFloat("music_volue"));
+		Assert.Equal(0f, GameObject.Find("2DMainCamera").GetComponent<AudioSource>().volume);
+		Assert.Equal(1, PlayerPrefs.GetInt("ChatOpen"));
+		// The server list made way for it.
+		UnityPlayer.Command("wait 0.1");
+		Assert.Null(GameObject.Find("ChooseServer"));
+	}
 }
