@@ -25,7 +25,7 @@ public class GuideDESManager : MonoBehaviour
     /// </summary>
     void Start()
     {
-        StartCoroutine(FindTransform(UISystemManager.uiManager.mainInfo, "mainInfo", "activity_List"));
+        StartCoroutine(FindTransform(UISystemManager.uiManager.mainInfo, "mainInfo", "activity_list"));
 		isGuideDes = true;
         NextSteps();
         if (choose_present != null)

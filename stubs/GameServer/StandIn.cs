@@ -21,7 +21,7 @@ namespace GameServer
 		readonly List<string> requests = new List<string>();
 		readonly List<StreamWriter> clients = new List<StreamWriter>();
 		TcpListener listener;
-		JsonObject player;
+		readonly Dictionary<string, JsonObject> players = new Dictionary<string, JsonObject>();
 
 		/// <summary>Where each request is printed, its command and params (none: not printed).</summary>
 		public TextWriter Log;
@@ -48,7 +48,6 @@ namespace GameServer
 		public void Start(string dataFolder, int gamePort = 0, int httpPort = 0)
 		{
 			DataFolder = dataFolder ?? DefaultDataFolder;
-			player = JsonNode.Parse(File.ReadAllText(Path.Combine(DataFolder, "player.json"))).AsObject();
 			listener = new TcpListener(IPAddress.Loopback, gamePort);
 			listener.Start();
 			GamePort = ((IPEndPoint)listener.LocalEndpoint).Port;
@@ -105,10 +104,10 @@ namespace GameServer
 			try
 			{
 				StreamReader reader = new StreamReader(stream, Encoding.UTF8);
-				string line;
+				string line, account = null;
 				while ((line = reader.ReadLine()) != null)
 				{
-					Answer(writer, WireFormat.Read(line));
+					Answer(writer, WireFormat.Read(line), ref account);
 				}
 			}
 			catch (Exception e)
@@ -119,7 +118,8 @@ namespace GameServer
 			client.Close();
 		}
 
-		void Answer(StreamWriter client, SFSObject message)
+		/// <summary>Answers a message of the client logged in as account (set by its login).</summary>
+		void Answer(StreamWriter client, SFSObject message, ref string account)
 		{
 			SFSObject answer = new SFSObject();
 			switch (message.GetUtfString("t"))
@@ -132,8 +132,9 @@ namespace GameServer
 						answer.PutUtfString("errorMessage", "Zone " + zone + " does not exist");
 						break;
 					}
-					SFSObject data = Read("login.json");
-					data.PutUtfString("userAccount", message.GetUtfString("user"));
+					account = message.GetUtfString("user");
+					SFSObject data = Read(AccountFile("login", account));
+					data.PutUtfString("userAccount", account);
 					answer.PutUtfString("t", "login");
 					answer.PutUtfString("user", message.GetUtfString("user"));
 					answer.PutSFSObject("data", data);
@@ -155,7 +156,7 @@ namespace GameServer
 					ISFSObject args = message.GetSFSObject("params").GetSFSObject("params");
 					Record(cmd);
 					Log?.WriteLine("> " + cmd + (args == null ? string.Empty : " " + WireFormat.ToPlainJson(args)));
-					answer = Response(extension, Reply(cmd, args));
+					answer = Response(extension, Reply(cmd, args, Player(account)));
 					break;
 				default:
 					return;
@@ -168,12 +169,35 @@ namespace GameServer
 			lock (requests) requests.Add(name);
 		}
 
+		/// <summary>The data file of that name for an account: &lt;name&gt;.&lt;account&gt;.json where there is
+		/// one, else &lt;name&gt;.json.</summary>
+		string AccountFile(string name, string account)
+		{
+			string own = name + "." + account + ".json";
+			return File.Exists(Path.Combine(DataFolder, own)) ? own : name + ".json";
+		}
+
+		/// <summary>An account's player record, from its data file when first asked for, then kept.</summary>
+		JsonObject Player(string account)
+		{
+			lock (players)
+			{
+				JsonObject player;
+				if (!players.TryGetValue(account ?? string.Empty, out player))
+				{
+					player = JsonNode.Parse(File.ReadAllText(Path.Combine(DataFolder, AccountFile("player", account)))).AsObject();
+					players[account ?? string.Empty] = player;
+				}
+				return player;
+			}
+		}
+
 		/// <summary>The reply to a command: result from replies/&lt;cmd&gt;.json (empty when there is none),
 		/// or from replies/&lt;cmd&gt;.&lt;key&gt;=&lt;value&gt;.json where the request has that param; update,
 		/// the player record. A responseMsg or responseMsgType at the top of the reply file also goes
 		/// into the envelope, for an error answer; its update object's keys go into the player record,
 		/// which later replies keep.</summary>
-		SFSObject Reply(string cmd, ISFSObject args)
+		SFSObject Reply(string cmd, ISFSObject args, JsonObject player)
 		{
 			long start = Environment.TickCount64;
 			string file = Path.Combine("replies", cmd + ".json");

@@ -29,6 +29,13 @@ namespace Sfs2X
 			listeners[eventType] = known + listener;
 		}
 
+		public void RemoveEventListener(string eventType, EventListenerDelegate listener)
+		{
+			EventListenerDelegate known;
+			if (listeners.TryGetValue(eventType, out known))
+				listeners[eventType] = known - listener;
+		}
+
 		/// <summary>Starts connecting; CONNECTION {success, error} tells the outcome.</summary>
 		public void Connect(string host, int port)
 		{

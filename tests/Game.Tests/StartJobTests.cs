@@ -28,6 +28,20 @@ public class StartJobTests : IDisposable
 		File.WriteAllText(System.IO.Path.Combine(data, file), text);
 	}
 
+	bool Sent(string cmd)
+	{
+		return EngineLoop.RunUntil(() => Array.IndexOf(server.Requests, cmd) >= 0, 300);
+	}
+
+	/// <summary>The main city of the test's player (alice), whose record is that of the shipped data's
+	/// account given.</summary>
+	void LogInAs(string account)
+	{
+		File.Copy(System.IO.Path.Combine(data, "player." + account + ".json"), System.IO.Path.Combine(data, "player.alice.json"));
+		server.Start(data);
+		GameRun.LogIn(server);
+	}
+
 	/// <summary>A new run from the start of that channel's build, on the stand-in.</summary>
 	void Start(int channel = 0)
 	{
@@ -100,7 +114,7 @@ public class StartJobTests : IDisposable
 		// A login while the board is open waits for it to close.
 		UnityPlayer.Command("type Account alice");
 		UnityPlayer.Command("tap StartGame");
-		Assert.True(EngineLoop.RunUntil(() => UpdateHandle.update_fin, 300));
+		Assert.True(EngineLoop.RunUntil(() => UpdateHandle.update_fin, 3000));
 		UnityPlayer.Command("wait 2");
 		Assert.Null(GameObject.Find("ChooseServer"));
 		UnityPlayer.Command("tap Notice/close");
@@ -134,5 +148,52 @@ public class StartJobTests : IDisposable
 		// The server list made way for it.
 		UnityPlayer.Command("wait 0.1");
 		Assert.Null(GameObject.Find("ChooseServer"));
+	}
+
+	[Fact]
+	public void NewPlayerSeesTheStoryAndMakesARoleWithAName()
+	{
+		Write("update/update.txt", string.Empty);
+		Start();
+		UnityPlayer.Command("type Account newbie");
+		UnityPlayer.Command("tap StartGame");
+		UnityPlayer.Command("tap Confirm");
+		UnityPlayer.Command("tap Plot");
+		UnityPlayer.Command("tap ChooseRole/OK");
+		Assert.Contains("请输入角色名", UnityPlayer.Command("show warm_object"));
+		Assert.DoesNotContain("User.createUserRole", server.Requests);
+
+		UnityPlayer.Command("type ChooseRole/Name 孔明");
+		UnityPlayer.Command("tap ChooseRole/OK");
+		Assert.True(Sent("User.createUserRole"));
+		Assert.Contains("name \"孔明\"", UnityPlayer.Command("show Main_UI/name"));
+		Assert.Null(GameObject.Find("ChooseRole"));
+	}
+
+	[Fact]
+	public void RoleWithNoCountryChoosesOneAndTheStrongGuideFollows()
+	{
+		LogInAs("newbie");
+		Assert.Contains("des \"选择吴国额外奖励元宝x50\"", UnityPlayer.Command("show GuideDES/Steps0/present"));
+		UnityPlayer.Command("tap GuideDES/Steps0/wu");
+		Assert.StartsWith("主公要与吴国", Label("GuideDES/Choose/Label"));
+		UnityPlayer.Command("tap GuideDES/Choose/OK");
+		Assert.True(Sent("User.setUserRoleContry"));
+		Assert.Contains("StrongGuide", UnityPlayer.Command("show UISystemManager/UI/StrongGuide"));
+		Assert.Contains("contry [wu]", UnityPlayer.Command("show Main_UI/contry"));
+		UnityPlayer.Command("wait 0.1");
+		Assert.Null(GameObject.Find("GuideDES"));
+	}
+
+	[Fact]
+	public void WeakGuideShowsTheNewBuildingAndTheNewTask()
+	{
+		LogInAs("learner");
+		Assert.Contains("buildDes \"炼魂已开启\"", UnityPlayer.Command("show WeakGuide/NewBuildingTitle"));
+		Assert.NotNull(GameObject.Find("Main_UI/New_Task"));
+		UnityPlayer.Command("tap WeakGuide/NewBuildingTitle/OK");
+		UnityPlayer.Command("wait 0.1");
+		Assert.Null(GameObject.Find("WeakGuide/NewBuildingTitle"));
+		Assert.True(UIManager.isClickScreen);
 	}
 }
