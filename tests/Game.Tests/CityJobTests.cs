@@ -17,8 +17,9 @@ public class CityJobTests : IDisposable
 	{
 		server.Start(data);
 		GameRun.LogIn(server);
-		// The daily login window holds the city's taps until it is closed.
+		// The daily login window and the news board hold the city's taps until they are closed.
 		UnityPlayer.Command("tap Continuous_log_in/close");
+		UnityPlayer.Command("tap Notice/close");
 	}
 
 	public void Dispose()
