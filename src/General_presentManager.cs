@@ -36,6 +36,7 @@ public class General_presentManager : MonoBehaviour
 				row.FindChild("get").GetComponent<UISprite>().enabled = true;
 				btn.FindChild("label").GetComponent<UILabel>().text = "已领";
 			}
+			btn.GetComponent<Upgrade_click>().reward_id = reward.GetInt("numId");
 			row.FindChild("day").GetComponent<UILabel>().text = "第" + reward.GetInt("numId") + "重";
 			row.FindChild("name").GetComponent<UILabel>().text = reward.GetUtfString("libaoName");
 		}

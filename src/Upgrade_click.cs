@@ -3,7 +3,8 @@ using Sfs2X.Entities.Data;
 
 /// <summary>
 /// The claim button of a level-up reward pack; Upgrade_presentManager sets which pack. The
-/// recharge gift panel (Recharge_presentManager) has the same rows and claims with its own request.
+/// recharge gift panel (Recharge_presentManager) and the recruit-heroes panel (General_presentManager)
+/// have the same rows and claim with their own requests.
 /// </summary>
 public class Upgrade_click : MonoBehaviour
 {
@@ -19,6 +20,10 @@ public class Upgrade_click : MonoBehaviour
 			if (t.GetComponent<Recharge_presentManager>() != null)
 			{
 				cmd = "ActivityOpen.getActivityOpenRechargeReward";
+			}
+			if (t.GetComponent<General_presentManager>() != null)
+			{
+				cmd = "ActivityOpen.getActivityOpenRecruitHeroReward";
 			}
 		}
 		_System.netWorld.Sendqestion(cmd, p, false);

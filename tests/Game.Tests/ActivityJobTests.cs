@@ -1,0 +1,123 @@
+using System;
+using System.IO;
+using GameServer;
+using UnityEngine;
+using Xunit;
+
+// The activities hub and its gift, rebate and MoneyGo pages,
+// played through the host's commands from the main city on the game server stand-in's shipped data.
+public class ActivityJobTests : IDisposable
+{
+	readonly StandIn server = new StandIn();
+	readonly string data = GameRun.CopyServerData();
+
+	public ActivityJobTests()
+	{
+		server.Start(data);
+		GameRun.LogIn(server);
+		Tap("Continuous_log_in/close");
+	}
+
+	public void Dispose()
+	{
+		server.Stop();
+		Directory.Delete(data, true);
+	}
+
+	/// <summary>Whether the label comes to show the text (within 30 s of game time, as a command waits).</summary>
+	static bool Shows(string path, string text)
+	{
+		return EngineLoop.RunUntil(() => GameObject.Find(path) is GameObject label && label.GetComponent<UILabel>().text.Contains(text), 900);
+	}
+
+	/// <summary>A tap once no request is in flight: NetWorld keeps one request of a name, so a tap
+	/// sooner could be lost behind the reply that it waits for.</summary>
+	static void Tap(string path)
+	{
+		Assert.True(EngineLoop.RunUntil(() => !NetWorld.msgSock, 900), path);
+		UnityPlayer.Command("tap " + path);
+	}
+
+	static string Show(string path)
+	{
+		return UnityPlayer.Command("show " + path);
+	}
+
+	static bool Toast(string text)
+	{
+		return EngineLoop.RunUntil(() => GameObject.Find("warm_object") is GameObject w && UnityPlayer.Show(w).Contains(text), 900);
+	}
+
+	/// <summary>The hub from the main city's activities entrance, on its special tab.</summary>
+	static void OpenSpecialTab()
+	{
+		Tap("Main_UI/activity_enter");
+		Tap("Activity_UI/special");
+	}
+
+	[Fact]
+	public void ActivitiesHubShowsEachTabsList()
+	{
+		Tap("Main_UI/activity_enter");
+		Assert.True(Shows("Activity_UI/EveryDay_UI/list/2/name", "世界BOSS"));
+		Assert.True(Shows("Activity_UI/EveryDay_UI/list/1/action", "点击查看"));
+		Assert.Contains("0 [icon_gold]", Show("Activity_UI/EveryDay_UI/list/2/rward"));
+
+		Tap("Activity_UI/special");
+		Assert.True(Shows("Activity_UI/Special_UI/list/12/name", "充值返利"));
+		Assert.Contains("present [present]", Show("Activity_UI/Special_UI/list/10"));
+		Assert.Null(GameObject.Find("Activity_UI/EveryDay_UI"));
+
+		Tap("Activity_UI/festival");
+		Assert.NotNull(GameObject.Find("Activity_UI/Festival_UI"));
+		Tap("Activity_UI/everyday");
+		Assert.True(Shows("Activity_UI/EveryDay_UI/list/1/name", "犒赏三军"));
+	}
+
+	[Fact]
+	public void GiftCodeAndOpenServerGiftsAreClaimed()
+	{
+		Tap("Notice/get_p");
+		Tap("Get_Present/get_present");
+		Assert.True(Toast("请输入礼包码"));
+		UnityPlayer.Command("type Get_Present/Input XSL8-2Q7K-M3PD");
+		Tap("Get_Present/get_present");
+		Assert.True(Toast("兑换成功，获得新手礼包"));
+		Tap("Get_Present/back");
+
+		OpenSpecialTab();
+		Tap("Special_UI/list/13");
+		Assert.True(Shows("Upgrade_present/list/2/day", "第2重"));
+		Assert.True(Shows("Upgrade_present/list/1/btn_get/label", "已领"));
+		Tap("Upgrade_present/back");
+		Tap("Special_UI/list/11");
+		Assert.True(Shows("General_present/main_name", "开服招募武将"));
+		Tap("General_present/list/2/btn_get");
+		Assert.True(Toast("领取成功，获得元宝x100"));
+	}
+
+	[Fact]
+	public void RechargeRebateShowsTheTiersAndClaimsOne()
+	{
+		OpenSpecialTab();
+		Tap("Special_UI/list/12");
+		Assert.True(Shows("Recharge_rebate/recharged", "已充值：5280"));
+		Assert.True(Shows("Recharge_rebate/list/102/reward1", "[00aeef]红玉x2[-]"));
+
+		Tap("Recharge_rebate/list/102");
+		Assert.True(Toast("获得经验丹x10"));
+		Assert.True(GameObject.Find("Recharge_rebate/list/102/get").GetComponent<UISprite>().enabled);
+		Tap("Recharge_rebate/list/103");
+		Assert.True(Toast("获取奖励失败"));
+	}
+
+	[Fact]
+	public void MoneyGoIconOpensItsPage()
+	{
+		Assert.Contains("icon [moneygo_reputation]", Show("activity_list/17"));
+		Tap("activity_list/17");
+		Assert.True(Shows("MoneyGo_UI/time", "每日12:00-24:00"));
+		Tap("MoneyGo_UI/Close");
+		Assert.StartsWith("Main_UI", Show("Main_UI"));
+	}
+}
