@@ -83,7 +83,7 @@ public class PayManager : MonoBehaviour
                 break;
         }
         g_chooseRmb = rmb;
-        Pay(rmb);
+        PayRequest(rmb, true);
         Close();
     }
 

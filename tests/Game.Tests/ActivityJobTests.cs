@@ -4,7 +4,7 @@ using GameServer;
 using UnityEngine;
 using Xunit;
 
-// The activities hub and its gift, rebate and MoneyGo pages,
+// The activities hub and its gift, rebate and MoneyGo pages, and paying,
 // played through the host's commands from the main city on the game server stand-in's shipped data.
 public class ActivityJobTests : IDisposable
 {
@@ -41,6 +41,11 @@ public class ActivityJobTests : IDisposable
 	static string Show(string path)
 	{
 		return UnityPlayer.Command("show " + path);
+	}
+
+	bool Sent(string cmd)
+	{
+		return EngineLoop.RunUntil(() => Array.IndexOf(server.Requests, cmd) >= 0, 300);
 	}
 
 	static bool Toast(string text)
@@ -119,5 +124,23 @@ public class ActivityJobTests : IDisposable
 		Assert.True(Shows("MoneyGo_UI/time", "每日12:00-24:00"));
 		Tap("MoneyGo_UI/Close");
 		Assert.StartsWith("Main_UI", Show("Main_UI"));
+	}
+
+	[Fact]
+	public void PayingAsksForTheFirstRechargeAndPaysNothing()
+	{
+		Tap("Main_UI/tool/tool_s/Prepaid");
+		Tap("Pay/c50");
+		Assert.Contains("yes [yes]", Show("Pay/c50"));
+		Tap("Pay/ok");
+		Assert.True(Sent("ActivityOpen.checkFirstRecharge"));
+		Tap("FirstPay/confirm");
+
+		Tap("Pay/c1000");
+		Tap("Pay/ok");
+		Assert.True(EngineLoop.RunUntil(() => Array.FindAll(server.Requests, r => r == "ActivityOpen.checkFirstRecharge").Length == 2, 300));
+		UnityPlayer.Command("wait 1");
+		Assert.Null(GameObject.Find("FirstPay"));
+		Assert.True(Shows("Main_UI/gold", "100"));
 	}
 }
