@@ -180,6 +180,11 @@ public partial class NetWorld : MonoBehaviour
     private void set_login_reward(ISFSObject result)//登陆
     {
         StartCoroutine(Fin_News());
+        // A VIP with the login treasure gets its window, which asks for the treasure's info.
+        if (GameDate.vippower.vip_login)
+        {
+            UISystemManager.uiManager.GetLoadWondows("vip/VipLogin_UI");
+        }
 
         if (!result.ContainsKey("keepLogin"))
             return;

@@ -169,7 +169,8 @@ namespace GameServer
 		}
 
 		/// <summary>The reply to a command: result from replies/&lt;cmd&gt;.json (empty when there is none),
-		/// or from replies/&lt;cmd&gt;.&lt;key&gt;=&lt;value&gt;.json where the request has that param; update,
+		/// or from replies/&lt;cmd&gt;.&lt;key&gt;=&lt;value&gt;.json where the request has that param (else the
+		/// player record has that value, as an earlier reply's update left it); update,
 		/// the player record. A responseMsg or responseMsgType at the top of the reply file also goes
 		/// into the envelope, for an error answer; its update object's keys go into the player record,
 		/// which later replies keep.</summary>
@@ -177,8 +178,8 @@ namespace GameServer
 		{
 			long start = Environment.TickCount64;
 			string file = Path.Combine("replies", cmd + ".json");
-			if (args != null)
-				foreach (KeyValuePair<string, JsonNode> param in JsonNode.Parse(WireFormat.ToPlainJson(args)).AsObject())
+			lock (player)
+				foreach (KeyValuePair<string, JsonNode> param in Asked(args))
 				{
 					string keyed = Path.Combine("replies", cmd + "." + param.Key + "=" + (param.Value is JsonValue v && v.TryGetValue(out string text) ? text : param.Value?.ToJsonString()) + ".json");
 					if (File.Exists(Path.Combine(DataFolder, keyed)))
@@ -209,6 +210,16 @@ namespace GameServer
 			reply.PutSFSObject("result", result);
 			reply.PutLong("sysUseTime", Environment.TickCount64 - start);
 			return reply;
+		}
+
+		/// <summary>The request's params, then the player record's values that it doesn't name.</summary>
+		JsonObject Asked(ISFSObject args)
+		{
+			JsonObject asked = args == null ? new JsonObject() : JsonNode.Parse(WireFormat.ToPlainJson(args)).AsObject();
+			foreach (KeyValuePair<string, JsonNode> value in player)
+				if (!asked.ContainsKey(value.Key))
+					asked[value.Key] = value.Value?.DeepClone();
+			return asked;
 		}
 
 		static SFSObject Response(string extension, SFSObject message)

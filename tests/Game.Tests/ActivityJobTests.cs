@@ -1,10 +1,11 @@
 using System;
 using System.IO;
+using System.Text.Json.Nodes;
 using GameServer;
 using UnityEngine;
 using Xunit;
 
-// The activities hub and its gift, rebate and MoneyGo pages, and paying,
+// The activities hub and its gift, rebate and MoneyGo pages, paying and the VIP pages,
 // played through the host's commands from the main city on the game server stand-in's shipped data.
 public class ActivityJobTests : IDisposable
 {
@@ -142,5 +143,29 @@ public class ActivityJobTests : IDisposable
 		UnityPlayer.Command("wait 1");
 		Assert.Null(GameObject.Find("FirstPay"));
 		Assert.True(Shows("Main_UI/gold", "100"));
+	}
+
+	[Fact]
+	public void VipLoginTreasureIsTakenOnceAndThePrivilegesPageThrough()
+	{
+		Assert.True(Shows("VipLogin_UI/mine", "VIP3每日登录可领取元宝x100"));
+		Tap("VipLogin_UI/btn_viplogin_get");
+		Assert.True(Toast("领取成功"));
+		Assert.True(Shows("Main_UI/gold", "200"));
+		Tap("Main_UI/vip_money");
+		Assert.True(Toast("领取失败"));
+
+		// A reply that raises the VIP level opens the page that tells of it.
+		string replies = System.IO.Path.Combine(data, "replies");
+		JsonObject privileges = JsonNode.Parse(File.ReadAllText(System.IO.Path.Combine(replies, "User.getUserVipPrivilegeInfo.json"))).AsObject();
+		privileges["update"] = JsonNode.Parse(@"{ ""vipLevel"": 4, ""vipPrivilege"": [""login_treasure""] }");
+		File.WriteAllText(System.IO.Path.Combine(replies, "User.getUserVipPrivilegeInfo.json"), privileges.ToJsonString());
+		Tap("Main_UI/Vip");
+		Assert.Contains("num [num4]", Show("Becomevip/rank"));
+		Tap("Becomevip/become_close");
+		Assert.True(Shows("Vip/level", "[c4730a]VIP 4"));
+		Tap("Vip/page/right_btn");
+		Assert.True(Shows("Vip/privilege", "3.一键寻宝10次"));
+		Assert.Contains("Left_btn [left]", Show("Vip/page"));
 	}
 }
