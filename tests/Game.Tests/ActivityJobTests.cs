@@ -5,7 +5,7 @@ using GameServer;
 using UnityEngine;
 using Xunit;
 
-// The activities hub and its gift, rebate and MoneyGo pages, paying and the VIP pages,
+// The activities hub and its gift, rebate and MoneyGo pages, paying, the VIP pages and the VIP shop,
 // played through the host's commands from the main city on the game server stand-in's shipped data.
 public class ActivityJobTests : IDisposable
 {
@@ -167,5 +167,24 @@ public class ActivityJobTests : IDisposable
 		Tap("Vip/page/right_btn");
 		Assert.True(Shows("Vip/privilege", "3.一键寻宝10次"));
 		Assert.Contains("Left_btn [left]", Show("Vip/page"));
+	}
+
+	[Fact]
+	public void VipShopAsksForTheGoldAndBuys()
+	{
+		Tap("Main_UI/chat");
+		UnityPlayer.Command("type _Chat/send *jump_31*");
+		Tap("_Chat/Send");
+		Assert.True(Shows("VipShop_UI/reward_1/name", "5经验丹"));
+
+		Tap("VipShop_UI/reward_1");
+		Assert.True(Shows("GoldUseTips/Label2", "你确定花费[ff2222]500[-]元宝购买[00aeef]5经验丹[-]X1?"));
+		Tap("GoldUseTips/Yes");
+		Assert.True(Toast("购买成功"));
+		Assert.True(Shows("VipShop_UI/assets", "500"));
+
+		Tap("VipShop_UI/reward_3");
+		Tap("GoldUseTips/Yes");
+		Assert.True(Toast("元宝不足"));
 	}
 }
