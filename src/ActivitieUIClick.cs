@@ -107,6 +107,8 @@ public class ActivitieUIClick : MonoBehaviour {
             return;
         
         UISystemManager.uiManager.GetLoadUI("ArmyGroup", _parent, "ArmyTip2", false);
+        // The welfare of the legion's levels, from the legion info's upgrade tips.
+        _parent.GetComponent<ActivitieUI>().SetHelpUIListInfo(UISystemManager.uiManager.army.Tips);
     }
 
     void SetTransfer()

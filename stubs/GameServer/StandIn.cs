@@ -169,16 +169,18 @@ namespace GameServer
 		}
 
 		/// <summary>The reply to a command: result from replies/&lt;cmd&gt;.json (empty when there is none),
-		/// or from replies/&lt;cmd&gt;.&lt;key&gt;=&lt;value&gt;.json where the request has that param; update,
-		/// the player record. A responseMsg or responseMsgType at the top of the reply file also goes
+		/// or from replies/&lt;cmd&gt;.&lt;key&gt;=&lt;value&gt;.json where the request has that param, else where
+		/// the player record has that value (what an earlier reply's update put there); update, the
+		/// player record. A responseMsg or responseMsgType at the top of the reply file also goes
 		/// into the envelope, for an error answer; its update object's keys go into the player record,
 		/// which later replies keep.</summary>
 		SFSObject Reply(string cmd, ISFSObject args)
 		{
 			long start = Environment.TickCount64;
 			string file = Path.Combine("replies", cmd + ".json");
-			if (args != null)
-				foreach (KeyValuePair<string, JsonNode> param in JsonNode.Parse(WireFormat.ToPlainJson(args)).AsObject())
+			JsonObject request = args != null ? JsonNode.Parse(WireFormat.ToPlainJson(args)).AsObject() : new JsonObject();
+			lock (player)
+				foreach (KeyValuePair<string, JsonNode> param in request.Concat(player))
 				{
 					string keyed = Path.Combine("replies", cmd + "." + param.Key + "=" + (param.Value is JsonValue v && v.TryGetValue(out string text) ? text : param.Value?.ToJsonString()) + ".json");
 					if (File.Exists(Path.Combine(DataFolder, keyed)))

@@ -65,7 +65,7 @@ public class UIButtonMessage : MonoBehaviour
 	}
 }
 
-/// <summary>A text field: its text is its label's; while selected the label shows a caret "|".</summary>
+/// <summary>A text field: its text is its label's; while selected (a touch on it) the label shows a caret "|".</summary>
 public class UIInput : MonoBehaviour
 {
 	static UIInput s_Selected;
@@ -89,6 +89,12 @@ public class UIInput : MonoBehaviour
 			else if (label.text.EndsWith("|"))
 				label.text = label.text.Substring(0, label.text.Length - 1);
 		}
+	}
+
+	/// <summary>A touch selects the field; a touch elsewhere lets it go.</summary>
+	void OnSelect(bool isSelected)
+	{
+		selected = isSelected;
 	}
 }
 

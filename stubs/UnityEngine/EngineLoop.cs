@@ -77,6 +77,16 @@ namespace UnityEngine
 			return false;
 		}
 
+		/// <summary>Whether the object's live scripts have all had their Start (a touch that comes
+		/// later than the frame that made it).</summary>
+		public static bool Started(GameObject go)
+		{
+			foreach (Component c in go.m_Components)
+				if (c is MonoBehaviour mb && !mb.m_Started && Live(mb))
+					return false;
+			return true;
+		}
+
 		/// <summary>A scene that Application.LoadLevel loads by name or by its build index (the order of registration).</summary>
 		public static void RegisterScene(string name, Action build)
 		{
