@@ -41,6 +41,8 @@ public class ArmywarSignupUI : MonoBehaviour
 			m_SignupBtn.bg = m_tranSignupBtn.FindChild("Background").GetComponent<UISlicedSprite>();
 			m_SignupBtn.label = m_tranSignupBtn.FindChild("Label").GetComponent<UILabel>();
 		}
+		// The enroll times and the war's state come with the ranking, so the screen opens on it.
+		GetArmyRankList();
 	}
 	
 	/// <summary>

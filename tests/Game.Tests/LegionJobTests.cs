@@ -19,20 +19,25 @@ public class LegionJobTests : IDisposable
 	}
 
 	/// <summary>Logs in to the main city; with a legion, the player record holds the legion's id.</summary>
-	void Start(bool inLegion = false)
+	void Start(bool inLegion = false, int level = 1)
 	{
 		string player = System.IO.Path.Combine(data, "player.json");
 		if (inLegion)
 			File.WriteAllText(player, File.ReadAllText(player).Replace("\"legionId\": 0", "\"legionId\": 2050"));
+		File.WriteAllText(player, File.ReadAllText(player).Replace("\"level\": 1,", "\"level\": " + level + ","));
 		server.Start(data);
 		GameRun.LogIn(server);
 		UnityPlayer.Command("tap Continuous_log_in/close");
 	}
 
+	/// <summary>Touches, each once the request before it is answered (the game sends one at a time).</summary>
 	static void Tap(params string[] paths)
 	{
 		foreach (string path in paths)
+		{
+			EngineLoop.RunUntil(() => !NetWorld.msgSock, 3000);
 			Assert.Equal(string.Empty, UnityPlayer.Command("tap " + path));
+		}
 	}
 
 	/// <summary>Waits for the label to show the text (its panel and the reply that fills it come in turn).</summary>
@@ -124,5 +129,87 @@ public class LegionJobTests : IDisposable
 		Label("WaveMoney/cur", "3");
 		Tap("WaveMoney/effect");
 		Assert.True(Shows("warm_object", "[ff2222]军团摇钱冷却中"));
+	}
+
+	[Fact]
+	public void J45LegionWarSignsUpAndTheWarShowsTheRivalThatTheChoiceReplyNames()
+	{
+		Start();
+		Tap("activity_list/7");
+		// The signup screen opens on the legion ranking, which brings the enroll times.
+		Label("Signup_UI/begin", "19:00");
+		Label("Signup_UI/ArmyRank/List/item_0/first", "白耳营");
+		Tap("Signup_UI/Btn_Signup");
+		Label("Signup_UI/Btn_Signup/Label", "更新战斗属性");
+
+		// When the countdown ends the state is asked again: the war, for one who signed up.
+		Label("Waring_UI/List/item_0/name", "许仲康");
+		Label("Waring_UI/Records/item_0/right/name", "乐文谦");
+		Tap("Waring_UI/List/item_1");
+		Assert.True(Shows("warm_object", "[ff2222]该对手不能选择"));
+		Tap("Waring_UI/List/item_0");
+		Assert.True(Shows("Waring_UI/List/item_0/bg", "[box_yellow_0]"));
+	}
+
+	[Fact]
+	public void J46LegionBossIsCalledOnceTheContributionIsFullAndThenShowsTheDamageRanking()
+	{
+		Start();
+		Tap("activity_list/9");
+		Label("ArmyBoss/num", "950/1000");
+		Tap("ArmyBoss/ClickCall");
+		Assert.True(Shows("warm_object", "[ff2222]军团贡献不足"));
+		Tap("ArmyBoss/AddContribution", "GoldUseTips/Yes");
+		Label("ArmyBoss/num", "1000/1000");
+		Tap("ArmyBoss/ClickCall");
+		Assert.True(Sent("LegionBoss.callLegionBoss"));
+		// The call's countdown ends in the boss's fight screen.
+		Label("ArmyBossInfo/DamgeRank/0/name", "[dd23ff]1.鲁子敬");
+		Label("ArmyBossInfo/DamgeRank/2/damge", "[2eff42]12000(1.20%)");
+	}
+
+	[Fact]
+	public void J47WorldBossIsReachedFromItsActivityRanksTheDamageAndIsAttacked()
+	{
+		Start(level: 10);
+		Tap("activity_list/2");
+		Label("WorldBossTip/WorldBossName", "董卓");
+		Tap("WorldBossTip/btn_go");
+		Label("bosswar_ui/DamageList/0", "1.陈叔至");
+		Tap("bosswar_ui/all_rank");
+		Label("bosswar_ui/DamageList/4", "5.吕子明");
+		// The boss stands in the city; a touch on it attacks.
+		Tap("Scence/Boss");
+		Assert.True(Sent("WorldBoss.challageWorldBoss"));
+		Label("BattlerUI/Battleinfo(Clone)/Name02", "[f3bc47]董卓");
+	}
+
+	[Fact]
+	public void J48CampTeamWarMovesFromTheEnrolmentToTheAuditionAndItsLikes()
+	{
+		Start();
+		Tap("activity_list/16", "QXZL_Join/join");
+		Assert.True(Shows("warm_object", "报名成功"));
+		Tap("QXZL_Join/close", "activity_list/16");
+		Label("QXZL_Audition/info", "海选第3轮：player击败了乐文谦");
+		Tap("QXZL_Audition/close", "activity_list/16");
+		Label("QXZL_Audition_Over/list/1/count", "120");
+		Tap("QXZL_Audition_Over/list/1/zan");
+		Label("QXZL_Audition_Over/list/1/count", "121");
+		Tap("QXZL_Audition_Over/list/2/zan");
+		Assert.True(Shows("warm_object", "[ff2222]给赞已达上限"));
+	}
+
+	[Fact]
+	public void J49FeastGivesItsRationsOnceADay()
+	{
+		Start();
+		Tap("activity_list/1");
+		Label("FeastArmy_UI/mine", "你当前的军粮:120 / 300");
+		Tap("FeastArmy_UI/btn_feastArmy_get");
+		Assert.True(Shows("warm_object", "[00CC00]获得军粮x35"));
+		Assert.True(Sent("User.mainData"));
+		Tap("activity_list/1");
+		Assert.True(Shows("warm_object", "[ff2222]今日已犒赏过三军"));
 	}
 }
