@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using Sfs2X.Entities.Data;
 
 /// <summary>
 /// The hero hall (点将台): the recruit page (its default page), soul refining, inheritance and
@@ -22,6 +23,7 @@ public class DJTManeger : MonoBehaviour
 	public string ChooseUI = "Choose_general_UI";
 	public string LianHunUI = "LianHun_UI";
 	public string ChuanchengUI = "Chuancheng_UI";
+	public string PeiYangUI = "PeiYang_UI";
 	/// <summary>
 	/// Path of the inheritance page's hero list.
 	/// </summary>
@@ -110,9 +112,24 @@ public class DJTManeger : MonoBehaviour
 	}
 
 	/// <summary>
-	/// One entry per hero under the recruit page's list grid, named by hero id; the grid's first
-	/// child is the template.
+	/// An entry of the recruit list (named by hero id) is chosen.
 	/// </summary>
+	public void ChooseHero(GameObject entry)
+	{
+		chooseHeroId = System.Convert.ToInt32(entry.name);
+		ShowChooseList();
+	}
+
+	/// <summary>
+	/// The recruit button: the chosen hero is recruited.
+	/// </summary>
+	public void Recruit()
+	{
+		SFSObject p = new SFSObject();
+		p.PutInt("heroId", chooseHeroId);
+		_System.netWorld.Sendqestion("hero.recruitHero", p, false);
+	}
+
 	private void ShowChooseList()
 	{
 		Transform page = GetChildChoose();
@@ -120,20 +137,39 @@ public class DJTManeger : MonoBehaviour
 		{
 			return;
 		}
+		if (chooseHeroId == -1)
+		{
+			foreach (int id in chooseList.Keys)
+			{
+				chooseHeroId = id;
+				break;
+			}
+		}
+		Transform grid = ShowList(page, chooseList, true);
+		foreach (CHero hero in chooseList.Values)
+		{
+			grid.FindChild(hero.id.ToString()).FindChild("choose").GetComponent<UISprite>().enabled = hero.id == chooseHeroId;
+		}
+	}
+
+	/// <summary>
+	/// One entry per hero under the page's list grid (general_list's first child), named by hero
+	/// id, with its name and level (the level a recruit needs, or the hero's); the grid's first
+	/// child is the template. Returns the grid.
+	/// </summary>
+	private Transform ShowList(Transform page, Dictionary<int, CHero> heros, bool recruit)
+	{
 		Transform grid = page.FindChild("general_list").GetChild(0);
 		Transform copy = grid.GetChild(0);
 		for (int i = grid.childCount - 1; i > 0; i--)
 		{
 			Destroy(grid.GetChild(i).gameObject);
+			grid.GetChild(i).parent = null;
 		}
-		copy.gameObject.SetActiveRecursively(chooseList.Count > 0);
+		copy.gameObject.SetActiveRecursively(heros.Count > 0);
 		int index = 0;
-		foreach (CHero hero in chooseList.Values)
+		foreach (CHero hero in heros.Values)
 		{
-			if (chooseHeroId == -1)
-			{
-				chooseHeroId = hero.id;
-			}
 			Transform entry = copy;
 			if (index > 0)
 			{
@@ -143,8 +179,7 @@ public class DJTManeger : MonoBehaviour
 			}
 			entry.name = hero.id.ToString();
 			entry.FindChild("name").GetComponent<UILabel>().text = _System.pubElemt.GetQuali_Color(hero.quality) + hero.name;
-			entry.FindChild("level").GetComponent<UILabel>().text = "Lv" + hero.requireLevel;
-			entry.FindChild("choose").GetComponent<UISprite>().enabled = hero.id == chooseHeroId;
+			entry.FindChild("level").GetComponent<UILabel>().text = "Lv" + (recruit ? hero.requireLevel : hero.level);
 			index++;
 		}
 		UIGrid layout = grid.GetComponent<UIGrid>();
@@ -152,16 +187,26 @@ public class DJTManeger : MonoBehaviour
 		{
 			layout.repositionNow = true;
 		}
+		return grid;
 	}
 	#endregion
 
 	#region 拥有的武将
 	/// <summary>
-	/// The heroes owned; the open refining or training page then redraws itself.
+	/// The heroes owned, listed on the open refining, inheritance or training page; the refining or
+	/// training page then redraws itself.
 	/// </summary>
 	public void SetLianHunDate(Dictionary<int, CHero> heros)
 	{
 		haveList = heros;
+		foreach (string name in new string[] { LianHunUI, ChuanchengUI, PeiYangUI })
+		{
+			Transform page = transform.FindChild(name);
+			if (page != null)
+			{
+				ShowList(page, haveList, false);
+			}
+		}
 	}
 
 	public Dictionary<int, CHero> GetGenHaveList()
@@ -224,6 +269,7 @@ public class DJTManeger : MonoBehaviour
 	{
 		haveList[before.id] = before;
 		haveList[after.id] = after;
+		SetLianHunDate(haveList);
 	}
 
 	/// <summary>

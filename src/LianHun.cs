@@ -1,4 +1,5 @@
 using UnityEngine;
+using Sfs2X.Entities.Data;
 
 /// <summary>
 /// The soul refining (炼魂) page of the hero hall: the chosen owned hero's power, command and
@@ -14,6 +15,43 @@ public class LianHun : MonoBehaviour
 	[SerializeField] private UILabel change_power;
 	[SerializeField] private UILabel change_command;
 	[SerializeField] private UILabel change_intelligence;
+
+	void Start()
+	{
+		_System.netWorld.SendQuestionScenceInfo("hero.getHeroList", false);
+	}
+
+	/// <summary>
+	/// An entry of the hero list (named by hero id) is chosen.
+	/// </summary>
+	public void ChooseHero(GameObject entry)
+	{
+		hero_id = System.Convert.ToInt32(entry.name);
+		UpdateRoleDate(false);
+	}
+
+	/// <summary>
+	/// The refining button: what a refining would change in the chosen hero.
+	/// </summary>
+	public void Refine()
+	{
+		Send("hero.lianHun");
+	}
+
+	/// <summary>
+	/// The save button: the refined values are kept.
+	/// </summary>
+	public void Save()
+	{
+		Send("hero.conFirmLianHun");
+	}
+
+	private void Send(string cmd)
+	{
+		SFSObject p = new SFSObject();
+		p.PutInt("heroId", hero_id);
+		_System.netWorld.Sendqestion(cmd, p, false);
+	}
 
 	/// <summary>
 	/// Redraws the chosen hero from the hall's records; with true, or when that hero is gone, the

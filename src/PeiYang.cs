@@ -20,6 +20,30 @@ public class PeiYang : MonoBehaviour
 	[SerializeField] private UILabel cost;
 	[SerializeField] private UILabel change;
 
+	void Start()
+	{
+		_System.netWorld.SendQuestionScenceInfo("hero.getHeroList", false);
+	}
+
+	/// <summary>
+	/// An entry of the hero list (named by hero id) is chosen.
+	/// </summary>
+	public void ChooseHero(GameObject entry)
+	{
+		hero_id = System.Convert.ToInt32(entry.name);
+		UpdateRoleDate(false);
+	}
+
+	/// <summary>
+	/// The training button: the chosen hero is trained once.
+	/// </summary>
+	public void Foster()
+	{
+		SFSObject p = new SFSObject();
+		p.PutInt("heroId", hero_id);
+		_System.netWorld.Sendqestion("Hero.fosterHero", p, false);
+	}
+
 	/// <summary>
 	/// Redraws the chosen hero from the hall's records (true, or a hero gone, chooses the first)
 	/// and asks for its training info.

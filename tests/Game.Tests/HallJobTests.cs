@@ -96,34 +96,73 @@ public class HallJobTests : IDisposable
 		Assert.Equal("Win", Panel("BattleReward").FindChild("bg").GetComponent<UISprite>().spriteName);
 	}
 
-	[Fact]
-	public void HeroHallShowsTheFirstHerosSoulAndWhatRefiningOffers()
+	/// <summary>The label comes to show the text (within 20 s of game time).</summary>
+	static void See(string text, string path)
 	{
-		Reply("hero.getHeroList", @"{ ""heroList"": [
-			{ ""heroId"": 2, ""name"": ""张飞"", ""quality"": 1, ""power"": 70, ""maxPower"": 90, ""command"": 50, ""maxCommand"": 80,
-			  ""intelligence"": 20, ""maxIntelligence"": 40, ""equipments"": {} },
-			{ ""heroId"": 1, ""name"": ""关羽"", ""quality"": 2, ""power"": 80, ""maxPower"": 95, ""equipments"": {} } ] }");
-		Reply("hero.lianHun", @"{ ""freeCount"": 2, ""lianHunResult"": { ""heroId"": 1,
-			""changeValues"": { ""power"": 3, ""command"": -2, ""intelligence"": 0 } } }");
+		Func<string> shown = () => GameObject.Find(path) is GameObject go ? go.GetComponent<UILabel>().text : null;
+		EngineLoop.RunUntil(() => shown() == text, 600);
+		Assert.Equal(text, shown());
+	}
 
-		_System.netWorld.SendQuestionScenceInfo("hero.getHeroList", false);
-		Assert.True(EngineLoop.RunUntil(() => Panel("DJT") != null && Text(Panel("DJT"), "LianHun_UI/power") != string.Empty, 600));
-		Transform page = Panel("DJT").FindChild("LianHun_UI");
-		Assert.Equal(2, page.GetComponent<LianHun>().hero_id);
-		Assert.Equal("70/90", Text(page, "power"));
-		Assert.Equal("20/40", Text(page, "intelligence"));
+	/// <summary>Taps the object and lets the request's reply come in.</summary>
+	static void Tap(string path)
+	{
+		UnityPlayer.Command("tap " + path);
+		EngineLoop.RunUntil(() => !NetWorld.msgSock, 600);
+		EngineLoop.Run(2);
+	}
 
-		SFSObject hero = new SFSObject();
-		hero.PutInt("heroId", 1);
-		_System.netWorld.Sendqestion("hero.lianHun", hero, false);
-		Assert.True(EngineLoop.RunUntil(() => Text(page, "change_power") != string.Empty, 600));
+	[Fact]
+	public void HeroRecruitListsTheHeroesOnOfferAndRecruitsTheChosenOne()
+	{
+		UnityPlayer.Command("tap Continuous_log_in/close");
+		UnityPlayer.Command("tap DJT");
+		const string list = "DJT/Choose_general_UI/general_list/list/";
+		See("[dd23ff]马超", list + "4/name");
+		See("Lv20", list + "4/level");
 
-		Assert.Equal(1, page.GetComponent<LianHun>().hero_id);
-		Assert.Equal("80/95", Text(page, "power"));
-		Assert.Equal("[00CC00]+3", Text(page, "change_power"));
-		Assert.Equal("[ff2222]-2", Text(page, "change_command"));
-		Assert.Equal(string.Empty, Text(page, "change_intelligence"));
-		Assert.Equal(2, UISystemManager.uiManager.djtUI.free_cost);
-		Assert.Equal("2", Text(Panel("DJT"), "lianhun_free"));
+		Tap(list + "4");
+		Tap("DJT/Choose_general_UI/recruit");
+		Assert.Contains("等级不足20级，不能招募马超", UnityPlayer.Command("show warm_object"));
+
+		Tap(list + "3");
+		Tap("DJT/Choose_general_UI/recruit");
+		See("成功招募[00aeef]赵云", "Get_Hero/info");
+		Assert.Null(GameObject.Find(list + "3"));
+	}
+
+	[Fact]
+	public void HeroHallRefinesTheChosenHerosSoulPassesOnAHerosLevelAndTrainsAHero()
+	{
+		UnityPlayer.Command("tap Continuous_log_in/close");
+		UnityPlayer.Command("tap DJT");
+		Tap("DJT/tab1");
+		See("80/95", "DJT/LianHun_UI/power");
+		Tap("DJT/LianHun_UI/general_list/list/2");
+		See("70/90", "DJT/LianHun_UI/power");
+
+		Tap("DJT/LianHun_UI/general_list/list/1");
+		Tap("DJT/LianHun_UI/lianhun_btn");
+		See("[00CC00]+3", "DJT/LianHun_UI/change_power");
+		See("[ff2222]-2", "DJT/LianHun_UI/change_command");
+		See("2", "DJT/lianhun_free");
+		Tap("DJT/LianHun_UI/save_btn");
+		See("83/95", "DJT/LianHun_UI/power");
+		See(string.Empty, "DJT/LianHun_UI/change_power");
+
+		Tap("DJT/tab2");
+		Tap("DJT/Chuancheng_UI/general_list/list/2");
+		Tap("DJT/Chuancheng_UI/general_list/list/1");
+		See("10", "DJT/Chuancheng_UI/show/before/level");
+		See("12", "DJT/Chuancheng_UI/show/after/level");
+		Tap("DJT/Chuancheng_UI/confirm_btn");
+		Assert.Contains("传承成功", UnityPlayer.Command("show warm_object"));
+		See("Lv12", "DJT/Chuancheng_UI/general_list/list/1/level");
+
+		Tap("DJT/tab3");
+		See("20", "DJT/PeiYang_UI/cost");
+		Tap("DJT/PeiYang_UI/peiyang_btn");
+		See("武力2 统帅1 智力-1", "DJT/PeiYang_UI/change");
+		See("2", "DJT/PeiYang_UI/pinjie");
 	}
 }
