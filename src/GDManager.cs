@@ -19,6 +19,8 @@ public class GDManager : MonoBehaviour
 	private Dictionary<int, CHero> hero_list = new Dictionary<int, CHero>();
 	private Dictionary<int, heroequip> hero_equip = new Dictionary<int, heroequip>();
 	private Dictionary<int, CitemInfo> equiplist = new Dictionary<int, CitemInfo>();
+	private int hero_id = -1;
+	private CitemInfo choose_equip;
 
 	public XingXiu_UI get_xingxiu()
 	{
@@ -142,8 +144,8 @@ public class GDManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The generals page on the pos-th hero: its name and level, and how many equipments lie in
-	/// the bag to put on.
+	/// The generals page on the pos-th hero: its name, level and equipment (slots 1 to 4), and the
+	/// equipment in the bag to put on, one entry each named by its tool id.
 	/// </summary>
 	public void SetWJDate(Dictionary<int, CHero> heros, int pos)
 	{
@@ -154,11 +156,82 @@ public class GDManager : MonoBehaviour
 			foreach (CHero hero in hero_list.Values)
 			{
 				if (n++ != pos) continue;
+				hero_id = hero.id;
 				page.FindChild("name").GetComponent<UILabel>().text = _System.pubElemt.GetQuali_Color(hero.quality) + hero.name;
 				page.FindChild("level").GetComponent<UILabel>().text = "Lv" + hero.level;
+				heroequip worn;
+				hero_equip.TryGetValue(hero.id, out worn);
+				for (int i = 1; i < 5; i++)
+				{
+					CitemInfo item = worn == null ? null : worn.equipments[i];
+					page.FindChild("equip" + i).GetComponent<UILabel>().text = item == null ? string.Empty : _System.pubElemt.GetQuali_Color(item.quality) + item.name;
+				}
 			}
 			page.FindChild("bag").GetComponent<UILabel>().text = equiplist.Count.ToString();
+			Transform grid = page.FindChild("bag_list").GetChild(0);
+			Transform copy = grid.GetChild(0);
+			// The page's entries and equip button send to this panel.
+			copy.GetComponent<UIButtonMessage>().target = gameObject;
+			page.FindChild("equip_btn").GetComponent<UIButtonMessage>().target = gameObject;
+			for (int i = grid.childCount - 1; i > 0; i--)
+			{
+				Destroy(grid.GetChild(i).gameObject);
+				grid.GetChild(i).parent = null;
+			}
+			copy.gameObject.SetActiveRecursively(equiplist.Count > 0);
+			n = 0;
+			foreach (CitemInfo item in equiplist.Values)
+			{
+				Transform entry = copy;
+				if (n++ > 0)
+				{
+					entry = ((GameObject)Instantiate(copy.gameObject)).transform;
+					entry.parent = grid;
+					entry.localScale = copy.localScale;
+				}
+				entry.name = item.myToolId.ToString();
+				entry.FindChild("name").GetComponent<UILabel>().text = _System.pubElemt.GetQuali_Color(item.quality) + item.name;
+			}
 		}));
+	}
+
+	/// <summary>
+	/// An equipment of the bag (its entry named by tool id) is chosen: its details window opens.
+	/// </summary>
+	public void ChooseEquip(GameObject entry)
+	{
+		equiplist.TryGetValue(System.Convert.ToInt32(entry.name), out equip_save);
+		choose_equip = equip_save;
+		UISystemManager.uiManager.GetLoadWondows("Ground/windows");
+	}
+
+	/// <summary>
+	/// The equip button: the hero shown puts the chosen equipment on.
+	/// </summary>
+	public void ChangeEquip()
+	{
+		SFSObject p = new SFSObject();
+		p.PutInt(Constants.heroID, hero_id);
+		p.PutInt(Constants.myToolId, choose_equip.myToolId);
+		_System.netWorld.Sendqestion(Constants.Palace_changeEquip, p, false);
+	}
+
+	/// <summary>
+	/// The tabs ask for their page's data: salary and levy, the generals, the formation.
+	/// </summary>
+	public void GetPalacePage()
+	{
+		_System.netWorld.SendQuestionScenceInfo(Constants.Palace_getPalacePage, false);
+	}
+
+	public void GetHeroPage()
+	{
+		_System.netWorld.SendQuestionScenceInfo(Constants.Palace_getHeroPage, false);
+	}
+
+	public void GetFormationPage()
+	{
+		_System.netWorld.SendQuestionScenceInfo(Constants.getFormationPage, false);
 	}
 
 	/// <summary>

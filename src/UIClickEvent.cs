@@ -77,6 +77,16 @@ public class UIClickEvent : MonoBehaviour
 			case Constants.Prepaid:
 				ClickPayEvent();
 				break;
+			// 宫殿: the salary, the rank page and the promotion
+			case Constants.LQ:
+				_System.netWorld.SendQuestionScenceInfo(Constants.Palace_getSalaryReply, false);
+				break;
+			case Constants.GZ:
+				_System.netWorld.SendQuestionScenceInfo(Constants.Palace_getPostionPage, false);
+				break;
+			case Constants.SG:
+				_System.netWorld.SendQuestionScenceInfo(Constants.Palace_getUpgradeReply, false);
+				break;
 			// 聊天频道, the buttons sit side by side under the chat panel's channel root
 			case Constants.World:
 				ChooseChannel(Chat_Type.world);

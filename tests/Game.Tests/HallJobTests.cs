@@ -5,6 +5,7 @@ using GameServer;
 using Sfs2X.Entities.Data;
 using UnityEngine;
 using Xunit;
+using static HostPlay;
 
 // The hero hall, workshop and battle jobs: the game logged in to the game server stand-in, whose
 // replies come from a data folder the test writes; a request goes out through NetWorld and its
@@ -96,22 +97,6 @@ public class HallJobTests : IDisposable
 		Assert.Equal("Win", Panel("BattleReward").FindChild("bg").GetComponent<UISprite>().spriteName);
 	}
 
-	/// <summary>The label comes to show the text (within 20 s of game time).</summary>
-	static void See(string text, string path)
-	{
-		Func<string> shown = () => GameObject.Find(path) is GameObject go ? go.GetComponent<UILabel>().text : null;
-		EngineLoop.RunUntil(() => shown() == text, 600);
-		Assert.Equal(text, shown());
-	}
-
-	/// <summary>Taps the object and lets the request's reply come in.</summary>
-	static void Tap(string path)
-	{
-		UnityPlayer.Command("tap " + path);
-		EngineLoop.RunUntil(() => !NetWorld.msgSock, 600);
-		EngineLoop.Run(2);
-	}
-
 	[Fact]
 	public void HeroRecruitListsTheHeroesOnOfferAndRecruitsTheChosenOne()
 	{
@@ -123,7 +108,7 @@ public class HallJobTests : IDisposable
 
 		Tap(list + "4");
 		Tap("DJT/Choose_general_UI/recruit");
-		Assert.Contains("等级不足20级，不能招募马超", UnityPlayer.Command("show warm_object"));
+		Toast("等级不足20级，不能招募马超");
 
 		Tap(list + "3");
 		Tap("DJT/Choose_general_UI/recruit");
@@ -156,7 +141,7 @@ public class HallJobTests : IDisposable
 		See("10", "DJT/Chuancheng_UI/show/before/level");
 		See("12", "DJT/Chuancheng_UI/show/after/level");
 		Tap("DJT/Chuancheng_UI/confirm_btn");
-		Assert.Contains("传承成功", UnityPlayer.Command("show warm_object"));
+		Toast("传承成功");
 		See("Lv12", "DJT/Chuancheng_UI/general_list/list/1/level");
 
 		Tap("DJT/tab3");
