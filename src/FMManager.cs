@@ -47,6 +47,29 @@ public class FMManager : MonoBehaviour
 	}
 
 	/// <summary>
+	/// The seal button: the chosen equipment's seal is raised a level.
+	/// </summary>
+	public void Confirm()
+	{
+		Send("Blacksmith.confirmFengmo");
+	}
+
+	/// <summary>
+	/// The bless button: the seal's bless is replaced.
+	/// </summary>
+	public void Bless()
+	{
+		Send("Blacksmith.replaceBless");
+	}
+
+	private void Send(string cmd)
+	{
+		SFSObject p = new SFSObject();
+		p.PutInt("myToolId", equip_id);
+		_System.netWorld.Sendqestion(cmd, p, false);
+	}
+
+	/// <summary>
 	/// A Blacksmith.getEquipmentFengmoStatus answer.
 	/// </summary>
 	public void Set_info(ISFSObject result)

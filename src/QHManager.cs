@@ -65,9 +65,41 @@ public class QHManager : MonoBehaviour
 			if (have)
 			{
 				slots[i].spriteName = _System.dateBase.toolinfo[eq.equipments[i].toolIndexName].tu_name;
-				slots[i].transform.GetComponent<YSTClick>().SetId(heroId);
 			}
 		}
+	}
+
+	/// <summary>
+	/// A slot of the hero shown (weapon, armour, jewellery) is chosen.
+	/// </summary>
+	public void ChooseSlot(GameObject slot)
+	{
+		choose_eq_type = System.Array.IndexOf(new UISprite[] { null, weapon, fangju, jewelry1, jewelry2 }, slot.GetComponent<UISprite>());
+		eq_choose(choose_eq_type);
+		SetEquip(UISystemManager.uiManager.sbfUI.get_equip_list()[hero_id].equipments[choose_eq_type]);
+	}
+
+	/// <summary>
+	/// The strengthen button: the chosen equipment is strengthened once.
+	/// </summary>
+	public void Confirm()
+	{
+		Send("Blacksmith.confirmStrengthen");
+	}
+
+	/// <summary>
+	/// The one-key button: the chosen equipment is strengthened as far as it goes.
+	/// </summary>
+	public void OneKey()
+	{
+		Send("Blacksmith.oneKeyStrengthen");
+	}
+
+	private void Send(string cmd)
+	{
+		SFSObject p = new SFSObject();
+		p.PutInt("myToolId", equip_id);
+		_System.netWorld.Sendqestion(cmd, p, false);
 	}
 
 	/// <summary>

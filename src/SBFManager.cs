@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using Sfs2X.Entities.Data;
 
 /// <summary>
 /// The workshop (锻造坊): strengthening (QH_UI, its default page), forging (ZZ_UI), sealing (FM_UI),
@@ -18,6 +19,14 @@ public class SBFManager : MonoBehaviour
 	private Dictionary<int, CitemInfo> equiplist = new Dictionary<int, CitemInfo>();
 	private Dictionary<int, CitemInfo> jewellist = new Dictionary<int, CitemInfo>();
 	private Dictionary<int, CitemInfo> numjewellist = new Dictionary<int, CitemInfo>();
+
+	/// <summary>
+	/// The tabs ask for the heroes, whose equipment their page shows.
+	/// </summary>
+	public void GetHeroList()
+	{
+		_System.netWorld.SendQuestionScenceInfo("Blacksmith.getHeroList", false);
+	}
 
 	/// <summary>
 	/// Removes the default strengthening page, so a page opened by a jump takes its place.
@@ -99,7 +108,7 @@ public class SBFManager : MonoBehaviour
 
 	/// <summary>
 	/// The heroes for the strengthening ("qh") or inlay ("xq") page; the first hero is shown with
-	/// its default equipment.
+	/// its default equipment, and the inlay page asks for the jades.
 	/// </summary>
 	public void SetQHDate(Dictionary<int, CHero> list, string type)
 	{
@@ -126,6 +135,9 @@ public class SBFManager : MonoBehaviour
 				xq.clear_choose_tx();
 				xq.setequipment(equip);
 				xq.choose_eq(equip);
+				SFSObject p = new SFSObject();
+				p.PutInt("requestType", 4);
+				_System.netWorld.Sendqestion("Blacksmith.getToolList", p, false);
 			}
 			return;
 		}
@@ -183,13 +195,18 @@ public class SBFManager : MonoBehaviour
 
 	/// <summary>
 	/// After a worn item was strengthened or forged: the chosen hero's slots and item are shown
-	/// anew from the refreshed list.
+	/// anew from the refreshed list; the forging page shows the forged item.
 	/// </summary>
 	public void reset_equipinfo()
 	{
 		Transform page = transform.FindChild("QH_UI");
 		if (page == null)
 		{
+			Transform zz = transform.FindChild("ZZ_UI");
+			if (zz != null)
+			{
+				zz.GetComponent<ZZManager>().SetStart();
+			}
 			return;
 		}
 		QHManager qh = page.GetComponent<QHManager>();

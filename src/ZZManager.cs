@@ -72,6 +72,16 @@ public class ZZManager : MonoBehaviour
 		_System.netWorld.Sendqestion("Blacksmith.castMetal", p, false);
 	}
 
+	/// <summary>
+	/// The forge button: the chosen equipment is forged into what the answer showed.
+	/// </summary>
+	public void Confirm()
+	{
+		SFSObject p = new SFSObject();
+		p.PutInt("myToolId", equip_id);
+		_System.netWorld.Sendqestion("Blacksmith.confirmCastMetal", p, false);
+	}
+
 	public void SetInfo(ZZDate d)
 	{
 		date = d;

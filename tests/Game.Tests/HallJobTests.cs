@@ -43,28 +43,36 @@ public class HallJobTests : IDisposable
 	}
 
 	[Fact]
-	public void WorkshopShowsWhatStrengtheningTheHerosWeaponGives()
+	public void WorkshopStrengthensForgesAndSealsTheHerosEquipmentAndListsTheJades()
 	{
-		Reply("Blacksmith.getHeroList", @"{ ""heroList"": [ { ""heroId"": 1, ""name"": ""关羽"", ""quality"": 2, ""level"": 10,
-			""equipments"": { ""1"": { ""toolIndexName"": ""equip_01"", ""myToolId"": 11, ""name"": ""青龙刀"", ""quality"": 2,
-			""type"": 2, ""strengthenLevel"": 3, ""effectValues"": { ""attack"": { ""number"": 50 } }, ""holes"": { ""holeCount"": 0 } } } } ] }");
-		Reply("Blacksmith.strengthen", @"{ ""aftStrength"": { ""aftEffectValue"": { ""attack"": { ""number"": 60 } },
-			""cost"": 1200, ""success"": 80, ""friendInfo"": ""赵云助阵"", ""friendEffect"": ""成功率+5%"" } }");
+		UnityPlayer.Command("tap Continuous_log_in/close");
+		UnityPlayer.Command("tap SBF");
+		See("[00CC00]青龙刀", "SBF/QH_UI/equip_name");
+		See("银两1200", "SBF/QH_UI/cost");
+		See("80%", "SBF/QH_UI/success");
+		Tap("SBF/QH_UI/fangju_bg/fangju");
+		See("[00CC00]铁甲", "SBF/QH_UI/equip_name");
+		Tap("SBF/QH_UI/weapon_bg/weapon");
+		Tap("SBF/QH_UI/qianghua");
+		See("+4", "SBF/QH_UI/level");
+		Toast("强化成功");
+		Tap("SBF/QH_UI/onekey");
+		Toast("银两不足，无法一键强化");
 
-		_System.netWorld.SendQuestionScenceInfo("Blacksmith.getHeroList", false);
-		Assert.True(EngineLoop.RunUntil(() => Array.IndexOf(server.Requests, "Blacksmith.strengthen") >= 0, 600));
-		QHManager qh = Panel("SBF").FindChild("QH_UI").GetComponent<QHManager>();
-		Assert.True(EngineLoop.RunUntil(() => qh.date != null, 600));
+		Tap("SBF/tab1");
+		See("[ff2222]精铁 1/3", "SBF/ZZ_UI/cailiao/1");
+		Tap("SBF/ZZ_UI/zhuzao");
+		See("[00aeef]青龙偃月刀", "SBF/ZZ_UI/equip_name");
 
-		Assert.Equal(11, qh.equip_id);
-		Assert.Equal(1, qh.choose_eq_type);
-		Assert.Equal(60, qh.date.qianghuaxiaoguo.attack);
-		Transform page = qh.transform;
-		Assert.Equal("+3", Text(page, "level"));
-		Assert.Equal("60", Text(page, "attack"));
-		Assert.Equal("银两1200", Text(page, "cost"));
-		Assert.Equal("80%", Text(page, "success"));
-		Assert.Equal("赵云助阵", Text(page, "friend_info"));
+		Tap("SBF/tab4");
+		See("封魔石x3", "SBF/FM_UI/stone");
+		Tap("SBF/FM_UI/fengmo");
+		See("+45 (8%)", "SBF/FM_UI/current");
+		Tap("SBF/FM_UI/zhufu");
+		See("+48 (9%)", "SBF/FM_UI/current");
+
+		Tap("SBF/tab2");
+		See("[00aeef]蓝玉x1", "SBF/XQ_UI/yushi/1/name");
 	}
 
 	[Fact]

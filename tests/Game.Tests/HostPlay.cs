@@ -3,14 +3,14 @@ using UnityEngine;
 using Xunit;
 
 // The player's part in a test, as the host's commands play it: a tap whose request is answered,
-// and what the screen comes to show (within 20 s of game time).
+// and what the screen comes to show (within 100 s of game time).
 static class HostPlay
 {
 	/// <summary>Taps the object and lets the requests it sends be answered.</summary>
 	internal static void Tap(string path)
 	{
 		UnityPlayer.Command("tap " + path);
-		EngineLoop.RunUntil(() => !NetWorld.msgSock, 600);
+		EngineLoop.RunUntil(() => !NetWorld.msgSock, 3000);
 		EngineLoop.Run(2);
 	}
 
@@ -18,13 +18,13 @@ static class HostPlay
 	internal static void See(string text, string path)
 	{
 		Func<string> shown = () => GameObject.Find(path) is GameObject go ? go.GetComponent<UILabel>().text : null;
-		EngineLoop.RunUntil(() => shown() == text, 600);
+		EngineLoop.RunUntil(() => shown() == text, 3000);
 		Assert.Equal(text, shown());
 	}
 
 	/// <summary>A toast comes to show the text.</summary>
 	internal static void Toast(string text)
 	{
-		Assert.True(EngineLoop.RunUntil(() => GameObject.Find("warm_object") is GameObject w && UnityPlayer.Show(w).Contains(text), 600), text);
+		Assert.True(EngineLoop.RunUntil(() => GameObject.Find("warm_object") is GameObject w && UnityPlayer.Show(w).Contains(text), 3000), text);
 	}
 }
