@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using Sfs2X.Entities.Data;
 
 /// <summary>
 /// Inlay (镶嵌) screen, in the pattern of DKManager: the chosen hero's four equipment slots, the
@@ -71,7 +72,6 @@ public class XQManager : MonoBehaviour
 			return;
 		}
 		equip_id = item.myToolId;
-		warm_tx.text = string.Empty;
 		for (int i = 0; i < holes.childCount; i++)
 		{
 			Transform hole = holes.GetChild(i);
@@ -110,6 +110,20 @@ public class XQManager : MonoBehaviour
 	}
 
 	/// <summary>
+	/// A jade of the page (its entry named by its place on the page) is set in the chosen
+	/// equipment of the hero shown.
+	/// </summary>
+	public void Mount(GameObject entry)
+	{
+		CitemInfo jade = UISystemManager.uiManager.ystUI.get_numjewellist()[yushi_info_count + System.Convert.ToInt32(entry.name)];
+		SFSObject p = new SFSObject();
+		p.PutInt(Constants.heroID, hero_id);
+		p.PutInt(Constants.myToolId_equipment, equip_id);
+		p.PutInt(Constants.myToolId_jade, jade.myToolId);
+		_System.netWorld.Sendqestion(Constants.Jade_mountJade, p, false);
+	}
+
+	/// <summary>
 	/// After a jade was set: tells which hole took it.
 	/// </summary>
 	public void set_warm(int changeHole)
@@ -119,6 +133,7 @@ public class XQManager : MonoBehaviour
 
 	public void clear_choose_tx()
 	{
+		warm_tx.text = string.Empty;
 		foreach (UISprite slot in new UISprite[] { weapon, fangju, jewelry1, jewelry2 })
 		{
 			slot.transform.parent.FindChild("Choose").GetComponent<UISprite>().enabled = false;

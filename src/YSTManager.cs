@@ -100,11 +100,12 @@ public class YSTManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// With Jade.getHeroList in: the page shown takes its first hero, and the pages that list
-	/// jades ask for them.
+	/// With Jade.getHeroList in: the page shown takes its first hero; the drilling page asks for the
+	/// bag's equipment, the pages that list jades ask for them.
 	/// </summary>
 	public void set_ui(ISFSObject result)
 	{
+		SFSObject p = new SFSObject();
 		switch (ui_type)
 		{
 		case yst_ui_type.dk:
@@ -112,6 +113,9 @@ public class YSTManager : MonoBehaviour
 			{
 				dk().Set_main();
 			}
+			// The drilling page drills the bag's equipment too (the bag page lists it).
+			p.PutInt("requestType", 2);
+			_System.netWorld.Sendqestion("Jade.getToolList", p, false);
 			return;
 		case yst_ui_type.xq:
 			XQManager x = xq();
@@ -129,7 +133,6 @@ public class YSTManager : MonoBehaviour
 			}
 			break;
 		}
-		SFSObject p = new SFSObject();
 		p.PutInt("requestType", 4);
 		_System.netWorld.Sendqestion("Jade.getToolList", p, false);
 	}

@@ -53,11 +53,9 @@ public class HallJobTests : IDisposable
 		Tap("SBF/QH_UI/fangju_bg/fangju");
 		See("[00CC00]铁甲", "SBF/QH_UI/equip_name");
 		Tap("SBF/QH_UI/weapon_bg/weapon");
-		Tap("SBF/QH_UI/qianghua");
+		Tap("SBF/QH_UI/qianghua", "强化成功");
 		See("+4", "SBF/QH_UI/level");
-		Toast("强化成功");
-		Tap("SBF/QH_UI/onekey");
-		Toast("银两不足，无法一键强化");
+		Tap("SBF/QH_UI/onekey", "银两不足，无法一键强化");
 
 		Tap("SBF/tab1");
 		See("[ff2222]精铁 1/3", "SBF/ZZ_UI/cailiao/1");
@@ -115,8 +113,7 @@ public class HallJobTests : IDisposable
 		See("Lv20", list + "4/level");
 
 		Tap(list + "4");
-		Tap("DJT/Choose_general_UI/recruit");
-		Toast("等级不足20级，不能招募马超");
+		Tap("DJT/Choose_general_UI/recruit", "等级不足20级，不能招募马超");
 
 		Tap(list + "3");
 		Tap("DJT/Choose_general_UI/recruit");
@@ -148,8 +145,7 @@ public class HallJobTests : IDisposable
 		Tap("DJT/Chuancheng_UI/general_list/list/1");
 		See("10", "DJT/Chuancheng_UI/show/before/level");
 		See("12", "DJT/Chuancheng_UI/show/after/level");
-		Tap("DJT/Chuancheng_UI/confirm_btn");
-		Toast("传承成功");
+		Tap("DJT/Chuancheng_UI/confirm_btn", "传承成功");
 		See("Lv12", "DJT/Chuancheng_UI/general_list/list/1/level");
 
 		Tap("DJT/tab3");
@@ -157,5 +153,33 @@ public class HallJobTests : IDisposable
 		Tap("DJT/PeiYang_UI/peiyang_btn");
 		See("武力2 统帅1 智力-1", "DJT/PeiYang_UI/change");
 		See("2", "DJT/PeiYang_UI/pinjie");
+	}
+
+	[Fact]
+	public void JadeHallDrillsAHoleSetsAJadeAndCompoundsJades()
+	{
+		UnityPlayer.Command("tap Continuous_log_in/close");
+		UnityPlayer.Command("tap YST");
+		See("银两500", "YST/DK_UI/drill_info/assets");
+		See("3", "YST/DK_UI/drill_info/icon_count");
+		Assert.True(GameObject.Find("YST/DK_UI/holes/2/lock_on").GetComponent<UISprite>().enabled);
+		Tap("YST/DK_UI/one_time", "打孔成功");
+		Assert.True(GameObject.Find("YST/DK_UI/holes/2/lock_off").GetComponent<UISprite>().enabled);
+		Tap("YST/DK_UI/fangju_bg/fangju");
+		See("x0", "YST/DK_UI/drill_info/icon_count");
+		Tap("YST/DK_UI/one_time", "打孔钻不足");
+
+		Tap("YST/tab1");
+		See("[00CC00]红玉x3", "YST/XQ_UI/yushi/0/name");
+		Tap("YST/XQ_UI/yushi/0");
+		See("[00CC00]孔2镶嵌成功", "YST/XQ_UI/warm_tx");
+		See("[00CC00]红玉x2", "YST/XQ_UI/yushi/0/name");
+		Assert.Equal("yushi1", GameObject.Find("YST/XQ_UI/holes/1/baoshi/tx").GetComponent<UISprite>().spriteName);
+
+		Tap("YST/tab2");
+		Tap("YST/HC_UI/list/grid/Baoshi_role");
+		See("[00aeef]赤玉", "YST/HC_UI/new_name");
+		Tap("YST/HC_UI/hecheng", "合成成功");
+		Assert.Equal("jade_03", GameObject.Find("YST/HC_UI/list/grid").transform.GetChild(1).GetComponent<UISprite>().spriteName);
 	}
 }

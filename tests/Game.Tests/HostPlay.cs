@@ -6,10 +6,13 @@ using Xunit;
 // and what the screen comes to show (within 100 s of game time).
 static class HostPlay
 {
-	/// <summary>Taps the object and lets the requests it sends be answered.</summary>
-	internal static void Tap(string path)
+	/// <summary>Taps the object and lets the requests it sends be answered; a toast (shown for a
+	/// moment) comes to show the text given.</summary>
+	internal static void Tap(string path, string toast = null)
 	{
 		UnityPlayer.Command("tap " + path);
+		if (toast != null)
+			Assert.True(EngineLoop.RunUntil(() => GameObject.Find("warm_object") is GameObject w && UnityPlayer.Show(w).Contains(toast), 3000), toast);
 		EngineLoop.RunUntil(() => !NetWorld.msgSock, 3000);
 		EngineLoop.Run(2);
 	}
@@ -20,11 +23,5 @@ static class HostPlay
 		Func<string> shown = () => GameObject.Find(path) is GameObject go ? go.GetComponent<UILabel>().text : null;
 		EngineLoop.RunUntil(() => shown() == text, 3000);
 		Assert.Equal(text, shown());
-	}
-
-	/// <summary>A toast comes to show the text.</summary>
-	internal static void Toast(string text)
-	{
-		Assert.True(EngineLoop.RunUntil(() => GameObject.Find("warm_object") is GameObject w && UnityPlayer.Show(w).Contains(text), 3000), text);
 	}
 }

@@ -40,15 +40,13 @@ public class PalaceJobTests : IDisposable
 		See("120", "Ground/FengLu_UI/qiangzheng_yuanbao");
 		See("今天可强征：1/10", "Ground/FengLu_UI/strong_times");
 		Tap("Ground/FengLu_UI/QZ");
-		Tap("GoldUseTips/Yes");
-		Toast("元宝不足");
+		Tap("GoldUseTips/Yes", "元宝不足");
 		Assert.Equal(1, Array.FindAll(server.Requests, r => r == "Palace.getForceReplyBatch").Length);
 
 		Tap("Ground/FengLu_UI/GZ");
 		See("县丞", "Ground/FengLu_UI/GZ_info/after/gz");
-		Tap("Ground/FengLu_UI/GZ_info/SG");
+		Tap("Ground/FengLu_UI/GZ_info/SG", "晋升为县丞");
 		See("县丞", "Ground/FengLu_UI/GZ_info/current/gz");
-		Toast("晋升为县丞");
 	}
 
 	[Fact]
@@ -61,14 +59,11 @@ public class PalaceJobTests : IDisposable
 
 		Tap("Ground/General_UI/bag_list/list/21");
 		See("防御[00aeef]+40", "windows/shuxing");
-		UnityPlayer.Command("tap Ground/General_UI/equip_btn");
-		Toast("更换装备成功");
-		EngineLoop.RunUntil(() => !NetWorld.msgSock, 600);
+		Tap("Ground/General_UI/equip_btn", "更换装备成功");
 		Assert.Equal(2, Array.FindAll(server.Requests, r => r == "Palace.getHeroPage").Length);
 
 		Tap("Ground/General_UI/bag_list/list/22");
-		Tap("Ground/General_UI/equip_btn");
-		Toast("武将等级不足20级，不能装备玉佩");
+		Tap("Ground/General_UI/equip_btn", "武将等级不足20级，不能装备玉佩");
 	}
 
 	[Fact]
@@ -81,8 +76,7 @@ public class PalaceJobTests : IDisposable
 		Tap("Ground/BuZhen_UI/General_List/3/cell");
 		See("[00aeef]赵云", "Ground/BuZhen_UI/GenInfo/gen_name");
 
-		Tap("Ground/BuZhen_UI/save");
-		Toast("保存阵型成功");
+		Tap("Ground/BuZhen_UI/save", "保存阵型成功");
 	}
 
 	[Fact]
@@ -102,7 +96,6 @@ public class PalaceJobTests : IDisposable
 
 		Tap("Ground/XingXiu_UI/map/stars/xuanwu_p/point_4");
 		See("初阶玄武之翼预览", "Ground/XingXiu_UI/wing/huanhua_p/huanhua_title");
-		Tap("Ground/XingXiu_UI/wing/huanhua_p/huanhua");
-		Toast("尚未获得初阶玄武之翼");
+		Tap("Ground/XingXiu_UI/wing/huanhua_p/huanhua", "尚未获得初阶玄武之翼");
 	}
 }
