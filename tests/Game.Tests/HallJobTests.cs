@@ -119,6 +119,18 @@ public class HallJobTests : IDisposable
 		Tap("DJT/Choose_general_UI/recruit");
 		See("成功招募[00aeef]赵云", "Get_Hero/info");
 		Assert.Null(GameObject.Find(list + "3"));
+
+		// Back in the city, the main data names a hero that can be recruited now: its tip leads
+		// to the recruit page with that hero chosen.
+		Tap("Get_Hero/close");
+		Reply("User.mainData", @"{ ""recruitAbleHero"": [ { ""heroId"": 4, ""name"": ""马超"", ""quality"": 4, ""desc"": ""西凉锦马超"" } ] }");
+		Tap("DJT/Close");
+		See("[dd23ff]马超", "New_hero/name");
+		See("铁骑", "New_hero/skill_name");
+		Tap("New_hero/btns/go");
+		See("Lv20", list + "4/level");
+		Assert.True(GameObject.Find(list + "4/choose").GetComponent<UISprite>().enabled);
+		Assert.False(GameObject.Find(list + "3/choose").GetComponent<UISprite>().enabled);
 	}
 
 	[Fact]
