@@ -145,49 +145,33 @@ public class DJTManeger : MonoBehaviour
 				break;
 			}
 		}
-		Transform grid = ShowList(page, chooseList, true);
+		Transform[] rows = ShowList(page, chooseList, true);
+		int i = 0;
 		foreach (CHero hero in chooseList.Values)
 		{
-			grid.FindChild(hero.id.ToString()).FindChild("choose").GetComponent<UISprite>().enabled = hero.id == chooseHeroId;
+			rows[i++].FindChild("choose").GetComponent<UISprite>().enabled = hero.id == chooseHeroId;
 		}
 	}
 
 	/// <summary>
-	/// One entry per hero under the page's list grid (general_list's first child), named by hero
-	/// id, with its name and level (the level a recruit needs, or the hero's); the grid's first
-	/// child is the template. Returns the grid.
+	/// One entry per hero in the page's list grid (general_list's first child, whose first child is
+	/// the template), named by hero id, with its name and level (the level a recruit needs, or the
+	/// hero's). Returns the entries.
 	/// </summary>
-	private Transform ShowList(Transform page, Dictionary<int, CHero> heros, bool recruit)
+	private Transform[] ShowList(Transform page, Dictionary<int, CHero> heros, bool recruit)
 	{
-		Transform grid = page.FindChild("general_list").GetChild(0);
-		Transform copy = grid.GetChild(0);
-		for (int i = grid.childCount - 1; i > 0; i--)
-		{
-			Destroy(grid.GetChild(i).gameObject);
-			grid.GetChild(i).parent = null;
-		}
-		copy.gameObject.SetActiveRecursively(heros.Count > 0);
+		Transform copy = page.FindChild("general_list").GetChild(0).GetChild(0);
+		Transform[] rows = Common_rank.GetRows(copy, heros.Count);
 		int index = 0;
 		foreach (CHero hero in heros.Values)
 		{
-			Transform entry = copy;
-			if (index > 0)
-			{
-				entry = ((GameObject)Instantiate(copy.gameObject)).transform;
-				entry.parent = grid;
-				entry.localScale = copy.localScale;
-			}
+			Transform entry = rows[index++];
 			entry.name = hero.id.ToString();
 			entry.FindChild("name").GetComponent<UILabel>().text = _System.pubElemt.GetQuali_Color(hero.quality) + hero.name;
 			entry.FindChild("level").GetComponent<UILabel>().text = "Lv" + (recruit ? hero.requireLevel : hero.level);
-			index++;
 		}
-		UIGrid layout = grid.GetComponent<UIGrid>();
-		if (layout != null)
-		{
-			layout.repositionNow = true;
-		}
-		return grid;
+		copy.parent.GetComponent<UIGrid>().repositionNow = true;
+		return rows;
 	}
 	#endregion
 

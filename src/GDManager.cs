@@ -168,29 +168,16 @@ public class GDManager : MonoBehaviour
 				}
 			}
 			page.FindChild("bag").GetComponent<UILabel>().text = equiplist.Count.ToString();
-			Transform grid = page.FindChild("bag_list").GetChild(0);
-			Transform copy = grid.GetChild(0);
+			Transform copy = page.FindChild("bag_list").GetChild(0).GetChild(0);
 			// The page's entries and equip button send to this panel.
 			copy.GetComponent<UIButtonMessage>().target = gameObject;
 			page.FindChild("equip_btn").GetComponent<UIButtonMessage>().target = gameObject;
-			for (int i = grid.childCount - 1; i > 0; i--)
-			{
-				Destroy(grid.GetChild(i).gameObject);
-				grid.GetChild(i).parent = null;
-			}
-			copy.gameObject.SetActiveRecursively(equiplist.Count > 0);
+			Transform[] rows = Common_rank.GetRows(copy, equiplist.Count);
 			n = 0;
 			foreach (CitemInfo item in equiplist.Values)
 			{
-				Transform entry = copy;
-				if (n++ > 0)
-				{
-					entry = ((GameObject)Instantiate(copy.gameObject)).transform;
-					entry.parent = grid;
-					entry.localScale = copy.localScale;
-				}
-				entry.name = item.myToolId.ToString();
-				entry.FindChild("name").GetComponent<UILabel>().text = _System.pubElemt.GetQuali_Color(item.quality) + item.name;
+				rows[n].name = item.myToolId.ToString();
+				rows[n++].FindChild("name").GetComponent<UILabel>().text = _System.pubElemt.GetQuali_Color(item.quality) + item.name;
 			}
 		}));
 	}
