@@ -7,9 +7,10 @@ using UnityEngine;
 using Xunit;
 using static HostPlay;
 
-// The hero hall, workshop and battle jobs: the game logged in to the game server stand-in, whose
-// replies come from a data folder the test writes; a request goes out through NetWorld and its
-// reply comes back through NetWorld's handlers to the panels.
+// The hero hall, workshop, jade hall and battle jobs: the game logged in to the game server
+// stand-in, whose replies are its shipped data or ones the test writes; the player's taps (or a
+// request sent through NetWorld) go out and the replies come back through NetWorld's handlers to
+// the panels.
 public class HallJobTests : IDisposable
 {
 	readonly StandIn server = new StandIn();
