@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using Sfs2X.Entities.Data;
 
 /// <summary>
 /// The hero hall (点将台): the recruit page (its default page), soul refining, inheritance and
@@ -22,6 +23,7 @@ public class DJTManeger : MonoBehaviour
 	public string ChooseUI = "Choose_general_UI";
 	public string LianHunUI = "LianHun_UI";
 	public string ChuanchengUI = "Chuancheng_UI";
+	public string PeiYangUI = "PeiYang_UI";
 	/// <summary>
 	/// Path of the inheritance page's hero list.
 	/// </summary>
@@ -110,9 +112,24 @@ public class DJTManeger : MonoBehaviour
 	}
 
 	/// <summary>
-	/// One entry per hero under the recruit page's list grid, named by hero id; the grid's first
-	/// child is the template.
+	/// An entry of the recruit list (named by hero id) is chosen.
 	/// </summary>
+	public void ChooseHero(GameObject entry)
+	{
+		chooseHeroId = System.Convert.ToInt32(entry.name);
+		ShowChooseList();
+	}
+
+	/// <summary>
+	/// The recruit button: the chosen hero is recruited.
+	/// </summary>
+	public void Recruit()
+	{
+		SFSObject p = new SFSObject();
+		p.PutInt("heroId", chooseHeroId);
+		_System.netWorld.Sendqestion("hero.recruitHero", p, false);
+	}
+
 	private void ShowChooseList()
 	{
 		Transform page = GetChildChoose();
@@ -120,48 +137,60 @@ public class DJTManeger : MonoBehaviour
 		{
 			return;
 		}
-		Transform grid = page.FindChild("general_list").GetChild(0);
-		Transform copy = grid.GetChild(0);
-		for (int i = grid.childCount - 1; i > 0; i--)
+		if (chooseHeroId == -1)
 		{
-			Destroy(grid.GetChild(i).gameObject);
+			foreach (int id in chooseList.Keys)
+			{
+				chooseHeroId = id;
+				break;
+			}
 		}
-		copy.gameObject.SetActiveRecursively(chooseList.Count > 0);
-		int index = 0;
+		Transform[] rows = ShowList(page, chooseList, true);
+		int i = 0;
 		foreach (CHero hero in chooseList.Values)
 		{
-			if (chooseHeroId == -1)
-			{
-				chooseHeroId = hero.id;
-			}
-			Transform entry = copy;
-			if (index > 0)
-			{
-				entry = ((GameObject)Instantiate(copy.gameObject)).transform;
-				entry.parent = grid;
-				entry.localScale = copy.localScale;
-			}
+			rows[i++].FindChild("choose").GetComponent<UISprite>().enabled = hero.id == chooseHeroId;
+		}
+	}
+
+	/// <summary>
+	/// One entry per hero in the page's list grid (general_list's first child, whose first child is
+	/// the template), named by hero id, with its name and level (the level a recruit needs, or the
+	/// hero's). Returns the entries.
+	/// </summary>
+	private Transform[] ShowList(Transform page, Dictionary<int, CHero> heros, bool recruit)
+	{
+		Transform copy = page.FindChild("general_list").GetChild(0).GetChild(0);
+		Transform[] rows = Common_rank.GetRows(copy, heros.Count);
+		int index = 0;
+		foreach (CHero hero in heros.Values)
+		{
+			Transform entry = rows[index++];
 			entry.name = hero.id.ToString();
 			entry.FindChild("name").GetComponent<UILabel>().text = _System.pubElemt.GetQuali_Color(hero.quality) + hero.name;
-			entry.FindChild("level").GetComponent<UILabel>().text = "Lv" + hero.requireLevel;
-			entry.FindChild("choose").GetComponent<UISprite>().enabled = hero.id == chooseHeroId;
-			index++;
+			entry.FindChild("level").GetComponent<UILabel>().text = "Lv" + (recruit ? hero.requireLevel : hero.level);
 		}
-		UIGrid layout = grid.GetComponent<UIGrid>();
-		if (layout != null)
-		{
-			layout.repositionNow = true;
-		}
+		copy.parent.GetComponent<UIGrid>().repositionNow = true;
+		return rows;
 	}
 	#endregion
 
 	#region 拥有的武将
 	/// <summary>
-	/// The heroes owned; the open refining or training page then redraws itself.
+	/// The heroes owned, listed on the open refining, inheritance or training page; the refining or
+	/// training page then redraws itself.
 	/// </summary>
 	public void SetLianHunDate(Dictionary<int, CHero> heros)
 	{
 		haveList = heros;
+		foreach (string name in new string[] { LianHunUI, ChuanchengUI, PeiYangUI })
+		{
+			Transform page = transform.FindChild(name);
+			if (page != null)
+			{
+				ShowList(page, haveList, false);
+			}
+		}
 	}
 
 	public Dictionary<int, CHero> GetGenHaveList()
@@ -224,6 +253,7 @@ public class DJTManeger : MonoBehaviour
 	{
 		haveList[before.id] = before;
 		haveList[after.id] = after;
+		SetLianHunDate(haveList);
 	}
 
 	/// <summary>
