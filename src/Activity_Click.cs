@@ -72,7 +72,7 @@ public class Activity_Click : MonoBehaviour
                 break;
             case "3":
             {
-                StartCoroutine(UISystemManager.uiManager.JumpToUI("YZ", "SmartEarn"));
+                StartCoroutine(UISystemManager.uiManager.JumpToUI("YZ", "EasyEarn_UI"));
                 break;
             }
             case "5":

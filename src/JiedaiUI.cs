@@ -31,6 +31,16 @@ public class JiedaiUI : MonoBehaviour
 		copy.parent.GetComponent<UIGrid>().Reposition();
 	}
 	
+	/// <summary>
+	/// A row tapped (UIButtonMessage): that friend's caravan is received.
+	/// </summary>
+	void Receive(GameObject row)
+	{
+		SFSObject obj = new SFSObject();
+		obj.PutInt("userId", System.Convert.ToInt32(row.name));
+		_System.netWorld.Sendqestion("Relay.receiveFriend", obj, false);
+	}
+	
 	public void ShowRecvTips()
 	{
 		UISystemManager.uiManager.Load_Tx_Warming("接待成功", 1);

@@ -195,7 +195,7 @@ public class JumpManager : MonoBehaviour {
 	}
 
 	private void yz_scyd() {
-	    StartCoroutine(JumpToUI("YZ", "SmartEarn"));
+	    StartCoroutine(JumpToUI("YZ", "EasyEarn_UI"));
 	}
 
     //玉石合成
@@ -309,7 +309,7 @@ public class JumpManager : MonoBehaviour {
 
                     //鸳钻
 				    case "YZ":
-				if (sub_name == "SmartEarn")
+				if (sub_name == "EasyEarn_UI")
                     {
                         // This has no null check: a YZ prefab without TabManager_h throws here.
                         UISystemManager.uiManager.yzUI.GetComponent<TabManager_h>().set_first(2);

@@ -52,6 +52,25 @@ public class ShangduiUI : MonoBehaviour
 		_System.netWorld.SendQuestionScenceInfo("Relay.showCaravan", false);
 	}
 	
+	/// <summary>
+	/// The page's buttons (UIButtonMessage): another caravan kind, the caravan sent on its way,
+	/// the reward of the one that is back.
+	/// </summary>
+	void Recruit()
+	{
+		_System.netWorld.SendQuestionScenceInfo("Relay.recruitCaravan", false);
+	}
+	
+	void Send()
+	{
+		_System.netWorld.SendQuestionScenceInfo("Relay.sendCaravan", false);
+	}
+	
+	void GetRewards()
+	{
+		_System.netWorld.SendQuestionScenceInfo("Relay.getRewards", false);
+	}
+	
 	public void ShowSendingGetRewardTips(ISFSObject result)
 	{
 		UISystemManager.uiManager.Load_Tx_Warming(result.GetUtfString("tips"), 1);

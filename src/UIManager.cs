@@ -849,7 +849,7 @@ public class UIManager : MonoBehaviour
                 }
                 break;
             case _yzName:
-                if (sub_name == "SmartEarn")
+                if (sub_name == "EasyEarn_UI")
                 {
                     UISystemManager.uiManager.yzUI.gameObject.GetComponent<TabManager_h>().set_first(2);
                 }

@@ -11,6 +11,28 @@ public class YZEasyEarnIng_UI : MonoBehaviour
 	public UILabel m_myBid;
 	public UILabel m_highest;
 	public UILabel m_count;
+	/// <summary>
+	/// The price to bid.
+	/// </summary>
+	public UILabel m_bid;
+	
+	/// <summary>
+	/// The page's buttons (UIButtonMessage): a bid at the price written, and the bidding's state
+	/// asked for.
+	/// </summary>
+	void Bid()
+	{
+		int price;
+		int.TryParse(m_bid.text, out price);
+		SFSObject obj = new SFSObject();
+		obj.PutInt("price", price);
+		_System.netWorld.Sendqestion("Relay.smartEarnBid", obj, false);
+	}
+	
+	void GetBidInfo()
+	{
+		_System.netWorld.SendQuestionScenceInfo("Relay.smartEarnGetBidInfo", false);
+	}
 	
 	public void OnResponseUpdateMarketPrice(ISFSObject result)
 	{

@@ -42,7 +42,7 @@ public class mainClick : MonoBehaviour {
                 break;
             case "3":
                 close_boss_ui();
-                StartCoroutine(UISystemManager.uiManager.JumpToUI(jump_type.YZ.ToString(), "SmartEarn"));
+                StartCoroutine(UISystemManager.uiManager.JumpToUI(jump_type.YZ.ToString(), "EasyEarn_UI"));
                 break;
             case "16":
                 close_boss_ui();

@@ -1,0 +1,67 @@
+using System;
+using System.IO;
+using GameServer;
+using Sfs2X.Protocol;
+using UnityEngine;
+using Xunit;
+
+// The relay and its market, chat, mail, friends and visits, tasks, daily tasks and activity points,
+// as the player opens them from the main city through the host's commands, on the game server
+// stand-in with its shipped data.
+public class SocialJobTests : IDisposable
+{
+	readonly StandIn server = new StandIn();
+	readonly string data = GameRun.CopyServerData();
+
+	public SocialJobTests()
+	{
+		server.Start(data);
+		GameRun.LogIn(server);
+		UnityPlayer.Command("tap Continuous_log_in/close");
+	}
+
+	public void Dispose()
+	{
+		server.Stop();
+		Directory.Delete(data, true);
+	}
+
+	/// <summary>Whether the screen under path comes to show text (a reply can take some frames).</summary>
+	static bool Shows(string path, string text)
+	{
+		return EngineLoop.RunUntil(() => UnityPlayer.Command("show " + path).Contains(text), 300);
+	}
+
+	bool Sent(string cmd)
+	{
+		return EngineLoop.RunUntil(() => Array.IndexOf(server.Requests, cmd) >= 0, 300);
+	}
+
+	[Fact]
+	public void J31_CaravanIsRecruitedAndAFriendsCaravanReceived()
+	{
+		UnityPlayer.Command("tap YZ");
+		Assert.True(Shows("Shangdui_UI", "type [caravan3]"));
+		UnityPlayer.Command("tap recruit");
+		Assert.True(Sent("Relay.recruitCaravan"));
+		Assert.True(Shows("Shangdui_UI/type", "caravan4"));
+
+		UnityPlayer.Command("tap tab1");
+		Assert.True(Shows("Jiedai_UI/list", "name \"周公瑾\""));
+		UnityPlayer.Command("tap Jiedai_UI/list/7");
+		Assert.True(Shows("warm_object", "周公瑾的商队已被接待"));
+	}
+
+	[Fact]
+	public void J32_MarketOpensFromItsActivityIconAndFollowsTheBidding()
+	{
+		UnityPlayer.Command("tap activity_list/3");
+		Assert.True(Shows("EasyEarn_UI", "price \"120\""));
+		UnityPlayer.Command("type num 100");
+		UnityPlayer.Command("tap buy");
+		Assert.True(Shows("warm_object", "银两不足"));
+
+		server.Push("notifyRequest", WireFormat.FromPlainJson(@"{ ""smartEarn"": { ""type"": 4, ""highestName"": ""关云长"", ""highestPrice"": 210 } }"));
+		Assert.True(Shows("EasyEarnIng_UI/highest", "关云长 210"));
+	}
+}
