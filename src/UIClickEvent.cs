@@ -87,6 +87,11 @@ public class UIClickEvent : MonoBehaviour
 			case Constants.Send:
 				m.chatUI.send_chat();
 				break;
+			// The private channel's partner button: the players to talk to (ChatManager.set_chooselist).
+			case "choose_friend":
+				m.set_enable(m.chatUI.transform.FindChild("ChooseList/head_list"), true, true);
+				_System.netWorld.SendQuestionScenceInfo("Chat.getChatFriendList", false);
+				break;
 			default:
 				// A row of the friend panel's list.
 				if (transform.name.StartsWith("Item_") && m.friendUI != null)

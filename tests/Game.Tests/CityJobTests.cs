@@ -68,6 +68,8 @@ public class CityJobTests : IDisposable
 			File.WriteAllText(System.IO.Path.Combine(data, "replies", b[1] + ".json"), @"{ ""responseMsg"": ""未开放"", ""responseMsgType"": 3 }");
 		foreach (string[] b in buildings)
 		{
+			// The previous building's reply is handled first.
+			Assert.True(EngineLoop.RunUntil(() => !NetWorld.msgSock, 900));
 			UnityPlayer.Command("tap " + b[0]);
 			Assert.True(Sent(b[1]), b[0]);
 			// A tap waits for the panel it opens; the main panel opening again lets the next one in.

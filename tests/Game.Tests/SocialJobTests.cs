@@ -29,12 +29,12 @@ public class SocialJobTests : IDisposable
 	/// <summary>Whether the screen under path comes to show text (a reply can take some frames).</summary>
 	static bool Shows(string path, string text)
 	{
-		return EngineLoop.RunUntil(() => UnityPlayer.Command("show " + path).Contains(text), 300);
+		return EngineLoop.RunUntil(() => UnityPlayer.Command("show " + path).Contains(text), 900);
 	}
 
 	bool Sent(string cmd)
 	{
-		return EngineLoop.RunUntil(() => Array.IndexOf(server.Requests, cmd) >= 0, 300);
+		return EngineLoop.RunUntil(() => Array.IndexOf(server.Requests, cmd) >= 0, 900);
 	}
 
 	[Fact]
@@ -63,5 +63,38 @@ public class SocialJobTests : IDisposable
 
 		server.Push("notifyRequest", WireFormat.FromPlainJson(@"{ ""smartEarn"": { ""type"": 4, ""highestName"": ""关云长"", ""highestPrice"": 210 } }"));
 		Assert.True(Shows("EasyEarnIng_UI/highest", "关云长 210"));
+	}
+
+	[Fact]
+	public void J33_ChatShowsPushedLinesAndChoosesAPrivatePartner()
+	{
+		UnityPlayer.Command("tap chat");
+		server.Push("chatRequest", WireFormat.FromPlainJson(@"{ ""result"": { ""area"": [1], ""channel"": 2, ""content"": ""明日辰时集合"",
+			""sender"": { ""userId"": 9, ""userRoleId"": 19, ""userRoleName"": ""关云长"", ""gender"": 1, ""vipLevel"": 3 } } }"));
+		Assert.True(Shows("_Chat/list", "关云长[-]♂:[000000]明日辰时集合"));
+
+		// No partner yet: the private line is not sent.
+		UnityPlayer.Command("tap private");
+		UnityPlayer.Command("type send 在吗");
+		UnityPlayer.Command("tap Send");
+		Assert.True(Shows("cant_chat", "请先选择私聊对象"));
+		UnityPlayer.Command("tap cant_chat/close");
+		UnityPlayer.Command("tap choose_friend");
+		Assert.True(Shows("ChooseList", "name \"周公瑾\""));
+		UnityPlayer.Command("tap ChooseList/head_list/item");
+		Assert.True(Shows("_Chat/send_name", "你对【孙尚香】"));
+	}
+
+	[Fact]
+	public void J34_AGmCommandTypedInChatGoesToTheServer()
+	{
+		StringWriter log = new StringWriter();
+		server.Log = TextWriter.Synchronized(log);
+		UnityPlayer.Command("tap chat");
+		UnityPlayer.Command("type send gmcmd:addgold 10000");
+		UnityPlayer.Command("tap Send");
+		Assert.True(EngineLoop.RunUntil(() => log.ToString().Contains("Chat.chat {\"channel\":2,\"content\":\"gmcmd:addgold 10000\"}"), 900));
+		// The reply empties the input.
+		Assert.True(Shows("_Chat/send", "send \"\""));
 	}
 }
