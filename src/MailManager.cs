@@ -48,6 +48,14 @@ public class MailManager : MonoBehaviour
 		ShowList(InboxUI, m_inbox);
 	}
 
+	/// <summary>
+	/// "outbox" (UIButtonMessage): the mails sent, Email.getMailListSend.
+	/// </summary>
+	void ClickOutbox()
+	{
+		_System.netWorld.SendQuestionScenceInfo("Email.getMailListSend", false);
+	}
+
 	public void SetOutboxList(ISFSObject result)
 	{
 		m_outbox = result.GetSFSArray("mailList");

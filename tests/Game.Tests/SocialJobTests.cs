@@ -97,4 +97,20 @@ public class SocialJobTests : IDisposable
 		// The reply empties the input.
 		Assert.True(Shows("_Chat/send", "send \"\""));
 	}
+
+	[Fact]
+	public void J35_MailIsReadItsAttachmentTakenAndTheOutboxShown()
+	{
+		UnityPlayer.Command("tap mail");
+		Assert.True(Shows("Mail/Inbox", "title \"开服礼包\""));
+		UnityPlayer.Command("tap Inbox/List/Item_0");
+		Assert.True(Shows("Mail/Read", "tool \"经验丹x2\""));
+		UnityPlayer.Command("tap Btn_ReplyGet");
+		Assert.True(Shows("warm_object", "领取成功"));
+
+		UnityPlayer.Command("tap Mail/Write/Btn_send");
+		Assert.True(Shows("warm_object", "请填写收件人和内容"));
+		UnityPlayer.Command("tap outbox");
+		Assert.True(Shows("Mail/Outbox", "name \"周公瑾\""));
+	}
 }
