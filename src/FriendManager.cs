@@ -130,6 +130,54 @@ public class FriendManager : MonoBehaviour
 		UISystemManager.uiManager.Friend_to_Chat(s, transform);
 	}
 
+	/// <summary>
+	/// The panel's buttons (UIButtonMessage): the friends, the requests received or the players
+	/// recommended; every request accepted, a request sent to every player recommended, the
+	/// requests cleared.
+	/// </summary>
+	void ClickFriends()
+	{
+		_System.netWorld.SendQuestionScenceInfo("Friend.getFriendList", false);
+	}
+
+	void ClickRequests()
+	{
+		_System.netWorld.SendQuestionScenceInfo("Friend.getRequestList", false);
+	}
+
+	void ClickRecommends()
+	{
+		_System.netWorld.SendQuestionScenceInfo("Friend.getRecommendList", false);
+	}
+
+	void ApplyAll()
+	{
+		_System.netWorld.SendQuestionScenceInfo("Friend.applyRequestBatch", false);
+	}
+
+	void SendAll()
+	{
+		_System.netWorld.SendQuestionScenceInfo("Friend.sendRequestBatch", false);
+	}
+
+	void ClearRequests()
+	{
+		_System.netWorld.SendQuestionScenceInfo("Friend.clearRequest", false);
+	}
+
+	/// <summary>
+	/// A row's chat button (UIButtonMessage): Friend.chatToUser for that row's player.
+	/// </summary>
+	void ChatToUser(GameObject button)
+	{
+		string row = button.transform.parent.name;
+		ISFSObject o = ShownList().GetSFSObject(System.Convert.ToInt32(row.Substring("Item_".Length)));
+		SFSObject obj = new SFSObject();
+		obj.PutInt("userId", o.GetInt("userId"));
+		obj.PutInt("roleId", o.GetInt("roleId"));
+		_System.netWorld.Sendqestion("Friend.chatToUser", obj, false);
+	}
+
 	private ISFSArray ShownList()
 	{
 		return m_type == ListType.request ? m_requests : m_type == ListType.recommend ? m_recommends : m_friends;

@@ -113,4 +113,41 @@ public class SocialJobTests : IDisposable
 		UnityPlayer.Command("tap outbox");
 		Assert.True(Shows("Mail/Outbox", "name \"周公瑾\""));
 	}
+
+	[Fact]
+	public void J36_FriendsRequestsAndRecommendationsWithTheOptionBox()
+	{
+		UnityPlayer.Command("tap friend");
+		Assert.True(Shows("Friend/List", "name \"周公瑾\""));
+		UnityPlayer.Command("tap requests");
+		Assert.True(Shows("Friend/List", "name \"张翼德\""));
+		UnityPlayer.Command("tap apply_all");
+		Assert.True(Shows("MessageBox", "已同意2条好友申请"));
+
+		UnityPlayer.Command("tap recommends");
+		Assert.True(Shows("Friend/List", "name \"黄汉升\""));
+		UnityPlayer.Command("tap Friend/List/Item_1");
+		Assert.True(Shows("Option_Box_Common", "【黄汉升】还不是你的好友！"));
+		UnityPlayer.Command("tap Btn_Add_Friend");
+		Assert.True(Shows("warm_object", "对方好友数量已满"));
+	}
+
+	[Fact]
+	public void J37_AFriendsCityIsVisitedItsDropsTakenAndTheHeroesCompared()
+	{
+		UnityPlayer.Command("tap friend");
+		Assert.True(Shows("Friend/List", "name \"周公瑾\""));
+		UnityPlayer.Command("tap Friend/List/Item_1");
+		UnityPlayer.Command("tap Btn_Visit_Friend");
+		Assert.True(Shows("Visit_UI", "name \"周公瑾\""));
+		UnityPlayer.Command("tap Visit_UI/list/item_1");
+		Assert.True(Shows("Visit_UI/show", "name \"关羽\""));
+		Assert.True(EngineLoop.RunUntil(() => GameObject.Find("Scence/LuckyTree/DropDownList").transform.childCount == 2, 900));
+		UnityPlayer.Command("tap Visit_UI/onekey_get");
+		Assert.True(EngineLoop.RunUntil(() => GameObject.Find("Scence/LuckyTree/DropDownList").transform.childCount == 0, 900));
+
+		UnityPlayer.Command("tap ShowModel");
+		Assert.True(Shows("Visit_Compare_UI/Friend", "attack \"980\""));
+		Assert.True(Shows("Visit_Compare_UI/Self", "attack \"320\""));
+	}
 }
