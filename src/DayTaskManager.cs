@@ -282,6 +282,15 @@ public class DayTaskManager : MonoBehaviour
 
     }
 
+    /// <summary>
+    /// A meter node's reward tapped (reward1, reward2...): that node's popup and claim.
+    /// </summary>
+    void Click_reward(GameObject node)
+    {
+        hyd_id = System.Convert.ToInt32(node.name.Substring("reward".Length)) - 1;
+        Set_windows();
+    }
+
     IEnumerator windows_go()
     {
         yield return new WaitForSeconds(2f);

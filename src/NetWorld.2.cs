@@ -979,6 +979,12 @@ public partial class NetWorld : MonoBehaviour
             case "Task.getTaskList":
                 SetTask(result);
                 break;
+            case "Task.getDailyTaskList":
+                UISystemManager.uiManager.transform.FindChild("_DayTask").GetComponent<DayTaskManager>().Set_task(result);
+                break;
+            case "Task.getDailyTaskActiveReward":
+                UISystemManager.uiManager.transform.FindChild("_DayTask").GetComponent<DayTaskManager>().Get_hydReward(result);
+                break;
             case "Task.getActiviteTaskList":
                 SetActiveMission(result);
                 break;

@@ -29,7 +29,7 @@ public class SocialJobTests : IDisposable
 	/// <summary>Whether the screen under path comes to show text (a reply can take some frames).</summary>
 	static bool Shows(string path, string text)
 	{
-		return EngineLoop.RunUntil(() => UnityPlayer.Command("show " + path).Contains(text), 900);
+		return EngineLoop.RunUntil(() => GameObject.Find(path) is GameObject shown && UnityPlayer.Show(shown).Contains(text), 900);
 	}
 
 	bool Sent(string cmd)
@@ -149,5 +149,50 @@ public class SocialJobTests : IDisposable
 		UnityPlayer.Command("tap ShowModel");
 		Assert.True(Shows("Visit_Compare_UI/Friend", "attack \"980\""));
 		Assert.True(Shows("Visit_Compare_UI/Self", "attack \"320\""));
+	}
+
+	[Fact]
+	public void J38_TasksShowTheChosenTasksGoalAndRewardsAndAFinishedTaskItsWindow()
+	{
+		UnityPlayer.Command("tap task");
+		Assert.True(Shows("_Task/reward_tool_list", "icon [tool_01]"));
+		UnityPlayer.Command("tap _Task/list/task1");
+		Assert.True(Shows("_Task/target_list", "好友([ff2222]2/3[000000])"));
+
+		// The caravan's reward finishes a task: its window shows the task's rewards.
+		UnityPlayer.Command("tap _Task/Close");
+		Assert.True(Shows("Main_UI/name", "player"));
+		UnityPlayer.Command("tap YZ");
+		UnityPlayer.Command("tap reward");
+		Assert.True(Shows("mission_complate0", "name \"派遣商队\""));
+	}
+
+	[Fact]
+	public void J39_DailyTasksShowTheMeterAndClaimAReward()
+	{
+		UnityPlayer.Command("tap day_task");
+		Assert.True(Shows("_DayTask/list", "task \"浇灌福缘树\""));
+		Assert.True(Shows("_DayTask/huoyuedu", "60"));
+		// The third reward is not reached: its popup opens, nothing is claimed.
+		UnityPlayer.Command("tap hyd/reward3");
+		Assert.True(Shows("_DayTask/windows", "红玉x1"));
+		UnityPlayer.Command("tap hyd/reward2");
+		Assert.True(Shows("_DayTask/hyd/get2", "[got]"));
+		Assert.True(Shows("warm_object", "获得铁矿石x3"));
+	}
+
+	[Fact]
+	public void J40_ActivityPointsOpenFromTheTaskAndADrawShowsItsPrize()
+	{
+		UnityPlayer.Command("tap task");
+		Assert.True(Shows("_Task/info", "完成一次活跃度抽奖"));
+		UnityPlayer.Command("tap goon");
+		Assert.True(Shows("ActiveMission/task_list", "tip \"生财有道出价\""));
+		Assert.True(Shows("ActiveMission/presents/reward4", "红玉x1"));
+		UnityPlayer.Command("tap draw");
+		Assert.True(Shows("ActiveMission/draw_times", "x1"));
+		UnityPlayer.Command("tap draw");
+		Assert.True(Shows("warm_object", "抽奖进行中"));
+		Assert.True(Shows("warm_object", "恭喜获得红玉x1"));
 	}
 }
