@@ -72,6 +72,8 @@ public class CityJobTests : IDisposable
 			Assert.True(Sent(b[1]), b[0]);
 			// A tap waits for the panel it opens; the main panel opening again lets the next one in.
 			Assert.False(ScenceManager.isClickScenceBuilding);
+			// Its reply clears the requests still waiting: the next tap's goes out after it.
+			Assert.True(EngineLoop.RunUntil(() => !NetWorld.msgSock, 3000));
 			ScenceManager.isClickScenceBuilding = true;
 		}
 	}

@@ -25,7 +25,7 @@ public class DataBaseTests
 		Assert.Equal("怒吼", db.skillInfo[db.roleInfo[2].skillId].skillName);
 		Assert.Equal("攻击提升", db.buffinfo[db.skillInfo[2].buffID].des);
 		Assert.Equal(string.Empty, db.skillInfo[46].modName2);
-		Assert.Equal(new[] { 1, 2 }, db.duplicate[1].ConvertAll(d => d.pointId));
+		Assert.Equal(new[] { 1, 2, 3, 4, 5, 6, 7 }, db.duplicate[1].ConvertAll(d => d.pointId));
 		Assert.Equal("bg_1", db.duplicate[1][1].background);
 		Assert.Equal(2, db.toolinfo["equip_01"].type);
 		Assert.Equal("sword01", db.weaponinfo["equip_01"].ModA);

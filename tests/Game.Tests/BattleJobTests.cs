@@ -1,0 +1,85 @@
+using System;
+using System.IO;
+using GameServer;
+using UnityEngine;
+using Xunit;
+
+// The dungeons, their battles and the arena as the player meets them from the main city: the host's
+// commands on the game server stand-in with its shipped data.
+public class BattleJobTests : IDisposable
+{
+	readonly StandIn server = new StandIn();
+	readonly string data = GameRun.CopyServerData();
+
+	public BattleJobTests()
+	{
+		server.Start(data);
+		GameRun.LogIn(server);
+		UnityPlayer.Command("tap Continuous_log_in/close");
+		UnityPlayer.Command("tap Notice/close");
+	}
+
+	public void Dispose()
+	{
+		server.Stop();
+		Directory.Delete(data, true);
+	}
+
+	/// <summary>The label's text, once its object is on the screen (up to 30 s of game time).</summary>
+	static string Label(string path)
+	{
+		UnityPlayer.Command("show " + path);
+		return GameObject.Find(path).GetComponent<UILabel>().text;
+	}
+
+	static bool Toast(string text)
+	{
+		return EngineLoop.RunUntil(() => UnityPlayer.Command("show warm_object").Contains(text), 60);
+	}
+
+	bool Sent(string cmd)
+	{
+		return EngineLoop.RunUntil(() => Array.IndexOf(server.Requests, cmd) >= 0, 300);
+	}
+
+	[Fact]
+	public void DungeonsShowTheCitiesTheStagesTheLevyAndTheMaster()
+	{
+		UnityPlayer.Command("tap Duplicate");
+		Assert.Equal("【张角】", Label("Duplicate/duplicateBG/Panel/List/1/master"));
+		Assert.Equal("37/120", Label("Duplicate/Info/junLiang"));
+
+		UnityPlayer.Command("tap Duplicate/duplicateBG/Panel/List/1");
+		Assert.True(EngineLoop.RunUntil(() => Label("InnerCity/Master/name") == "张角", 300));
+		UnityPlayer.Command("tap Info/zhengji");
+		UnityPlayer.Command("tap ZhengjiUI/2");
+		Assert.True(EngineLoop.RunUntil(() => Label("Info/junLiang") == "57/120", 300));
+		UnityPlayer.Command("tap Info/zhengji");
+		Assert.True(Toast("征集冷却中"));
+
+		UnityPlayer.Command("tap Duplicate/Back");
+		UnityPlayer.Command("wait 0.1");
+		UnityPlayer.Command("tap Duplicate/duplicateBG/Panel/List/2");
+		Assert.True(EngineLoop.RunUntil(() => Label("Info/junLiang") == "0/120", 300));
+		UnityPlayer.Command("tap InnerCity/Attack");
+		Assert.True(Toast("军粮不足"));
+	}
+
+	[Fact]
+	public void AStageBattlePlaysTheLeadAndTheHeroesToTheEndAndShowsTheReward()
+	{
+		UnityPlayer.Command("tap Duplicate");
+		UnityPlayer.Command("tap Duplicate/duplicateBG/Panel/List/1");
+		Assert.True(EngineLoop.RunUntil(() => Label("InnerCity/Master/name") == "张角", 300));
+		UnityPlayer.Command("tap InnerCity/Attack");
+		Assert.True(Sent("Dungeons.attackStrongHold"));
+		Assert.True(EngineLoop.RunUntil(() => GameObject.Find("BattleReward/des") != null && Label("BattleReward/des") != string.Empty, 3000));
+
+		Transform action = _System.battle.actionInfo.transform;
+		Assert.Equal(800, action.FindChild("Player/1/Role").GetComponent<MyBattlerCharantBeHaviour>().curBlood);
+		Assert.Equal(800, action.FindChild("Player/7/Role").GetComponent<MyBattlerCharantBeHaviour>().curBlood);
+		Assert.Equal(0, action.FindChild("Enemy/4/Role").GetComponent<MyBattlerCharantBeHaviour>().curBlood);
+		Assert.Equal("经验+75 银两+320 ", Label("BattleReward/des"));
+		Assert.Equal("[6C6C6C]经验丹[-]x2", Label("BattleReward/items/list/RewardItem(Clone)/Label"));
+	}
+}
