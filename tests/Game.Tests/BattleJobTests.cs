@@ -82,4 +82,26 @@ public class BattleJobTests : IDisposable
 		Assert.Equal("经验+75 银两+320 ", Label("BattleReward/des"));
 		Assert.Equal("[6C6C6C]经验丹[-]x2", Label("BattleReward/items/list/RewardItem(Clone)/Label"));
 	}
+
+	[Fact]
+	public void ASweepShowsEachRoundThenTheRestInOneBatch()
+	{
+		UnityPlayer.Command("tap Duplicate");
+		UnityPlayer.Command("tap Duplicate/duplicateBG/Panel/List/1");
+		Assert.True(EngineLoop.RunUntil(() => Label("InnerCity/Master/name") == "张角", 300));
+		UnityPlayer.Command("tap InnerCity/con_atk");
+		Assert.True(EngineLoop.RunUntil(() => Label("SaoDang/enemy_tx") == "黄巾兵x3\n黄巾力士x1\n", 300));
+		UnityPlayer.Command("tap SaoDang/common_saodang");
+		Assert.True(EngineLoop.RunUntil(() => Label("SaoDang/list/row/Times") == "第1轮战斗", 600));
+		Assert.Equal("[6C6C6C]经验丹[-]x1  ", Label("SaoDang/list/row/win/item_reward"));
+
+		UnityPlayer.Command("tap SaoDang/speed_up");
+		UnityPlayer.Command("tap GoldUseTips/Yes");
+		Assert.True(Sent("Dungeons.clearStrongHoldBatch"));
+		Assert.True(EngineLoop.RunUntil(() => Label("SaoDang/time") == "完成", 300));
+		Transform rows = GameObject.Find("SaoDang/list").transform;
+		Transform batch = rows.GetChild(rows.childCount - 1);
+		Assert.Contains("(胜利[00CC00]2[-]次)(失败[ff2222]1[-]次)", batch.FindChild("Times").GetComponent<UILabel>().text);
+		Assert.Equal("[6C6C6C]经验丹[-]x1  [6C6C6C]铁矿石[-]x1  ", batch.FindChild("win/item_reward").GetComponent<UILabel>().text);
+	}
 }
