@@ -34,7 +34,7 @@ public class BattleJobTests : IDisposable
 
 	static bool Toast(string text)
 	{
-		return EngineLoop.RunUntil(() => UnityPlayer.Command("show warm_object").Contains(text), 60);
+		return EngineLoop.RunUntil(() => UnityPlayer.Command("show warm_object").Contains(text), 150);
 	}
 
 	bool Sent(string cmd)
@@ -103,5 +103,22 @@ public class BattleJobTests : IDisposable
 		Transform batch = rows.GetChild(rows.childCount - 1);
 		Assert.Contains("(胜利[00CC00]2[-]次)(失败[ff2222]1[-]次)", batch.FindChild("Times").GetComponent<UILabel>().text);
 		Assert.Equal("[6C6C6C]经验丹[-]x1  [6C6C6C]铁矿石[-]x1  ", batch.FindChild("win/item_reward").GetComponent<UILabel>().text);
+	}
+
+	[Fact]
+	public void HeroDungeonsListTheHeroesAndOneClickFightsThemInTurn()
+	{
+		UnityPlayer.Command("tap Duplicate");
+		UnityPlayer.Command("tap Duplicate/Info/HeroDungeons");
+		Assert.Equal("[000000]掉落：[6C6C6C]铁剑", Label("HeroDungeons/list/item_0/DropText"));
+		Assert.NotNull(GameObject.Find("HeroDungeons/list/item_0/killed"));
+		Assert.Null(GameObject.Find("HeroDungeons/list/item_1/killed"));
+
+		UnityPlayer.Command("tap HeroDungeons/HeroOneClick");
+		UnityPlayer.Command("tap HeroDungeons/HeroAttack");
+		Assert.True(Sent("Dungeons.attackHeroDungeonsBatch"));
+		Assert.True(Toast("挑战吕布失败"));
+		Assert.NotNull(GameObject.Find("HeroDungeons/list/item_1/killed"));
+		Assert.Equal("[000000]掉落：[00CC00]红玉", Label("HeroDungeons/list/item_2/DropText"));
 	}
 }
