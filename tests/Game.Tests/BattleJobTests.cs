@@ -15,8 +15,8 @@ public class BattleJobTests : IDisposable
 	{
 		server.Start(data);
 		GameRun.LogIn(server);
-		UnityPlayer.Command("tap Continuous_log_in/close");
-		UnityPlayer.Command("tap Notice/close");
+		Tap("Continuous_log_in/close");
+		Tap("Notice/close");
 	}
 
 	public void Dispose()
@@ -32,6 +32,13 @@ public class BattleJobTests : IDisposable
 		return GameObject.Find(path).GetComponent<UILabel>().text;
 	}
 
+	/// <summary>A tap, then the reply to the request it sent (if any) handled, as a player waits for it.</summary>
+	static void Tap(string path)
+	{
+		UnityPlayer.Command("tap " + path);
+		Assert.True(EngineLoop.RunUntil(() => !NetWorld.msgSock, 900));
+	}
+
 	static bool Toast(string text)
 	{
 		return EngineLoop.RunUntil(() => UnityPlayer.Command("show warm_object").Contains(text), 150);
@@ -45,33 +52,33 @@ public class BattleJobTests : IDisposable
 	[Fact]
 	public void DungeonsShowTheCitiesTheStagesTheLevyAndTheMaster()
 	{
-		UnityPlayer.Command("tap Duplicate");
+		Tap("Duplicate");
 		Assert.Equal("【张角】", Label("Duplicate/duplicateBG/Panel/List/1/master"));
 		Assert.Equal("37/120", Label("Duplicate/Info/junLiang"));
 
-		UnityPlayer.Command("tap Duplicate/duplicateBG/Panel/List/1");
+		Tap("Duplicate/duplicateBG/Panel/List/1");
 		Assert.True(EngineLoop.RunUntil(() => Label("InnerCity/Master/name") == "张角", 300));
-		UnityPlayer.Command("tap Info/zhengji");
-		UnityPlayer.Command("tap ZhengjiUI/2");
+		Tap("Info/zhengji");
+		Tap("ZhengjiUI/2");
 		Assert.True(EngineLoop.RunUntil(() => Label("Info/junLiang") == "57/120", 300));
-		UnityPlayer.Command("tap Info/zhengji");
+		Tap("Info/zhengji");
 		Assert.True(Toast("征集冷却中"));
 
-		UnityPlayer.Command("tap Duplicate/Back");
+		Tap("Duplicate/Back");
 		UnityPlayer.Command("wait 0.1");
-		UnityPlayer.Command("tap Duplicate/duplicateBG/Panel/List/2");
+		Tap("Duplicate/duplicateBG/Panel/List/2");
 		Assert.True(EngineLoop.RunUntil(() => Label("Info/junLiang") == "0/120", 300));
-		UnityPlayer.Command("tap InnerCity/Attack");
+		Tap("InnerCity/Attack");
 		Assert.True(Toast("军粮不足"));
 	}
 
 	[Fact]
 	public void AStageBattlePlaysTheLeadAndTheHeroesToTheEndAndShowsTheReward()
 	{
-		UnityPlayer.Command("tap Duplicate");
-		UnityPlayer.Command("tap Duplicate/duplicateBG/Panel/List/1");
+		Tap("Duplicate");
+		Tap("Duplicate/duplicateBG/Panel/List/1");
 		Assert.True(EngineLoop.RunUntil(() => Label("InnerCity/Master/name") == "张角", 300));
-		UnityPlayer.Command("tap InnerCity/Attack");
+		Tap("InnerCity/Attack");
 		Assert.True(Sent("Dungeons.attackStrongHold"));
 		Assert.True(EngineLoop.RunUntil(() => GameObject.Find("BattleReward/des") != null && Label("BattleReward/des") != string.Empty, 3000));
 
@@ -86,17 +93,17 @@ public class BattleJobTests : IDisposable
 	[Fact]
 	public void ASweepShowsEachRoundThenTheRestInOneBatch()
 	{
-		UnityPlayer.Command("tap Duplicate");
-		UnityPlayer.Command("tap Duplicate/duplicateBG/Panel/List/1");
+		Tap("Duplicate");
+		Tap("Duplicate/duplicateBG/Panel/List/1");
 		Assert.True(EngineLoop.RunUntil(() => Label("InnerCity/Master/name") == "张角", 300));
-		UnityPlayer.Command("tap InnerCity/con_atk");
+		Tap("InnerCity/con_atk");
 		Assert.True(EngineLoop.RunUntil(() => Label("SaoDang/enemy_tx") == "黄巾兵x3\n黄巾力士x1\n", 300));
-		UnityPlayer.Command("tap SaoDang/common_saodang");
+		Tap("SaoDang/common_saodang");
 		Assert.True(EngineLoop.RunUntil(() => Label("SaoDang/list/row/Times") == "第1轮战斗", 600));
 		Assert.Equal("[6C6C6C]经验丹[-]x1  ", Label("SaoDang/list/row/win/item_reward"));
 
-		UnityPlayer.Command("tap SaoDang/speed_up");
-		UnityPlayer.Command("tap GoldUseTips/Yes");
+		Tap("SaoDang/speed_up");
+		Tap("GoldUseTips/Yes");
 		Assert.True(Sent("Dungeons.clearStrongHoldBatch"));
 		Assert.True(EngineLoop.RunUntil(() => Label("SaoDang/time") == "完成", 300));
 		Transform rows = GameObject.Find("SaoDang/list").transform;
@@ -108,17 +115,38 @@ public class BattleJobTests : IDisposable
 	[Fact]
 	public void HeroDungeonsListTheHeroesAndOneClickFightsThemInTurn()
 	{
-		UnityPlayer.Command("tap Duplicate");
-		UnityPlayer.Command("tap Duplicate/Info/HeroDungeons");
+		Tap("Duplicate");
+		Tap("Duplicate/Info/HeroDungeons");
 		Assert.Equal("[000000]掉落：[6C6C6C]铁剑", Label("HeroDungeons/list/item_0/DropText"));
 		Assert.NotNull(GameObject.Find("HeroDungeons/list/item_0/killed"));
 		Assert.Null(GameObject.Find("HeroDungeons/list/item_1/killed"));
 
-		UnityPlayer.Command("tap HeroDungeons/HeroOneClick");
-		UnityPlayer.Command("tap HeroDungeons/HeroAttack");
+		Tap("HeroDungeons/HeroOneClick");
+		Tap("HeroDungeons/HeroAttack");
 		Assert.True(Sent("Dungeons.attackHeroDungeonsBatch"));
 		Assert.True(Toast("挑战吕布失败"));
 		Assert.NotNull(GameObject.Find("HeroDungeons/list/item_1/killed"));
 		Assert.Equal("[000000]掉落：[00CC00]红玉", Label("HeroDungeons/list/item_2/DropText"));
+	}
+
+	[Fact]
+	public void HeroChallengeOpensOnceAcceptedThenItsStagesBuffsAndRewards()
+	{
+		Tap("Duplicate");
+		Tap("Duplicate/NewBuildingTitle/OK");
+		Tap("Duplicate/Info/Hero_Challenge");
+		Assert.True(EngineLoop.RunUntil(() => Label("Hero_Challenge/times") == "可挑战次数:2/3", 300));
+		Assert.Contains("每5关结算一次奖励", Label("Hero_Challenge/info"));
+
+		Tap("Hero_Challenge/start");
+		Tap("Hero_ChallengeStage/choose/dum2/skip");
+		Assert.True(EngineLoop.RunUntil(() => Label("Hero_ChallengeBuff/leftstar") == "8", 300));
+		Tap("Hero_ChallengeBuff/choose/dum");
+		Assert.True(EngineLoop.RunUntil(() => Label("Hero_ChallengeReward/list") == "银两x5000\n将魂x20\n", 300));
+		Tap("Hero_ChallengeReward/reward");
+		Tap("Hero_ChallengeStage/choose/dum1/skip");
+		Assert.True(EngineLoop.RunUntil(() => Label("Hero_ChallengeBuff/leftstar") == "1", 300));
+		Tap("Hero_ChallengeBuff/choose/dum");
+		Assert.True(Toast("将星不足"));
 	}
 }
