@@ -3,9 +3,9 @@ using UnityEngine;
 
 /// <summary>
 /// Click handler of the shared buttons, by the clicked object's name (the names in Constants):
-/// the main city's tool bar, the chat panel's channel and send buttons, the bag's tabs and the
-/// panels' close button. Each button that asks the server for something sends the request whose
-/// reply opens its panel (UIManager.SetUIMessage).
+/// the main city's tool bar, the chat panel's channel and send buttons, the bag's tabs, the arena's
+/// buttons and the panels' close button. Each button that asks the server for something sends the
+/// request whose reply opens its panel (UIManager.SetUIMessage).
 /// </summary>
 public class UIClickEvent : MonoBehaviour
 {
@@ -87,11 +87,43 @@ public class UIClickEvent : MonoBehaviour
 			case Constants.Send:
 				m.chatUI.send_chat();
 				break;
+			// 演武, the arena's buttons (RankManager): challenge the chosen opponent, its hero ranking
+			// and record pages and back from them, the daily reward
+			case Constants.challenge:
+				m.rankingUI.attack_case();
+				break;
+			case Constants.top:
+				m.rankingUI.click_top();
+				break;
+			case Constants.record:
+				m.rankingUI.click_record();
+				break;
+			case Constants.back:
+				m.rankingUI.click_rank();
+				break;
+			case Constants.gift:
+				_System.netWorld.SendQuestionScenceInfo(Constants.Challenge_getDailyReward, false);
+				break;
+			// 排行榜
+			case Constants.ranking:
+				_System.netWorld.SendQuestionScenceInfo(Constants.Ranking_getRanking, true);
+				break;
 			default:
 				// A row of the friend panel's list.
 				if (transform.name.StartsWith("Item_") && m.friendUI != null)
 				{
 					m.friendUI.ClickItem(System.Convert.ToInt32(transform.name.Substring("Item_".Length)));
+				}
+				// An opponent of the arena (top1..top5), or a fight of its record, named after its id.
+				else if (transform.name.StartsWith(Constants.top) && m.rankingUI != null)
+				{
+					m.rankingUI.set_taginfo(System.Convert.ToInt32(transform.name.Substring(Constants.top.Length)));
+				}
+				else if (transform.parent.parent.GetComponent<recordManager>() != null)
+				{
+					SFSObject replay = new SFSObject();
+					replay.PutInt(Constants.recordId, System.Convert.ToInt32(transform.name));
+					_System.netWorld.Sendqestion(Constants.Challenge_getFightReplay, replay, false);
 				}
 				break;
 		}

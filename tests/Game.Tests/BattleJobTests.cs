@@ -39,6 +39,11 @@ public class BattleJobTests : IDisposable
 		Assert.True(EngineLoop.RunUntil(() => !NetWorld.msgSock, 900));
 	}
 
+	static bool Shows(string path, string text)
+	{
+		return EngineLoop.RunUntil(() => Label(path) == text, 300);
+	}
+
 	static bool Toast(string text)
 	{
 		return EngineLoop.RunUntil(() => UnityPlayer.Command("show warm_object").Contains(text), 150);
@@ -53,21 +58,21 @@ public class BattleJobTests : IDisposable
 	public void DungeonsShowTheCitiesTheStagesTheLevyAndTheMaster()
 	{
 		Tap("Duplicate");
-		Assert.Equal("【张角】", Label("Duplicate/duplicateBG/Panel/List/1/master"));
-		Assert.Equal("37/120", Label("Duplicate/Info/junLiang"));
+		Assert.True(Shows("Duplicate/duplicateBG/Panel/List/1/master", "【张角】"));
+		Assert.True(Shows("Duplicate/Info/junLiang", "37/120"));
 
 		Tap("Duplicate/duplicateBG/Panel/List/1");
-		Assert.True(EngineLoop.RunUntil(() => Label("InnerCity/Master/name") == "张角", 300));
+		Assert.True(Shows("InnerCity/Master/name", "张角"));
 		Tap("Info/zhengji");
 		Tap("ZhengjiUI/2");
-		Assert.True(EngineLoop.RunUntil(() => Label("Info/junLiang") == "57/120", 300));
+		Assert.True(Shows("Info/junLiang", "57/120"));
 		Tap("Info/zhengji");
 		Assert.True(Toast("征集冷却中"));
 
 		Tap("Duplicate/Back");
 		UnityPlayer.Command("wait 0.1");
 		Tap("Duplicate/duplicateBG/Panel/List/2");
-		Assert.True(EngineLoop.RunUntil(() => Label("Info/junLiang") == "0/120", 300));
+		Assert.True(Shows("Info/junLiang", "0/120"));
 		Tap("InnerCity/Attack");
 		Assert.True(Toast("军粮不足"));
 	}
@@ -77,7 +82,7 @@ public class BattleJobTests : IDisposable
 	{
 		Tap("Duplicate");
 		Tap("Duplicate/duplicateBG/Panel/List/1");
-		Assert.True(EngineLoop.RunUntil(() => Label("InnerCity/Master/name") == "张角", 300));
+		Assert.True(Shows("InnerCity/Master/name", "张角"));
 		Tap("InnerCity/Attack");
 		Assert.True(Sent("Dungeons.attackStrongHold"));
 		Assert.True(EngineLoop.RunUntil(() => GameObject.Find("BattleReward/des") != null && Label("BattleReward/des") != string.Empty, 3000));
@@ -86,8 +91,8 @@ public class BattleJobTests : IDisposable
 		Assert.Equal(800, action.FindChild("Player/1/Role").GetComponent<MyBattlerCharantBeHaviour>().curBlood);
 		Assert.Equal(800, action.FindChild("Player/7/Role").GetComponent<MyBattlerCharantBeHaviour>().curBlood);
 		Assert.Equal(0, action.FindChild("Enemy/4/Role").GetComponent<MyBattlerCharantBeHaviour>().curBlood);
-		Assert.Equal("经验+75 银两+320 ", Label("BattleReward/des"));
-		Assert.Equal("[6C6C6C]经验丹[-]x2", Label("BattleReward/items/list/RewardItem(Clone)/Label"));
+		Assert.True(Shows("BattleReward/des", "经验+75 银两+320 "));
+		Assert.True(Shows("BattleReward/items/list/RewardItem(Clone)/Label", "[6C6C6C]经验丹[-]x2"));
 	}
 
 	[Fact]
@@ -95,17 +100,17 @@ public class BattleJobTests : IDisposable
 	{
 		Tap("Duplicate");
 		Tap("Duplicate/duplicateBG/Panel/List/1");
-		Assert.True(EngineLoop.RunUntil(() => Label("InnerCity/Master/name") == "张角", 300));
+		Assert.True(Shows("InnerCity/Master/name", "张角"));
 		Tap("InnerCity/con_atk");
-		Assert.True(EngineLoop.RunUntil(() => Label("SaoDang/enemy_tx") == "黄巾兵x3\n黄巾力士x1\n", 300));
+		Assert.True(Shows("SaoDang/enemy_tx", "黄巾兵x3\n黄巾力士x1\n"));
 		Tap("SaoDang/common_saodang");
 		Assert.True(EngineLoop.RunUntil(() => Label("SaoDang/list/row/Times") == "第1轮战斗", 600));
-		Assert.Equal("[6C6C6C]经验丹[-]x1  ", Label("SaoDang/list/row/win/item_reward"));
+		Assert.True(Shows("SaoDang/list/row/win/item_reward", "[6C6C6C]经验丹[-]x1  "));
 
 		Tap("SaoDang/speed_up");
 		Tap("GoldUseTips/Yes");
 		Assert.True(Sent("Dungeons.clearStrongHoldBatch"));
-		Assert.True(EngineLoop.RunUntil(() => Label("SaoDang/time") == "完成", 300));
+		Assert.True(Shows("SaoDang/time", "完成"));
 		Transform rows = GameObject.Find("SaoDang/list").transform;
 		Transform batch = rows.GetChild(rows.childCount - 1);
 		Assert.Contains("(胜利[00CC00]2[-]次)(失败[ff2222]1[-]次)", batch.FindChild("Times").GetComponent<UILabel>().text);
@@ -117,7 +122,7 @@ public class BattleJobTests : IDisposable
 	{
 		Tap("Duplicate");
 		Tap("Duplicate/Info/HeroDungeons");
-		Assert.Equal("[000000]掉落：[6C6C6C]铁剑", Label("HeroDungeons/list/item_0/DropText"));
+		Assert.True(Shows("HeroDungeons/list/item_0/DropText", "[000000]掉落：[6C6C6C]铁剑"));
 		Assert.NotNull(GameObject.Find("HeroDungeons/list/item_0/killed"));
 		Assert.Null(GameObject.Find("HeroDungeons/list/item_1/killed"));
 
@@ -126,7 +131,7 @@ public class BattleJobTests : IDisposable
 		Assert.True(Sent("Dungeons.attackHeroDungeonsBatch"));
 		Assert.True(Toast("挑战吕布失败"));
 		Assert.NotNull(GameObject.Find("HeroDungeons/list/item_1/killed"));
-		Assert.Equal("[000000]掉落：[00CC00]红玉", Label("HeroDungeons/list/item_2/DropText"));
+		Assert.True(Shows("HeroDungeons/list/item_2/DropText", "[000000]掉落：[00CC00]红玉"));
 	}
 
 	[Fact]
@@ -135,18 +140,57 @@ public class BattleJobTests : IDisposable
 		Tap("Duplicate");
 		Tap("Duplicate/NewBuildingTitle/OK");
 		Tap("Duplicate/Info/Hero_Challenge");
-		Assert.True(EngineLoop.RunUntil(() => Label("Hero_Challenge/times") == "可挑战次数:2/3", 300));
+		Assert.True(Shows("Hero_Challenge/times", "可挑战次数:2/3"));
 		Assert.Contains("每5关结算一次奖励", Label("Hero_Challenge/info"));
 
 		Tap("Hero_Challenge/start");
 		Tap("Hero_ChallengeStage/choose/dum2/skip");
-		Assert.True(EngineLoop.RunUntil(() => Label("Hero_ChallengeBuff/leftstar") == "8", 300));
+		Assert.True(Shows("Hero_ChallengeBuff/leftstar", "8"));
 		Tap("Hero_ChallengeBuff/choose/dum");
-		Assert.True(EngineLoop.RunUntil(() => Label("Hero_ChallengeReward/list") == "银两x5000\n将魂x20\n", 300));
+		Assert.True(Shows("Hero_ChallengeReward/list", "银两x5000\n将魂x20\n"));
 		Tap("Hero_ChallengeReward/reward");
 		Tap("Hero_ChallengeStage/choose/dum1/skip");
-		Assert.True(EngineLoop.RunUntil(() => Label("Hero_ChallengeBuff/leftstar") == "1", 300));
+		Assert.True(Shows("Hero_ChallengeBuff/leftstar", "1"));
 		Tap("Hero_ChallengeBuff/choose/dum");
 		Assert.True(Toast("将星不足"));
+	}
+
+	[Fact]
+	public void ArenaShowsTheOpponentsChallengesTheChosenAndReplaysARecordedFight()
+	{
+		Tap("_Ranking");
+		Assert.True(Shows("_Ranking/Common_Rank/my_ranking", "57"));
+		Assert.True(Shows("_Ranking/list/top2/name", "[C4730A]孙权"));
+		Tap("_Ranking/list/top2");
+		Assert.True(Shows("_Ranking/info/ranking", "53"));
+		Tap("_Ranking/challenge");
+		Assert.True(Toast("孙权正在被挑战，请稍后再来"));
+
+		Tap("_Ranking/top");
+		Assert.True(Shows("_Ranking/Top_UI/list/row/name", "吕布"));
+		Tap("_Ranking/Top_UI/back");
+		Tap("_Ranking/record");
+		Tap("_Ranking/recordscense/list/102");
+		Assert.True(Sent("Challenge.getFightReplay"));
+		Assert.True(EngineLoop.RunUntil(() => GameObject.Find("BattleReward/des") != null && Label("BattleReward/des") == "声望+150 将魂+40 ", 3000));
+	}
+
+	[Fact]
+	public void ArenaActivityShowsItsRulesAndThatItHasNotBegun()
+	{
+		Tap("Main_UI/activity_list/5");
+		Assert.True(EngineLoop.RunUntil(() => Label("Rank_activity_UI/rule").StartsWith("擂台争霸"), 300));
+		Tap("Rank_activity_UI/btn_go");
+		Assert.True(Toast("活动未开始，敬请期待"));
+	}
+
+	[Fact]
+	public void RankingBoardShowsMyRankAndTheFirstPlayers()
+	{
+		Tap("Main_UI/tool/tool_h/ranking");
+		Assert.True(Sent("Ranking.getRanking"));
+		Assert.True(Shows("Common_rank/my_rank", "14"));
+		Assert.True(Shows("Common_rank/list/row(Clone)/name", "孙权"));
+		Assert.True(Shows("Common_rank/list/row(Clone)/value", "87500"));
 	}
 }
