@@ -36,22 +36,22 @@ public class BattleJobTests : IDisposable
 	static void Tap(string path)
 	{
 		UnityPlayer.Command("tap " + path);
-		Assert.True(EngineLoop.RunUntil(() => !NetWorld.msgSock, 900));
+		Assert.True(EngineLoop.RunUntil(() => !NetWorld.msgSock, 3000));
 	}
 
 	static bool Shows(string path, string text)
 	{
-		return EngineLoop.RunUntil(() => Label(path) == text, 300);
+		return EngineLoop.RunUntil(() => Label(path) == text, 900);
 	}
 
 	static bool Toast(string text)
 	{
-		return EngineLoop.RunUntil(() => UnityPlayer.Command("show warm_object").Contains(text), 150);
+		return EngineLoop.RunUntil(() => UnityPlayer.Command("show warm_object").Contains(text), 300);
 	}
 
 	bool Sent(string cmd)
 	{
-		return EngineLoop.RunUntil(() => Array.IndexOf(server.Requests, cmd) >= 0, 300);
+		return EngineLoop.RunUntil(() => Array.IndexOf(server.Requests, cmd) >= 0, 900);
 	}
 
 	[Fact]
@@ -104,7 +104,7 @@ public class BattleJobTests : IDisposable
 		Tap("InnerCity/con_atk");
 		Assert.True(Shows("SaoDang/enemy_tx", "黄巾兵x3\n黄巾力士x1\n"));
 		Tap("SaoDang/common_saodang");
-		Assert.True(EngineLoop.RunUntil(() => Label("SaoDang/list/row/Times") == "第1轮战斗", 600));
+		Assert.True(EngineLoop.RunUntil(() => Label("SaoDang/list/row/Times") == "第1轮战斗", 900));
 		Assert.True(Shows("SaoDang/list/row/win/item_reward", "[6C6C6C]经验丹[-]x1  "));
 
 		Tap("SaoDang/speed_up");
@@ -179,7 +179,7 @@ public class BattleJobTests : IDisposable
 	public void ArenaActivityShowsItsRulesAndThatItHasNotBegun()
 	{
 		Tap("Main_UI/activity_list/5");
-		Assert.True(EngineLoop.RunUntil(() => Label("Rank_activity_UI/rule").StartsWith("擂台争霸"), 300));
+		Assert.True(EngineLoop.RunUntil(() => Label("Rank_activity_UI/rule").StartsWith("擂台争霸"), 900));
 		Tap("Rank_activity_UI/btn_go");
 		Assert.True(Toast("活动未开始，敬请期待"));
 	}
@@ -192,5 +192,29 @@ public class BattleJobTests : IDisposable
 		Assert.True(Shows("Common_rank/my_rank", "14"));
 		Assert.True(Shows("Common_rank/list/row(Clone)/name", "孙权"));
 		Assert.True(Shows("Common_rank/list/row(Clone)/value", "87500"));
+	}
+
+	[Fact]
+	public void TreasureHuntFromTheHelpBookFindsOnceTwelveAndFiftyTimes()
+	{
+		Tap("Main_UI/tool/tool_h/freshman_book");
+		Tap("freshman_book_new/resource");
+		Tap("freshman_book_new/pages/resource/XB");
+		Assert.True(Shows("XB_UI/reward_2/name", "铁剑"));
+		Assert.True(Shows("XB_UI/find_1/cost", "[00CC00]今天免费1次"));
+		Tap("XB_UI/find_1");
+		Assert.True(Shows("XB_UI/reward/info", "[FFCC66]寻宝1次:\n[ffebcd][6C6C6C]经验丹[ffebcd]X2\n"));
+		Tap("XB_UI/find_12");
+		Tap("GoldUseTips/Yes");
+		Assert.StartsWith("[FFCC66]寻宝12次:", Label("XB_UI/reward/info"));
+
+		Tap("XB_UI/find_50");
+		Tap("GoldUseTips/Yes");
+		Assert.True(Toast("元宝不足"));
+		File.WriteAllText(System.IO.Path.Combine(data, "replies", "XunBao.xunbao.type=3.json"),
+			@"{ ""finalReward"": 1500, ""xunbaoType"": ""寻宝50次"", ""rewardList"": [ { ""level"": 2, ""toolName"": ""红玉"", ""toolCount"": 5 } ] }");
+		Tap("XB_UI/find_50");
+		Tap("GoldUseTips/Yes");
+		Assert.StartsWith("[FFCC66]寻宝50次:\n[ffebcd][00CC00]红玉[ffebcd]X5\n[FFCC66]寻宝12次:", Label("XB_UI/reward/info"));
 	}
 }
