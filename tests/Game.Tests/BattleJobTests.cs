@@ -176,6 +176,22 @@ public class BattleJobTests : IDisposable
 	}
 
 	[Fact]
+	public void ArenaDuringTheChestActivityShowsEachOpponentsChestAndTheChosenOnesReward()
+	{
+		File.WriteAllText(System.IO.Path.Combine(data, "replies", "Challenge.getChallengeRanking.json"), @"{ ""myRank"": 57, ""challengeTimes"": 5,
+			""challengeChestActTime"": 600, ""challengeReward"": { ""reputation"": 50, ""assets"": 2000 }, ""myReward"": {}, ""dailyReward"": true,
+			""ranking"": { ""1"": { ""userHead"": ""2"", ""userName"": ""曹操"", ""reward"": {}, ""chestQuality"": 4, ""chestType"": 1, ""rewardValue"": 20 },
+				""2"": { ""userHead"": ""3"", ""userName"": ""孙权"", ""reward"": {}, ""chestQuality"": 2, ""chestType"": 3, ""chestColdDown"": 90, ""rewardValue"": 5000 } } }");
+		Tap("_Ranking");
+		Assert.True(Shows("_Ranking/active_Rank/reward", "[dd23ff]元宝20"));
+		Assert.True(Shows("_Ranking/active_Rank/reward_item/reward1", "2000"));
+		Assert.True(Shows("_Ranking/list/top2/box_time", "[00CC00]01:30"));
+		Tap("_Ranking/list/top2");
+		Assert.True(Shows("_Ranking/active_Rank/name", "[00CC00]绿色银两宝箱"));
+		Assert.Null(GameObject.Find("_Ranking/Common_Rank/my_ranking"));
+	}
+
+	[Fact]
 	public void ArenaActivityShowsItsRulesAndThatItHasNotBegun()
 	{
 		Tap("Main_UI/activity_list/5");
