@@ -5,10 +5,12 @@ using GameServer;
 using Sfs2X.Entities.Data;
 using UnityEngine;
 using Xunit;
+using static HostPlay;
 
-// The hero hall, workshop and battle jobs: the game logged in to the game server stand-in, whose
-// replies come from a data folder the test writes; a request goes out through NetWorld and its
-// reply comes back through NetWorld's handlers to the panels.
+// The hero hall, workshop, jade hall and battle jobs: the game logged in to the game server
+// stand-in, whose replies are its shipped data or ones the test writes; the player's taps (or a
+// request sent through NetWorld) go out and the replies come back through NetWorld's handlers to
+// the panels.
 public class HallJobTests : IDisposable
 {
 	readonly StandIn server = new StandIn();
@@ -42,28 +44,34 @@ public class HallJobTests : IDisposable
 	}
 
 	[Fact]
-	public void WorkshopShowsWhatStrengtheningTheHerosWeaponGives()
+	public void WorkshopStrengthensForgesAndSealsTheHerosEquipmentAndListsTheJades()
 	{
-		Reply("Blacksmith.getHeroList", @"{ ""heroList"": [ { ""heroId"": 1, ""name"": ""关羽"", ""quality"": 2, ""level"": 10,
-			""equipments"": { ""1"": { ""toolIndexName"": ""equip_01"", ""myToolId"": 11, ""name"": ""青龙刀"", ""quality"": 2,
-			""type"": 2, ""strengthenLevel"": 3, ""effectValues"": { ""attack"": { ""number"": 50 } }, ""holes"": { ""holeCount"": 0 } } } } ] }");
-		Reply("Blacksmith.strengthen", @"{ ""aftStrength"": { ""aftEffectValue"": { ""attack"": { ""number"": 60 } },
-			""cost"": 1200, ""success"": 80, ""friendInfo"": ""赵云助阵"", ""friendEffect"": ""成功率+5%"" } }");
+		UnityPlayer.Command("tap Continuous_log_in/close");
+		UnityPlayer.Command("tap SBF");
+		See("[00CC00]青龙刀", "SBF/QH_UI/equip_name");
+		See("银两1200", "SBF/QH_UI/cost");
+		See("80%", "SBF/QH_UI/success");
+		Tap("SBF/QH_UI/fangju_bg/fangju");
+		See("[00CC00]铁甲", "SBF/QH_UI/equip_name");
+		Tap("SBF/QH_UI/weapon_bg/weapon");
+		Tap("SBF/QH_UI/qianghua", "强化成功");
+		See("+4", "SBF/QH_UI/level");
+		Tap("SBF/QH_UI/onekey", "银两不足，无法一键强化");
 
-		_System.netWorld.SendQuestionScenceInfo("Blacksmith.getHeroList", false);
-		Assert.True(EngineLoop.RunUntil(() => Array.IndexOf(server.Requests, "Blacksmith.strengthen") >= 0, 600));
-		QHManager qh = Panel("SBF").FindChild("QH_UI").GetComponent<QHManager>();
-		Assert.True(EngineLoop.RunUntil(() => qh.date != null, 600));
+		Tap("SBF/tab1");
+		See("[ff2222]精铁 1/3", "SBF/ZZ_UI/cailiao/1");
+		Tap("SBF/ZZ_UI/zhuzao");
+		See("[00aeef]青龙偃月刀", "SBF/ZZ_UI/equip_name");
 
-		Assert.Equal(11, qh.equip_id);
-		Assert.Equal(1, qh.choose_eq_type);
-		Assert.Equal(60, qh.date.qianghuaxiaoguo.attack);
-		Transform page = qh.transform;
-		Assert.Equal("+3", Text(page, "level"));
-		Assert.Equal("60", Text(page, "attack"));
-		Assert.Equal("银两1200", Text(page, "cost"));
-		Assert.Equal("80%", Text(page, "success"));
-		Assert.Equal("赵云助阵", Text(page, "friend_info"));
+		Tap("SBF/tab4");
+		See("封魔石x3", "SBF/FM_UI/stone");
+		Tap("SBF/FM_UI/fengmo");
+		See("+45 (8%)", "SBF/FM_UI/current");
+		Tap("SBF/FM_UI/zhufu");
+		See("+48 (9%)", "SBF/FM_UI/current");
+
+		Tap("SBF/tab2");
+		See("[00aeef]蓝玉x1", "SBF/XQ_UI/yushi/1/name");
 	}
 
 	[Fact]
@@ -97,33 +105,94 @@ public class HallJobTests : IDisposable
 	}
 
 	[Fact]
-	public void HeroHallShowsTheFirstHerosSoulAndWhatRefiningOffers()
+	public void HeroRecruitListsTheHeroesOnOfferAndRecruitsTheChosenOne()
 	{
-		Reply("hero.getHeroList", @"{ ""heroList"": [
-			{ ""heroId"": 2, ""name"": ""张飞"", ""quality"": 1, ""power"": 70, ""maxPower"": 90, ""command"": 50, ""maxCommand"": 80,
-			  ""intelligence"": 20, ""maxIntelligence"": 40, ""equipments"": {} },
-			{ ""heroId"": 1, ""name"": ""关羽"", ""quality"": 2, ""power"": 80, ""maxPower"": 95, ""equipments"": {} } ] }");
-		Reply("hero.lianHun", @"{ ""freeCount"": 2, ""lianHunResult"": { ""heroId"": 1,
-			""changeValues"": { ""power"": 3, ""command"": -2, ""intelligence"": 0 } } }");
+		UnityPlayer.Command("tap Continuous_log_in/close");
+		UnityPlayer.Command("tap DJT");
+		const string list = "DJT/Choose_general_UI/general_list/list/";
+		See("[dd23ff]马超", list + "4/name");
+		See("Lv20", list + "4/level");
 
-		_System.netWorld.SendQuestionScenceInfo("hero.getHeroList", false);
-		Assert.True(EngineLoop.RunUntil(() => Panel("DJT") != null && Text(Panel("DJT"), "LianHun_UI/power") != string.Empty, 600));
-		Transform page = Panel("DJT").FindChild("LianHun_UI");
-		Assert.Equal(2, page.GetComponent<LianHun>().hero_id);
-		Assert.Equal("70/90", Text(page, "power"));
-		Assert.Equal("20/40", Text(page, "intelligence"));
+		Tap(list + "4");
+		Tap("DJT/Choose_general_UI/recruit", "等级不足20级，不能招募马超");
 
-		SFSObject hero = new SFSObject();
-		hero.PutInt("heroId", 1);
-		_System.netWorld.Sendqestion("hero.lianHun", hero, false);
-		Assert.True(EngineLoop.RunUntil(() => Text(page, "change_power") != string.Empty, 600));
+		Tap(list + "3");
+		Tap("DJT/Choose_general_UI/recruit");
+		See("成功招募[00aeef]赵云", "Get_Hero/info");
+		Assert.Null(GameObject.Find(list + "3"));
 
-		Assert.Equal(1, page.GetComponent<LianHun>().hero_id);
-		Assert.Equal("80/95", Text(page, "power"));
-		Assert.Equal("[00CC00]+3", Text(page, "change_power"));
-		Assert.Equal("[ff2222]-2", Text(page, "change_command"));
-		Assert.Equal(string.Empty, Text(page, "change_intelligence"));
-		Assert.Equal(2, UISystemManager.uiManager.djtUI.free_cost);
-		Assert.Equal("2", Text(Panel("DJT"), "lianhun_free"));
+		// Back in the city, the main data names a hero that can be recruited now: its tip leads
+		// to the recruit page with that hero chosen.
+		Tap("Get_Hero/close");
+		Reply("User.mainData", @"{ ""recruitAbleHero"": [ { ""heroId"": 4, ""name"": ""马超"", ""quality"": 4, ""desc"": ""西凉锦马超"" } ] }");
+		Tap("DJT/Close");
+		See("[dd23ff]马超", "New_hero/name");
+		See("铁骑", "New_hero/skill_name");
+		Tap("New_hero/btns/go");
+		See("Lv20", list + "4/level");
+		Assert.True(GameObject.Find(list + "4/choose").GetComponent<UISprite>().enabled);
+		Assert.False(GameObject.Find(list + "3/choose").GetComponent<UISprite>().enabled);
+	}
+
+	[Fact]
+	public void HeroHallRefinesTheChosenHerosSoulPassesOnAHerosLevelAndTrainsAHero()
+	{
+		UnityPlayer.Command("tap Continuous_log_in/close");
+		UnityPlayer.Command("tap DJT");
+		Tap("DJT/tab1");
+		See("80/95", "DJT/LianHun_UI/power");
+		Tap("DJT/LianHun_UI/general_list/list/2");
+		See("70/90", "DJT/LianHun_UI/power");
+
+		Tap("DJT/LianHun_UI/general_list/list/1");
+		Tap("DJT/LianHun_UI/lianhun_btn");
+		See("[00CC00]+3", "DJT/LianHun_UI/change_power");
+		See("[ff2222]-2", "DJT/LianHun_UI/change_command");
+		See("2", "DJT/lianhun_free");
+		Tap("DJT/LianHun_UI/save_btn");
+		See("83/95", "DJT/LianHun_UI/power");
+		See(string.Empty, "DJT/LianHun_UI/change_power");
+
+		Tap("DJT/tab2");
+		Tap("DJT/Chuancheng_UI/general_list/list/2");
+		Tap("DJT/Chuancheng_UI/general_list/list/1");
+		See("10", "DJT/Chuancheng_UI/show/before/level");
+		See("12", "DJT/Chuancheng_UI/show/after/level");
+		Tap("DJT/Chuancheng_UI/confirm_btn", "传承成功");
+		See("Lv12", "DJT/Chuancheng_UI/general_list/list/1/level");
+
+		Tap("DJT/tab3");
+		See("20", "DJT/PeiYang_UI/cost");
+		Tap("DJT/PeiYang_UI/peiyang_btn");
+		See("武力2 统帅1 智力-1", "DJT/PeiYang_UI/change");
+		See("2", "DJT/PeiYang_UI/pinjie");
+	}
+
+	[Fact]
+	public void JadeHallDrillsAHoleSetsAJadeAndCompoundsJades()
+	{
+		UnityPlayer.Command("tap Continuous_log_in/close");
+		UnityPlayer.Command("tap YST");
+		See("银两500", "YST/DK_UI/drill_info/assets");
+		See("3", "YST/DK_UI/drill_info/icon_count");
+		Assert.True(GameObject.Find("YST/DK_UI/holes/2/lock_on").GetComponent<UISprite>().enabled);
+		Tap("YST/DK_UI/one_time", "打孔成功");
+		Assert.True(GameObject.Find("YST/DK_UI/holes/2/lock_off").GetComponent<UISprite>().enabled);
+		Tap("YST/DK_UI/fangju_bg/fangju");
+		See("x0", "YST/DK_UI/drill_info/icon_count");
+		Tap("YST/DK_UI/one_time", "打孔钻不足");
+
+		Tap("YST/tab1");
+		See("[00CC00]红玉x3", "YST/XQ_UI/yushi/0/name");
+		Tap("YST/XQ_UI/yushi/0");
+		See("[00CC00]孔2镶嵌成功", "YST/XQ_UI/warm_tx");
+		See("[00CC00]红玉x2", "YST/XQ_UI/yushi/0/name");
+		Assert.Equal("yushi1", GameObject.Find("YST/XQ_UI/holes/1/baoshi/tx").GetComponent<UISprite>().spriteName);
+
+		Tap("YST/tab2");
+		Tap("YST/HC_UI/list/grid/Baoshi_role");
+		See("[00aeef]赤玉", "YST/HC_UI/new_name");
+		Tap("YST/HC_UI/hecheng", "合成成功");
+		Assert.Equal("jade_03", GameObject.Find("YST/HC_UI/list/grid").transform.GetChild(1).GetComponent<UISprite>().spriteName);
 	}
 }
