@@ -16,7 +16,7 @@ public class CitySocialTests
 
 	public CitySocialTests()
 	{
-		EngineLoop.Reset();
+		GameRun.New();
 		SdkInit.g_externalLogin = true;
 		NetWorld.ingame = true;
 		WeakGuide.isWeakGuide = false;
@@ -121,9 +121,8 @@ public class CitySocialTests
 				{ ""userId"": 7, ""roleId"": 8, ""name"": ""Li"", ""level"": 9, ""sex"": 2 } ] },
 			""update"": { ""avataId"": ""1"", ""finishTaskTipsList"": [], ""heroUpgradeTips"": [], ""worldBoss"": {},
 				""newbidGuideData"": { ""isNewbie"": false } } }");
-		EngineLoop.Run(10);
+		Assert.True(EngineLoop.RunUntil(() => ui.friendUI != null && ui.friendUI.transform.FindChild("List").childCount == 2, 300));
 		Transform list = ui.friendUI.transform.FindChild("List");
-		Assert.Equal(2, list.childCount);
 		Assert.Equal("Li", list.FindChild("Item_1/name").GetComponent<UILabel>().text);
 		Assert.Equal("♀", list.FindChild("Item_1/sex").GetComponent<UILabel>().text);
 		Assert.Equal("2/50", ui.friendUI.transform.FindChild("num").GetComponent<UILabel>().text);

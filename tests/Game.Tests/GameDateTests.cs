@@ -10,7 +10,7 @@ public class GameDateTests
 	[Fact]
 	public void SetMainDateFillsThePlayerRecordFromTheUpdate()
 	{
-		EngineLoop.Reset();
+		GameRun.New();
 		UIManager.firsttime_in = true;
 		GameDate date = null;
 		EngineLoop.Build(() =>

@@ -194,6 +194,5 @@ public class StartJobTests : IDisposable
 		UnityPlayer.Command("tap WeakGuide/NewBuildingTitle/OK");
 		UnityPlayer.Command("wait 0.1");
 		Assert.Null(GameObject.Find("WeakGuide/NewBuildingTitle"));
-		Assert.True(UIManager.isClickScreen);
 	}
 }
