@@ -466,6 +466,7 @@ public class BattleRewardManager : MonoBehaviour {
 		UISystemManager.uiManager.re_warm();
 						
 		Object.Destroy (this.transform.gameObject);
+		UISystemManager.uiManager.jump_to_ui(jump_type.MAIN, jump_from.Battle);
 	}
 	
 }

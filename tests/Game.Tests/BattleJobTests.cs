@@ -93,6 +93,10 @@ public class BattleJobTests : IDisposable
 		Assert.Equal(0, action.FindChild("Enemy/4/Role").GetComponent<MyBattlerCharantBeHaviour>().curBlood);
 		Assert.True(Shows("BattleReward/des", "经验+75 银两+320 "));
 		Assert.True(Shows("BattleReward/items/list/RewardItem(Clone)/Label", "[6C6C6C]经验丹[-]x2"));
+
+		// Its close goes back to the city.
+		Tap("BattleReward/close");
+		Assert.True(EngineLoop.RunUntil(() => GameObject.Find("Main_UI") != null, 900));
 	}
 
 	[Fact]
