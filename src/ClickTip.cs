@@ -17,7 +17,9 @@ public enum TipType {
 
 public class ClickTip : MonoBehaviour {
 	public TipType type;
-	public static TipType tipType;
+	// No tip asked for yet: an information tip's OK does nothing (exit, the enum's first value,
+	// would leave the game).
+	public static TipType tipType = TipType.none;
 	public static string OpenURL;
 	public static string message = string.Empty;
 	
