@@ -1,57 +1,23 @@
 using System;
 using System.IO;
 using System.Text.Json.Nodes;
-using GameServer;
 using UnityEngine;
 using Xunit;
+using static HostPlay;
 
 // The activities hub and its gift, rebate and MoneyGo pages, paying, the VIP pages and the VIP shop,
 // played through the host's commands from the main city on the game server stand-in's shipped data.
-public class ActivityJobTests : IDisposable
+public class ActivityJobTests : StandInTest
 {
-	readonly StandIn server = new StandIn();
-	readonly string data = GameRun.CopyServerData();
-
 	public ActivityJobTests()
 	{
-		server.Start(data);
-		GameRun.LogIn(server);
+		LogIn();
 		Tap("Continuous_log_in/close");
-	}
-
-	public void Dispose()
-	{
-		server.Stop();
-		Directory.Delete(data, true);
-	}
-
-	/// <summary>Whether the label comes to show the text (within 30 s of game time, as a command waits).</summary>
-	static bool Shows(string path, string text)
-	{
-		return EngineLoop.RunUntil(() => GameObject.Find(path) is GameObject label && label.GetComponent<UILabel>().text.Contains(text), 900);
-	}
-
-	/// <summary>A tap once no request is in flight: NetWorld keeps one request of a name, so a tap
-	/// sooner could be lost behind the reply that it waits for.</summary>
-	static void Tap(string path)
-	{
-		Assert.True(EngineLoop.RunUntil(() => !NetWorld.msgSock, 900), path);
-		UnityPlayer.Command("tap " + path);
 	}
 
 	static string Show(string path)
 	{
 		return UnityPlayer.Command("show " + path);
-	}
-
-	bool Sent(string cmd)
-	{
-		return EngineLoop.RunUntil(() => Array.IndexOf(server.Requests, cmd) >= 0, 300);
-	}
-
-	static bool Toast(string text)
-	{
-		return EngineLoop.RunUntil(() => GameObject.Find("warm_object") is GameObject w && UnityPlayer.Show(w).Contains(text), 900);
 	}
 
 	/// <summary>The hub from the main city's activities entrance, on its special tab.</summary>
@@ -156,10 +122,9 @@ public class ActivityJobTests : IDisposable
 		Assert.True(Toast("领取失败"));
 
 		// A reply that raises the VIP level opens the page that tells of it.
-		string replies = System.IO.Path.Combine(data, "replies");
-		JsonObject privileges = JsonNode.Parse(File.ReadAllText(System.IO.Path.Combine(replies, "User.getUserVipPrivilegeInfo.json"))).AsObject();
+		JsonObject privileges = JsonNode.Parse(File.ReadAllText(System.IO.Path.Combine(data, "replies", "User.getUserVipPrivilegeInfo.json"))).AsObject();
 		privileges["update"] = JsonNode.Parse(@"{ ""vipLevel"": 4, ""vipPrivilege"": [""login_treasure""] }");
-		File.WriteAllText(System.IO.Path.Combine(replies, "User.getUserVipPrivilegeInfo.json"), privileges.ToJsonString());
+		Reply("User.getUserVipPrivilegeInfo", privileges.ToJsonString());
 		Tap("Main_UI/Vip");
 		Assert.Contains("num [num4]", Show("Becomevip/rank"));
 		Tap("Becomevip/become_close");

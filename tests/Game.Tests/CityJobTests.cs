@@ -1,41 +1,19 @@
-using System;
-using System.IO;
-using GameServer;
 using Sfs2X.Protocol;
 using UnityEngine;
 using Xunit;
+using static HostPlay;
 
 // The main city as the player meets it: the header, the activity icons, the server's tips, the
 // buildings and drops tapped in the scene (a touch that ScenceManager reads and raycasts), the
 // exit key and a lost connection, all through the host's commands on the game server stand-in.
-public class CityJobTests : IDisposable
+public class CityJobTests : StandInTest
 {
-	readonly StandIn server = new StandIn();
-	readonly string data = GameRun.CopyServerData();
-
 	public CityJobTests()
 	{
-		server.Start(data);
-		GameRun.LogIn(server);
+		LogIn();
 		// The daily login window and the news board hold the city's taps until they are closed.
 		UnityPlayer.Command("tap Continuous_log_in/close");
 		UnityPlayer.Command("tap Notice/close");
-	}
-
-	public void Dispose()
-	{
-		server.Stop();
-		Directory.Delete(data, true);
-	}
-
-	static string Label(string path)
-	{
-		return GameObject.Find(path).GetComponent<UILabel>().text;
-	}
-
-	bool Sent(string cmd)
-	{
-		return EngineLoop.RunUntil(() => Array.IndexOf(server.Requests, cmd) >= 0, 300);
 	}
 
 	[Fact]
@@ -66,7 +44,7 @@ public class CityJobTests : IDisposable
 			new[] { "_Ranking", "Challenge.getChallengeRanking" }, new[] { "Duplicate", "Dungeons.getDungeonsPage" },
 		};
 		foreach (string[] b in buildings)
-			File.WriteAllText(System.IO.Path.Combine(data, "replies", b[1] + ".json"), @"{ ""responseMsg"": ""未开放"", ""responseMsgType"": 3 }");
+			Reply(b[1], @"{ ""responseMsg"": ""未开放"", ""responseMsgType"": 3 }");
 		foreach (string[] b in buildings)
 		{
 			// The previous building's reply is handled first.

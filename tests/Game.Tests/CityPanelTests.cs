@@ -1,43 +1,15 @@
-using System;
-using System.IO;
-using GameServer;
 using UnityEngine;
 using Xunit;
+using static HostPlay;
 
 // The city's panels as the player opens them with the host's commands: the daily login and the
 // seven-day gift, the bag, the lucky tree, the help book and its jumps, on the game server stand-in
 // with its shipped replies.
-public class CityPanelTests : IDisposable
+public class CityPanelTests : StandInTest
 {
-	readonly StandIn server = new StandIn();
-	readonly string data = GameRun.CopyServerData();
-
 	public CityPanelTests()
 	{
-		server.Start(data);
-		GameRun.LogIn(server);
-	}
-
-	public void Dispose()
-	{
-		server.Stop();
-		Directory.Delete(data, true);
-	}
-
-	static string Label(string path)
-	{
-		return GameObject.Find(path).GetComponent<UILabel>().text;
-	}
-
-	bool Sent(string cmd)
-	{
-		return EngineLoop.RunUntil(() => Array.IndexOf(server.Requests, cmd) >= 0, 900);
-	}
-
-	/// <summary>Whether `show PATH` comes to print the text (a toast under warm_object, a label's value).</summary>
-	static bool Shows(string path, string text)
-	{
-		return EngineLoop.RunUntil(() => GameObject.Find(path) is GameObject shown && UnityPlayer.Show(shown).Contains(text), 900);
+		LogIn();
 	}
 
 	[Fact]

@@ -1,6 +1,4 @@
 using System;
-using System.IO;
-using GameServer;
 using Sfs2X.Entities.Data;
 using Sfs2X.Protocol;
 using UnityEngine;
@@ -9,26 +7,11 @@ using Xunit;
 // Legion war, world boss drops, ranking board, camp team war, hero challenge, relay and activity
 // jobs, from the main city of a logged-in game, with the game's servers stood in: each test gives the
 // replies its job gets.
-public class EventTests : IDisposable
+public class EventTests : StandInTest
 {
-	readonly StandIn server = new StandIn();
-	readonly string data = GameRun.CopyServerData();
-
 	public EventTests()
 	{
-		server.Start(data, 0, 0);
-		GameRun.LogIn(server);
-	}
-
-	public void Dispose()
-	{
-		server.Stop();
-		Directory.Delete(data, true);
-	}
-
-	void Reply(string cmd, string json)
-	{
-		File.WriteAllText(System.IO.Path.Combine(data, "replies", cmd + ".json"), json);
+		LogIn();
 	}
 
 	void Push(string extension, string json)

@@ -1,8 +1,3 @@
-using System;
-using System.IO;
-using System.Reflection;
-using GameServer;
-using Sfs2X.Entities.Data;
 using UnityEngine;
 using Xunit;
 using static HostPlay;
@@ -11,26 +6,11 @@ using static HostPlay;
 // stand-in, whose replies are its shipped data or ones the test writes; the player's taps (or a
 // request sent through NetWorld) go out and the replies come back through NetWorld's handlers to
 // the panels.
-public class HallJobTests : IDisposable
+public class HallJobTests : StandInTest
 {
-	readonly StandIn server = new StandIn();
-	readonly string data = GameRun.CopyServerData();
-
 	public HallJobTests()
 	{
-		server.Start(data);
-		GameRun.LogIn(server);
-	}
-
-	public void Dispose()
-	{
-		server.Stop();
-		Directory.Delete(data, true);
-	}
-
-	void Reply(string cmd, string json)
-	{
-		File.WriteAllText(System.IO.Path.Combine(data, "replies", cmd + ".json"), json);
+		LogIn();
 	}
 
 	static Transform Panel(string name)

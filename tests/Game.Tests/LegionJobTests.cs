@@ -1,23 +1,13 @@
-using System;
 using System.IO;
-using GameServer;
 using UnityEngine;
 using Xunit;
+using static HostPlay;
 
 // The legion and the activities of the main city (legion, legion war, bosses, camp team war, feast
 // army): each test opens its job from the city with the host's commands, on the game server stand-in
 // with its shipped replies.
-public class LegionJobTests : IDisposable
+public class LegionJobTests : StandInTest
 {
-	readonly StandIn server = new StandIn();
-	readonly string data = GameRun.CopyServerData();
-
-	public void Dispose()
-	{
-		server.Stop();
-		Directory.Delete(data, true);
-	}
-
 	/// <summary>Logs in to the main city; with a legion, the player record holds the legion's id.</summary>
 	void Start(bool inLegion = false, int level = 1)
 	{
@@ -25,37 +15,8 @@ public class LegionJobTests : IDisposable
 		if (inLegion)
 			File.WriteAllText(player, File.ReadAllText(player).Replace("\"legionId\": 0", "\"legionId\": 2050"));
 		File.WriteAllText(player, File.ReadAllText(player).Replace("\"level\": 1,", "\"level\": " + level + ","));
-		server.Start(data);
-		GameRun.LogIn(server);
+		LogIn();
 		UnityPlayer.Command("tap Continuous_log_in/close");
-	}
-
-	/// <summary>Touches, each once the request before it is answered (the game sends one at a time).</summary>
-	static void Tap(params string[] paths)
-	{
-		foreach (string path in paths)
-		{
-			EngineLoop.RunUntil(() => !NetWorld.msgSock, 3000);
-			Assert.Equal(string.Empty, UnityPlayer.Command("tap " + path));
-		}
-	}
-
-	/// <summary>Waits for the label to show the text (its panel and the reply that fills it come in turn).</summary>
-	static void Label(string path, string text)
-	{
-		UILabel label = null;
-		EngineLoop.RunUntil(() => (label = GameObject.Find(path)?.GetComponent<UILabel>()) != null && label.text == text, 3000);
-		Assert.Equal(text, label?.text);
-	}
-
-	static bool Shows(string path, string text)
-	{
-		return EngineLoop.RunUntil(() => GameObject.Find(path) is GameObject go && UnityPlayer.Show(go).Contains(text), 3000);
-	}
-
-	bool Sent(string cmd)
-	{
-		return EngineLoop.RunUntil(() => Array.IndexOf(server.Requests, cmd) >= 0, 3000);
 	}
 
 	[Fact]
@@ -63,32 +24,35 @@ public class LegionJobTests : IDisposable
 	{
 		Start();
 		Tap("tool/tool_h/legion");
-		Label("Join/List/2031/name", "白耳营");
+		See("白耳营", "Join/List/2031/name");
 		// Only the legions of the player's country are listed.
 		Assert.Null(GameObject.Find("Join/List/2049"));
 
-		Tap("Join/List/2045", "Join/ApplyJoin");
+		Tap("Join/List/2045");
+		Tap("Join/ApplyJoin");
 		Assert.True(Shows("warm_object", "[ff2222]该军团成员已满"));
-		Tap("Join/List/2031", "Join/ApplyJoin");
+		Tap("Join/List/2031");
+		Tap("Join/ApplyJoin");
 		Assert.True(Shows("warm_object", "申请加入成功"));
 		Assert.Equal("btn_grey", GameObject.Find("Join/ApplyJoin/Background").GetComponent<UISprite>().spriteName);
 
 		// An empty name asks nothing.
 		Tap("Join/CreateArmyGroup");
-		Label("CreateArmyBG/cost", "500");
+		See("500", "CreateArmyBG/cost");
 		Tap("CreateArmyBG/Create");
 		UnityPlayer.Command("type CreateArmyBG/Input 赤壁营");
 		Tap("CreateArmyBG/Create");
 		Assert.True(Sent("Legion.createLegion"));
 		Assert.Single(server.Requests, "Legion.createLegion");
-		Label("MyArmyGroup/ActivitieUI/level", "军团 Lv3");
+		See("军团 Lv3", "MyArmyGroup/ActivitieUI/level");
 	}
 
 	[Fact]
 	public void J42MyLegionChangesTheNoticeApprovesAnApplicantAndPromotesAMember()
 	{
 		Start(inLegion: true);
-		Tap("tool/tool_h/legion", "ActivitieUI/Input");
+		Tap("tool/tool_h/legion");
+		Tap("ActivitieUI/Input");
 		UnityPlayer.Command("type ActivitieUI/Input 明日十点攻打虎牢关");
 		// The notice goes when the field is let go.
 		Tap("ActivitieUI/warm");
@@ -96,24 +60,27 @@ public class LegionJobTests : IDisposable
 		Assert.True(Shows("warm_object", "军团公告已修改"));
 
 		Tap("MyArmyGroup/Audit");
-		Label("AuditUI/List/401/name", "甘兴霸");
+		See("甘兴霸", "AuditUI/List/401/name");
 		Tap("AuditUI/List/401/Yes");
 		Assert.True(EngineLoop.RunUntil(() => GameObject.Find("AuditUI/List/401") == null, 3000));
 
 		Tap("MyArmyGroup/Members");
-		Label("MembersUI/List/13/position", "成员");
-		Tap("MembersUI/List/13", "ArmyImplicit/Ascension", "TipTwo/GameObject/OK");
-		Label("MembersUI/List/13/position", "副军团长");
+		See("成员", "MembersUI/List/13/position");
+		Tap("MembersUI/List/13");
+		Tap("ArmyImplicit/Ascension");
+		Tap("TipTwo/GameObject/OK");
+		See("副军团长", "MembersUI/List/13/position");
 	}
 
 	[Fact]
 	public void J43OfferingCountsTheOfferingAndStartsTheCooldown()
 	{
 		Start(inLegion: true);
-		Tap("tool/tool_h/legion", "ActivitieUI/god");
-		Label("OfferingGod/Curgod", "1");
+		Tap("tool/tool_h/legion");
+		Tap("ActivitieUI/god");
+		See("1", "OfferingGod/Curgod");
 		Tap("OfferingGod/b0/burner0");
-		Label("OfferingGod/Curgod", "2");
+		See("2", "OfferingGod/Curgod");
 		Assert.True(Shows("OfferingGod/time", "9:59"));
 		Assert.False(GameObject.Find("OfferingGod/b0/burner0").GetComponent<BoxCollider>().enabled);
 	}
@@ -122,11 +89,12 @@ public class LegionJobTests : IDisposable
 	public void J44MoneyTreeListsWhoJoinedAndRefusesASecondShakeInTheCooldown()
 	{
 		Start(inLegion: true);
-		Tap("tool/tool_h/legion", "ActivitieUI/CashCow");
-		Label("WaveMoney/m2/name", "[C4730A]吕子明");
+		Tap("tool/tool_h/legion");
+		Tap("ActivitieUI/CashCow");
+		See("[C4730A]吕子明", "WaveMoney/m2/name");
 		Tap("WaveMoney/effect");
-		Label("WaveMoney/m3/name", "[C4730A]player");
-		Label("WaveMoney/cur", "3");
+		See("[C4730A]player", "WaveMoney/m3/name");
+		See("3", "WaveMoney/cur");
 		Tap("WaveMoney/effect");
 		Assert.True(Shows("warm_object", "[ff2222]军团摇钱冷却中"));
 	}
@@ -137,14 +105,14 @@ public class LegionJobTests : IDisposable
 		Start();
 		Tap("activity_list/7");
 		// The signup screen opens on the legion ranking, which brings the enroll times.
-		Label("Signup_UI/begin", "19:00");
-		Label("Signup_UI/ArmyRank/List/item_0/first", "白耳营");
+		See("19:00", "Signup_UI/begin");
+		See("白耳营", "Signup_UI/ArmyRank/List/item_0/first");
 		Tap("Signup_UI/Btn_Signup");
-		Label("Signup_UI/Btn_Signup/Label", "更新战斗属性");
+		See("更新战斗属性", "Signup_UI/Btn_Signup/Label");
 
 		// When the countdown ends the state is asked again: the war, for one who signed up.
-		Label("Waring_UI/List/item_0/name", "许仲康");
-		Label("Waring_UI/Records/item_0/right/name", "乐文谦");
+		See("许仲康", "Waring_UI/List/item_0/name");
+		See("乐文谦", "Waring_UI/Records/item_0/right/name");
 		Tap("Waring_UI/List/item_1");
 		Assert.True(Shows("warm_object", "[ff2222]该对手不能选择"));
 		Tap("Waring_UI/List/item_0");
@@ -156,16 +124,17 @@ public class LegionJobTests : IDisposable
 	{
 		Start();
 		Tap("activity_list/9");
-		Label("ArmyBoss/num", "950/1000");
+		See("950/1000", "ArmyBoss/num");
 		Tap("ArmyBoss/ClickCall");
 		Assert.True(Shows("warm_object", "[ff2222]军团贡献不足"));
-		Tap("ArmyBoss/AddContribution", "GoldUseTips/Yes");
-		Label("ArmyBoss/num", "1000/1000");
+		Tap("ArmyBoss/AddContribution");
+		Tap("GoldUseTips/Yes");
+		See("1000/1000", "ArmyBoss/num");
 		Tap("ArmyBoss/ClickCall");
 		Assert.True(Sent("LegionBoss.callLegionBoss"));
 		// The call's countdown ends in the boss's fight screen.
-		Label("ArmyBossInfo/DamgeRank/0/name", "[dd23ff]1.鲁子敬");
-		Label("ArmyBossInfo/DamgeRank/2/damge", "[2eff42]12000(1.20%)");
+		See("[dd23ff]1.鲁子敬", "ArmyBossInfo/DamgeRank/0/name");
+		See("[2eff42]12000(1.20%)", "ArmyBossInfo/DamgeRank/2/damge");
 	}
 
 	[Fact]
@@ -173,29 +142,32 @@ public class LegionJobTests : IDisposable
 	{
 		Start(level: 10);
 		Tap("activity_list/2");
-		Label("WorldBossTip/WorldBossName", "董卓");
+		See("董卓", "WorldBossTip/WorldBossName");
 		Tap("WorldBossTip/btn_go");
-		Label("bosswar_ui/DamageList/0", "1.陈叔至");
+		See("1.陈叔至", "bosswar_ui/DamageList/0");
 		Tap("bosswar_ui/all_rank");
-		Label("bosswar_ui/DamageList/4", "5.吕子明");
+		See("5.吕子明", "bosswar_ui/DamageList/4");
 		// The boss stands in the city; a touch on it attacks.
 		Tap("Scence/Boss");
 		Assert.True(Sent("WorldBoss.challageWorldBoss"));
-		Label("BattlerUI/Battleinfo(Clone)/Name02", "[f3bc47]董卓");
+		See("[f3bc47]董卓", "BattlerUI/Battleinfo(Clone)/Name02");
 	}
 
 	[Fact]
 	public void J48CampTeamWarMovesFromTheEnrolmentToTheAuditionAndItsLikes()
 	{
 		Start();
-		Tap("activity_list/16", "QXZL_Join/join");
+		Tap("activity_list/16");
+		Tap("QXZL_Join/join");
 		Assert.True(Shows("warm_object", "报名成功"));
-		Tap("QXZL_Join/close", "activity_list/16");
-		Label("QXZL_Audition/info", "海选第3轮：player击败了乐文谦");
-		Tap("QXZL_Audition/close", "activity_list/16");
-		Label("QXZL_Audition_Over/list/1/count", "120");
+		Tap("QXZL_Join/close");
+		Tap("activity_list/16");
+		See("海选第3轮：player击败了乐文谦", "QXZL_Audition/info");
+		Tap("QXZL_Audition/close");
+		Tap("activity_list/16");
+		See("120", "QXZL_Audition_Over/list/1/count");
 		Tap("QXZL_Audition_Over/list/1/zan");
-		Label("QXZL_Audition_Over/list/1/count", "121");
+		See("121", "QXZL_Audition_Over/list/1/count");
 		Tap("QXZL_Audition_Over/list/2/zan");
 		Assert.True(Shows("warm_object", "[ff2222]给赞已达上限"));
 	}
@@ -205,7 +177,7 @@ public class LegionJobTests : IDisposable
 	{
 		Start();
 		Tap("activity_list/1");
-		Label("FeastArmy_UI/mine", "你当前的军粮:120 / 300");
+		See("你当前的军粮:120 / 300", "FeastArmy_UI/mine");
 		Tap("FeastArmy_UI/btn_feastArmy_get");
 		Assert.True(Shows("warm_object", "[00CC00]获得军粮x35"));
 		Assert.True(Sent("User.mainData"));

@@ -1,6 +1,4 @@
 using System;
-using System.IO;
-using GameServer;
 using UnityEngine;
 using Xunit;
 using static HostPlay;
@@ -8,22 +6,12 @@ using static HostPlay;
 // The palace's jobs from the main city, through the host's commands on the game server stand-in
 // with its shipped data: salary, force levy and promotion, the generals and their equipment, the
 // formation, the constellations.
-public class PalaceJobTests : IDisposable
+public class PalaceJobTests : StandInTest
 {
-	readonly StandIn server = new StandIn();
-	readonly string data = GameRun.CopyServerData();
-
 	public PalaceJobTests()
 	{
-		server.Start(data);
-		GameRun.LogIn(server);
+		LogIn();
 		UnityPlayer.Command("tap Continuous_log_in/close");
-	}
-
-	public void Dispose()
-	{
-		server.Stop();
-		Directory.Delete(data, true);
 	}
 
 	[Fact]

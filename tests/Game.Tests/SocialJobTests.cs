@@ -1,40 +1,18 @@
-using System;
 using System.IO;
-using GameServer;
 using Sfs2X.Protocol;
 using UnityEngine;
 using Xunit;
+using static HostPlay;
 
 // The relay and its market, chat, mail, friends and visits, tasks, daily tasks and activity points,
 // as the player opens them from the main city through the host's commands, on the game server
 // stand-in with its shipped data.
-public class SocialJobTests : IDisposable
+public class SocialJobTests : StandInTest
 {
-	readonly StandIn server = new StandIn();
-	readonly string data = GameRun.CopyServerData();
-
 	public SocialJobTests()
 	{
-		server.Start(data);
-		GameRun.LogIn(server);
+		LogIn();
 		UnityPlayer.Command("tap Continuous_log_in/close");
-	}
-
-	public void Dispose()
-	{
-		server.Stop();
-		Directory.Delete(data, true);
-	}
-
-	/// <summary>Whether the screen under path comes to show text (a reply can take some frames).</summary>
-	static bool Shows(string path, string text)
-	{
-		return EngineLoop.RunUntil(() => GameObject.Find(path) is GameObject shown && UnityPlayer.Show(shown).Contains(text), 900);
-	}
-
-	bool Sent(string cmd)
-	{
-		return EngineLoop.RunUntil(() => Array.IndexOf(server.Requests, cmd) >= 0, 900);
 	}
 
 	[Fact]

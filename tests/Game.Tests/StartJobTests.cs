@@ -1,45 +1,20 @@
 using System;
 using System.IO;
-using GameServer;
 using UnityEngine;
 using Xunit;
+using static HostPlay;
 
 // Before the city, as the player meets it from the start: a channel's sign-in, the update download,
 // the server list's buttons, the settings, and then a new role, its country and the guides, through
 // the host's commands on the game server stand-in.
-public class StartJobTests : IDisposable
+public class StartJobTests : StandInTest
 {
-	readonly StandIn server = new StandIn();
-	readonly string data = GameRun.CopyServerData();
-
-	public void Dispose()
-	{
-		server.Stop();
-		Directory.Delete(data, true);
-	}
-
-	static string Label(string path)
-	{
-		return GameObject.Find(path).GetComponent<UILabel>().text;
-	}
-
-	void Write(string file, string text)
-	{
-		File.WriteAllText(System.IO.Path.Combine(data, file), text);
-	}
-
-	bool Sent(string cmd)
-	{
-		return EngineLoop.RunUntil(() => Array.IndexOf(server.Requests, cmd) >= 0, 300);
-	}
-
 	/// <summary>The main city of the test's player (alice), whose record is that of the shipped data's
 	/// account given.</summary>
 	void LogInAs(string account)
 	{
 		File.Copy(System.IO.Path.Combine(data, "player." + account + ".json"), System.IO.Path.Combine(data, "player.alice.json"));
-		server.Start(data);
-		GameRun.LogIn(server);
+		LogIn();
 	}
 
 	/// <summary>A new run from the start of that channel's build, on the stand-in.</summary>
