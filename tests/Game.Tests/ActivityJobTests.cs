@@ -44,6 +44,14 @@ public class ActivityJobTests : StandInTest
 		Assert.NotNull(GameObject.Find("Activity_UI/Festival_UI"));
 		Tap("Activity_UI/everyday");
 		Assert.True(Shows("Activity_UI/EveryDay_UI/list/1/name", "犒赏三军"));
+
+		// A row to look at shows its tip, whose OK only closes it: the game goes on.
+		Tap("Activity_UI/EveryDay_UI/list/1");
+		Assert.True(Shows("TipOne/GameObject/Des", "参与犒赏三军活动可获取大量军粮"));
+		Tap("TipOne/GameObject/OK");
+		UnityPlayer.Command("wait 0.1");
+		Assert.Null(GameObject.Find("TipOne"));
+		Assert.False(EngineLoop.QuitRequested);
 	}
 
 	[Fact]
