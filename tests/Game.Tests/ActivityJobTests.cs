@@ -58,11 +58,9 @@ public class ActivityJobTests : StandInTest
 	public void GiftCodeAndOpenServerGiftsAreClaimed()
 	{
 		Tap("Notice/get_p");
-		Tap("Get_Present/get_present");
-		Assert.True(Toast("请输入礼包码"));
+		Tap("Get_Present/get_present", "请输入礼包码");
 		UnityPlayer.Command("type Get_Present/Input XSL8-2Q7K-M3PD");
-		Tap("Get_Present/get_present");
-		Assert.True(Toast("兑换成功，获得新手礼包"));
+		Tap("Get_Present/get_present", "兑换成功，获得新手礼包");
 		Tap("Get_Present/back");
 
 		OpenSpecialTab();
@@ -72,8 +70,7 @@ public class ActivityJobTests : StandInTest
 		Tap("Upgrade_present/back");
 		Tap("Special_UI/list/11");
 		Assert.True(Shows("General_present/main_name", "开服招募武将"));
-		Tap("General_present/list/2/btn_get");
-		Assert.True(Toast("领取成功，获得元宝x100"));
+		Tap("General_present/list/2/btn_get", "领取成功，获得元宝x100");
 	}
 
 	[Fact]
@@ -84,11 +81,9 @@ public class ActivityJobTests : StandInTest
 		Assert.True(Shows("Recharge_rebate/recharged", "已充值：5280"));
 		Assert.True(Shows("Recharge_rebate/list/102/reward1", "[00aeef]红玉x2[-]"));
 
-		Tap("Recharge_rebate/list/102");
-		Assert.True(Toast("获得经验丹x10"));
+		Tap("Recharge_rebate/list/102", "获得经验丹x10");
 		Assert.True(GameObject.Find("Recharge_rebate/list/102/get").GetComponent<UISprite>().enabled);
-		Tap("Recharge_rebate/list/103");
-		Assert.True(Toast("获取奖励失败"));
+		Tap("Recharge_rebate/list/103", "获取奖励失败");
 	}
 
 	[Fact]
@@ -123,11 +118,9 @@ public class ActivityJobTests : StandInTest
 	public void VipLoginTreasureIsTakenOnceAndThePrivilegesPageThrough()
 	{
 		Assert.True(Shows("VipLogin_UI/mine", "VIP3每日登录可领取元宝x100"));
-		Tap("VipLogin_UI/btn_viplogin_get");
-		Assert.True(Toast("领取成功"));
+		Tap("VipLogin_UI/btn_viplogin_get", "领取成功");
 		Assert.True(Shows("Main_UI/gold", "200"));
-		Tap("Main_UI/vip_money");
-		Assert.True(Toast("领取失败"));
+		Tap("Main_UI/vip_money", "领取失败");
 
 		// A reply that raises the VIP level opens the page that tells of it.
 		JsonObject privileges = JsonNode.Parse(File.ReadAllText(System.IO.Path.Combine(data, "replies", "User.getUserVipPrivilegeInfo.json"))).AsObject();
@@ -152,12 +145,10 @@ public class ActivityJobTests : StandInTest
 
 		Tap("VipShop_UI/reward_1");
 		Assert.True(Shows("GoldUseTips/Label2", "你确定花费[ff2222]500[-]元宝购买[00aeef]5经验丹[-]X1?"));
-		Tap("GoldUseTips/Yes");
-		Assert.True(Toast("购买成功"));
+		Tap("GoldUseTips/Yes", "购买成功");
 		Assert.True(Shows("VipShop_UI/assets", "500"));
 
 		Tap("VipShop_UI/reward_3");
-		Tap("GoldUseTips/Yes");
-		Assert.True(Toast("元宝不足"));
+		Tap("GoldUseTips/Yes", "元宝不足");
 	}
 }

@@ -25,15 +25,13 @@ public class BattleJobTests : StandInTest
 		Tap("Info/zhengji");
 		Tap("ZhengjiUI/2");
 		See("57/120", "Info/junLiang");
-		Tap("Info/zhengji");
-		Assert.True(Toast("征集冷却中"));
+		Tap("Info/zhengji", "征集冷却中");
 
 		Tap("Duplicate/Back");
 		UnityPlayer.Command("wait 0.1");
 		Tap("Duplicate/duplicateBG/Panel/List/2");
 		See("0/120", "Info/junLiang");
-		Tap("InnerCity/Attack");
-		Assert.True(Toast("军粮不足"));
+		Tap("InnerCity/Attack", "军粮不足");
 	}
 
 	[Fact]
@@ -114,8 +112,7 @@ public class BattleJobTests : StandInTest
 		Tap("Hero_ChallengeReward/reward");
 		Tap("Hero_ChallengeStage/choose/dum1/skip");
 		See("1", "Hero_ChallengeBuff/leftstar");
-		Tap("Hero_ChallengeBuff/choose/dum");
-		Assert.True(Toast("将星不足"));
+		Tap("Hero_ChallengeBuff/choose/dum", "将星不足");
 	}
 
 	[Fact]
@@ -126,8 +123,7 @@ public class BattleJobTests : StandInTest
 		See("[C4730A]孙权", "_Ranking/list/top2/name");
 		Tap("_Ranking/list/top2");
 		See("53", "_Ranking/info/ranking");
-		Tap("_Ranking/challenge");
-		Assert.True(Toast("孙权正在被挑战，请稍后再来"));
+		Tap("_Ranking/challenge", "孙权正在被挑战，请稍后再来");
 
 		Tap("_Ranking/top");
 		See("吕布", "_Ranking/Top_UI/list/row/name");
@@ -159,8 +155,7 @@ public class BattleJobTests : StandInTest
 	{
 		Tap("Main_UI/activity_list/5");
 		Assert.True(EngineLoop.RunUntil(() => Label("Rank_activity_UI/rule").StartsWith("擂台争霸"), 900));
-		Tap("Rank_activity_UI/btn_go");
-		Assert.True(Toast("活动未开始，敬请期待"));
+		Tap("Rank_activity_UI/btn_go", "活动未开始，敬请期待");
 	}
 
 	[Fact]
@@ -188,8 +183,7 @@ public class BattleJobTests : StandInTest
 		Assert.StartsWith("[FFCC66]寻宝12次:", Label("XB_UI/reward/info"));
 
 		Tap("XB_UI/find_50");
-		Tap("GoldUseTips/Yes");
-		Assert.True(Toast("元宝不足"));
+		Tap("GoldUseTips/Yes", "元宝不足");
 		Reply("XunBao.xunbao.type=3",
 			@"{ ""finalReward"": 1500, ""xunbaoType"": ""寻宝50次"", ""rewardList"": [ { ""level"": 2, ""toolName"": ""红玉"", ""toolCount"": 5 } ] }");
 		Tap("XB_UI/find_50");
