@@ -20,17 +20,17 @@ public class ActivityJobTests : StandInTest
 		return UnityPlayer.Command("show " + path);
 	}
 
-	/// <summary>The hub from the main city's activities entrance, on its special tab.</summary>
+	/// <summary>The hub from the main city's tool bar, on its special tab.</summary>
 	static void OpenSpecialTab()
 	{
-		Tap("Main_UI/activity_enter");
+		Tap("Main_UI/tool/tool_h/event");
 		Tap("Activity_UI/special");
 	}
 
 	[Fact]
 	public void ActivitiesHubShowsEachTabsList()
 	{
-		Tap("Main_UI/activity_enter");
+		Tap("Main_UI/tool/tool_h/event");
 		Assert.True(Shows("Activity_UI/EveryDay_UI/list/2/name", "世界BOSS"));
 		Assert.True(Shows("Activity_UI/EveryDay_UI/list/1/action", "点击查看"));
 		Assert.Contains("0 [icon_gold]", Show("Activity_UI/EveryDay_UI/list/2/rward"));
@@ -120,7 +120,9 @@ public class ActivityJobTests : StandInTest
 		Assert.True(Shows("VipLogin_UI/mine", "VIP3每日登录可领取元宝x100"));
 		Tap("VipLogin_UI/btn_viplogin_get", "领取成功");
 		Assert.True(Shows("Main_UI/gold", "200"));
-		Tap("Main_UI/vip_money", "领取失败");
+		Tap("VipLogin_UI/btn_viplogin_get", "领取失败");
+		// The claim hides the city's treasure button: a touch no longer reaches it.
+		Assert.StartsWith("no collider to touch", UnityPlayer.Command("tap Main_UI/vip_money"));
 
 		// A reply that raises the VIP level opens the page that tells of it.
 		JsonObject privileges = JsonNode.Parse(File.ReadAllText(System.IO.Path.Combine(data, "replies", "User.getUserVipPrivilegeInfo.json"))).AsObject();

@@ -54,12 +54,11 @@ public class LegionJobTests : StandInTest
 		Tap("tool/tool_h/legion");
 		Tap("ActivitieUI/Input");
 		UnityPlayer.Command("type ActivitieUI/Input 明日十点攻打虎牢关");
-		// The notice goes when the field is let go.
-		Tap("ActivitieUI/warm");
+		// The notice goes when the field is let go: a touch on another button.
+		Tap("MyArmyGroup/Audit");
 		Assert.True(Sent("Legion.modifyLegionNotice"));
 		Assert.True(Shows("warm_object", "军团公告已修改"));
 
-		Tap("MyArmyGroup/Audit");
 		See("甘兴霸", "AuditUI/List/401/name");
 		Tap("AuditUI/List/401/Yes");
 		Assert.True(EngineLoop.RunUntil(() => GameObject.Find("AuditUI/List/401") == null, 3000));
