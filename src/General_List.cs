@@ -3,13 +3,13 @@ using System.Collections.Generic;
 
 /// <summary>
 /// The formation screen's list of the player's heroes. Each entry is a child named by the hero id
-/// holding a drag cell (BuZhenClick, with the head sprite under its Tex name) and the "inwar" mark,
+/// holding its drag cell "head" (BuZhenClick, with the head sprite under its Tex name) and the "inwar" mark,
 /// lit for a hero already placed. The first child is the template and becomes the first entry.
 /// </summary>
 public class General_List : MonoBehaviour
 {
 	public UIAtlas head;
-	[SerializeField] private string cell = "cell";
+	[SerializeField] private string cell = "head";
 
 	public void InitHaveRoleInfo(Dictionary<int, CHero> heros, int[] pos)
 	{

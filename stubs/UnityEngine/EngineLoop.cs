@@ -185,12 +185,13 @@ namespace UnityEngine
 			RunInvokes();
 			Coroutines.Resume(CoroutinePhase.Update);
 			CallAll("LateUpdate");
-			Coroutines.Resume(CoroutinePhase.EndOfFrame);
-			Input.EndFrame();
+			// As in Unity, what was destroyed in the frame is gone before its end (WaitForEndOfFrame).
 			foreach (Object o in s_PendingDestroy.ToArray())
 				if (!o.m_Destroyed)
 					DestroyNow(o);
 			s_PendingDestroy.Clear();
+			Coroutines.Resume(CoroutinePhase.EndOfFrame);
+			Input.EndFrame();
 			if (s_PendingLevel != null)
 				LoadPendingLevel();
 			double ahead = Time.s_Time * RealTimeScale - s_Clock.Elapsed.TotalSeconds;

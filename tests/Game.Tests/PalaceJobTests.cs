@@ -55,16 +55,31 @@ public class PalaceJobTests : StandInTest
 	}
 
 	[Fact]
-	public void FormationShowsTheLineUpAndTheChosenHeroAndSavesIt()
+	public void FormationTakesHeroesByDragUpToTheCountAllowedAndSavesIt()
 	{
+		const string F = "Ground/BuZhen_UI/";
 		UnityPlayer.Command("tap Ground");
 		Tap("Ground/tab2");
-		See("2/5", "Ground/BuZhen_UI/men_num");
-		Assert.NotNull(GameObject.Find("Ground/BuZhen_UI/buzhen_generalList/5/2"));
-		Tap("Ground/BuZhen_UI/General_List/3/cell");
-		See("[00aeef]赵云", "Ground/BuZhen_UI/GenInfo/gen_name");
+		See("2/5", F + "men_num");
+		Assert.True(Shows(F + "buzhen_generalList/5", "2 [zhangfei]"));
 
-		Tap("Ground/BuZhen_UI/save", "保存阵型成功");
+		// 赵云 from the list into an empty slot: the third of three allowed.
+		Assert.Equal(string.Empty, UnityPlayer.Command("drag " + F + "General_List/3/head " + F + "buzhen_generalList/1"));
+		Assert.True(Shows(F + "buzhen_generalList/1", "3 [zhaoyun]"));
+		Assert.True(Shows(F + "General_List/3", "inwar [inwar]"));
+		See("3/5", F + "men_num");
+		See("36", F + "speed");
+		UnityPlayer.Command("drag " + F + "General_List/4/head " + F + "buzhen_generalList/3");
+		Assert.True(Toast("需要升官提高出战人数"));
+
+		// Two slots swap; a slot dropped on the list leaves the line-up.
+		UnityPlayer.Command("drag " + F + "buzhen_generalList/1 " + F + "buzhen_generalList/5");
+		Assert.True(Shows(F + "buzhen_generalList/1", "2 [zhangfei]"));
+		UnityPlayer.Command("drag " + F + "buzhen_generalList/2 " + F + "General_List/1/head");
+		See("24", F + "speed");
+		Assert.DoesNotContain("[guanyu]", UnityPlayer.Command("show " + F + "buzhen_generalList"));
+
+		Tap(F + "save", "保存阵型成功");
 	}
 
 	[Fact]
