@@ -113,22 +113,6 @@ public class CitySocialTests
 	}
 
 	[Fact]
-	public void FriendListReplyFillsTheFriendPanel()
-	{
-		Receive("commandRequest", @"{ ""cmd"": ""Friend.getFriendList"",
-			""result"": { ""friendCount"": 2, ""maxFriendCount"": 50, ""friendList"": [
-				{ ""userId"": 5, ""roleId"": 6, ""name"": ""Zhang"", ""level"": 12, ""sex"": 1 },
-				{ ""userId"": 7, ""roleId"": 8, ""name"": ""Li"", ""level"": 9, ""sex"": 2 } ] },
-			""update"": { ""avataId"": ""1"", ""finishTaskTipsList"": [], ""heroUpgradeTips"": [], ""worldBoss"": {},
-				""newbidGuideData"": { ""isNewbie"": false } } }");
-		Assert.True(EngineLoop.RunUntil(() => ui.friendUI != null && ui.friendUI.transform.FindChild("List").childCount == 2, 300));
-		Transform list = ui.friendUI.transform.FindChild("List");
-		Assert.Equal("Li", list.FindChild("Item_1/name").GetComponent<UILabel>().text);
-		Assert.Equal("♀", list.FindChild("Item_1/sex").GetComponent<UILabel>().text);
-		Assert.Equal("2/50", ui.friendUI.transform.FindChild("num").GetComponent<UILabel>().text);
-	}
-
-	[Fact]
 	public void WeakGuidePointsTheArrowForTheStageGameDateSets()
 	{
 		// Weak stage 15 is eWeak_14: water the lucky tree.

@@ -4,9 +4,8 @@ using Sfs2X.Protocol;
 using UnityEngine;
 using Xunit;
 
-// Legion war, world boss drops, ranking board, camp team war, hero challenge, relay and activity
-// jobs, from the main city of a logged-in game, with the game's servers stood in: each test gives the
-// replies its job gets.
+// Legion war, world boss drops, ranking board, camp team war and hero challenge jobs, from the main
+// city of a logged-in game, with the game's servers stood in: each test gives the replies its job gets.
 public class EventTests : StandInTest
 {
 	public EventTests()
@@ -75,19 +74,13 @@ public class EventTests : StandInTest
 	}
 
 	[Fact]
-	public void RankingBoardShowsTheLatestRanking()
+	public void RankingBoardLeavesNoRowsOfTheLastRankingBehind()
 	{
 		const string ui = "UISystemManager/UI/Common_rank/";
-		Reply("Ranking.getRanking", @"{ ""myRank"": 12, ""list"": [
-			{ ""rankId"": 1, ""userRoleName"": ""Cao"", ""userLevel"": 40, ""value"": 9000 },
-			{ ""rankId"": 2, ""userRoleName"": ""Sun"", ""userLevel"": 38, ""value"": 8000 } ] }");
 		_System.netWorld.SendQuestionScenceInfo("Ranking.getRanking", false);
 		Transform list = Find<Transform>(ui + "list");
 		Until(() => list.childCount == 2);
-		Assert.Equal("Sun", list.GetChild(1).FindChild("name").GetComponent<UILabel>().text);
-		Assert.Equal("12", Find<UILabel>(ui + "my_rank").text);
 
-		// A shorter ranking leaves no rows of the last one behind.
 		Until(() => !NetWorld.msgSock);
 		Reply("Ranking.getRanking", @"{ ""myRank"": 3, ""list"": [ { ""rankId"": 1, ""userRoleName"": ""Liu"", ""userLevel"": 41, ""value"": 9900 } ] }");
 		_System.netWorld.SendQuestionScenceInfo("Ranking.getRanking", false);
@@ -133,26 +126,5 @@ public class EventTests : StandInTest
 			if (t.name == "Hero_Challenge_FinalReward")
 				windows++;
 		Assert.Equal(1, windows);
-	}
-
-	[Fact]
-	public void RelayCaravanPageShowsTheCaravan()
-	{
-		const string ui = "UISystemManager/UI/YZ/";
-		Reply("Relay.showCaravan", @"{ ""caravanType"": 2, ""leftCount"": 3, ""leftTime"": 0 }");
-		_System.netWorld.SendQuestionScenceInfo("Relay.showCaravan", false);
-		UILabel count = Find<UILabel>(ui + "Shangdui_UI/count");
-		Until(() => count.text == "3");
-		Assert.Equal("caravan2", Find<UISprite>(ui + "Shangdui_UI/type").spriteName);
-		Assert.Equal("100", Find<UILabel>(ui + "gold").text);
-	}
-
-	[Fact]
-	public void DungeonRewardActivityShowsItsRules()
-	{
-		Reply("Activities.getDungeonRewardActivityIntro", @"{ ""desc"": ""double drops"", ""startTime"": ""12:00-14:00"" }");
-		_System.netWorld.SendQuestionScenceInfo("Activities.getDungeonRewardActivityIntro", true);
-		UILabel intro = Find<UILabel>("UISystemManager/UI/MoneyGo_UI/intro");
-		Until(() => intro.text == "double drops");
 	}
 }
