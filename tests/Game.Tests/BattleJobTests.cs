@@ -57,6 +57,27 @@ public class BattleJobTests : StandInTest
 	}
 
 	[Fact]
+	public void EveryHeroMonsterAndRewardItemOfTheTablesFightsAndShowsWithoutArtOfItsOwn()
+	{
+		string battle = System.IO.File.ReadAllText(System.IO.Path.Combine(data, "replies/Dungeons.attackStrongHold.json"));
+		Reply("Dungeons.attackStrongHold", battle.Replace("\"id\": 1,", "\"id\": 3,").Replace("\"id\": 2,", "\"id\": 4,")
+			.Replace("[\"tool_01\"], \"goodscount\": [2]", "[\"equip_02\", \"zuan_01\", \"jade_01\"], \"goodscount\": [1, 2, 3]"));
+		Tap("Duplicate");
+		Tap("Duplicate/duplicateBG/Panel/List/1");
+		Tap("InnerCity/Attack");
+		Assert.True(EngineLoop.RunUntil(() => GameObject.Find("BattleReward/des") != null && Label("BattleReward/des") != string.Empty, 3000));
+
+		Transform action = _System.battle.actionInfo.transform;
+		Assert.Equal(3, action.FindChild("Player/1/Role").GetComponent<MyBattlerCharantBeHaviour>().id);
+		Assert.Equal(4, action.FindChild("Player/7/Role").GetComponent<MyBattlerCharantBeHaviour>().id);
+		Transform items = GameObject.Find("BattleReward/items/list").transform;
+		Assert.Equal(3, items.childCount);
+		Assert.Equal("[00CC00]铁甲[-]x1", items.GetChild(0).FindChild("Label").GetComponent<UILabel>().text);
+		Assert.Equal("zuan_01", items.GetChild(1).FindChild("item").GetComponent<UISprite>().spriteName);
+		Assert.Equal("[00CC00]红玉[-]x3", items.GetChild(2).FindChild("Label").GetComponent<UILabel>().text);
+	}
+
+	[Fact]
 	public void ASweepShowsEachRoundThenTheRestInOneBatch()
 	{
 		Tap("Duplicate");
