@@ -171,9 +171,6 @@ public class SaoDang : MonoBehaviour
     {
         // Convert.ToInt32 throws on empty or non-numeric input.
         int time_uiput = Convert.ToInt32(saodao_input.text);
-        // The raw typed value is saved before clamping, so the saved count can exceed the clamped
-        // one.
-        SaodangTimesSave = time_uiput;
         if (time_uiput < 0)
         {
             time_uiput = 1;
@@ -198,6 +195,7 @@ public class SaoDang : MonoBehaviour
         // Written at end of frame so the input widget does not overwrite the clamped text in the
         // same frame.
         StartCoroutine(set_input(time_uiput));
+        SaodangTimesSave = time_uiput;
         Set_useTime(time_uiput);
     }
 

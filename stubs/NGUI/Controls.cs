@@ -1,6 +1,6 @@
 // Replacement for the NGUI toolkit (2.x): the controls that keep a value the code reads or sets (a
 // slider's value, a checkbox that a click toggles, an image button's sprite, an input's label and
-// focus, a popup list's items and selection) and the button that sends a message by name.
+// focus and submit, a popup list's items and selection) and the button that sends a message by name.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -81,12 +81,16 @@ public class UIButtonMessage : MonoBehaviour
 	}
 }
 
-/// <summary>A text field: its text is its label's; while selected (a touch on it) the label shows a caret "|".</summary>
+/// <summary>A text field: its text is its label's; while selected (a touch on it) the label shows a caret "|".
+/// Return submits the selected field: it lets go and sends functionName to eventReceiver (this object
+/// when none) with its text.</summary>
 public class UIInput : MonoBehaviour
 {
 	static UIInput s_Selected;
 
 	public UILabel label;
+	public GameObject eventReceiver;
+	public string functionName = "OnSubmit";
 
 	public bool selected
 	{
@@ -111,6 +115,14 @@ public class UIInput : MonoBehaviour
 	void OnSelect(bool isSelected)
 	{
 		selected = isSelected;
+	}
+
+	void Update()
+	{
+		if (!selected || !Input.GetKeyUp(KeyCode.Return))
+			return;
+		selected = false;
+		(eventReceiver != null ? eventReceiver : gameObject).SendMessage(functionName, label.text, SendMessageOptions.DontRequireReceiver);
 	}
 }
 

@@ -127,6 +127,7 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
+		Return = 13,
 		Escape = 27,
 		A = 97,
 		UpArrow = 273,
