@@ -103,7 +103,8 @@ public class UIClickEvent : MonoBehaviour
 				_System.netWorld.SendQuestionScenceInfo("Chat.getChatFriendList", false);
 				break;
 			// 演武, the arena's buttons (RankManager): challenge the chosen opponent, its hero ranking
-			// and record pages and back from them, the daily reward
+			// and record pages and back from them, the daily reward, the keep-win gift, and plus, which
+			// opens queren (querenManager) while attempts are left to buy, whose yes buys one
 			case Constants.challenge:
 				m.rankingUI.attack_case();
 				break;
@@ -118,6 +119,19 @@ public class UIClickEvent : MonoBehaviour
 				break;
 			case Constants.gift:
 				_System.netWorld.SendQuestionScenceInfo(Constants.Challenge_getDailyReward, false);
+				break;
+			case "conwin_reward":
+				_System.netWorld.SendQuestionScenceInfo("Challenge.getKeepWinRewards", false);
+				break;
+			case Constants.plus:
+				if (m.rankingUI.can_plus)
+				{
+					m.GetLoadUI("_Ranking", m.transform, "queren");
+				}
+				break;
+			case "yes":
+				_System.netWorld.SendQuestionScenceInfo(Constants.Challenge_addChallengeCount, false);
+				Destroy(transform.parent.gameObject);
 				break;
 			// 排行榜
 			case Constants.ranking:

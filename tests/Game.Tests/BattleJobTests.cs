@@ -64,6 +64,11 @@ public class BattleJobTests : StandInTest
 		See("张角", "InnerCity/Master/name");
 		Tap("InnerCity/con_atk");
 		See("黄巾兵x3\n黄巾力士x1\n", "SaoDang/enemy_tx");
+		// A count typed and submitted sets the rounds, clamped to the cap (10).
+		TypeCount("3");
+		See("00:06", "SaoDang/time");
+		TypeCount("99");
+		See("10", "SaoDang/input/count");
 		Tap("SaoDang/common_saodang");
 		Assert.True(EngineLoop.RunUntil(() => Label("SaoDang/list/row/Times") == "第1轮战斗", 900));
 		See("[6C6C6C]经验丹[-]x1  ", "SaoDang/list/row/win/item_reward");
@@ -74,8 +79,15 @@ public class BattleJobTests : StandInTest
 		See("完成", "SaoDang/time");
 		Transform rows = GameObject.Find("SaoDang/list").transform;
 		Transform batch = rows.GetChild(rows.childCount - 1);
-		Assert.Contains("(胜利[00CC00]2[-]次)(失败[ff2222]1[-]次)", batch.FindChild("Times").GetComponent<UILabel>().text);
+		Assert.Equal("共进行9轮战斗[6C6C6C](胜利[00CC00]2[-]次)(失败[ff2222]1[-]次)", batch.FindChild("Times").GetComponent<UILabel>().text);
 		Assert.Equal("[6C6C6C]经验丹[-]x1  [6C6C6C]铁矿石[-]x1  ", batch.FindChild("win/item_reward").GetComponent<UILabel>().text);
+	}
+
+	static void TypeCount(string count)
+	{
+		Tap("SaoDang/input/count");
+		UnityPlayer.Command("type SaoDang/input/count " + count);
+		UnityPlayer.Command("key Return");
 	}
 
 	[Fact]
@@ -121,6 +133,15 @@ public class BattleJobTests : StandInTest
 		Tap("_Ranking");
 		See("57", "_Ranking/Common_Rank/my_ranking");
 		See("[C4730A]孙权", "_Ranking/list/top2/name");
+		// An attempt bought for the cost that queren shows; the keep-win gift taken.
+		Tap("_Ranking/plus");
+		See("20", "queren/yuanbao");
+		See("3", "queren/times");
+		Tap("queren/yes");
+		See("6", "_Ranking/times/plusnum");
+		See("X1", "_Ranking/conwin/count");
+		Tap("_Ranking/conwin/conwin_reward");
+		See(string.Empty, "_Ranking/conwin/count");
 		Tap("_Ranking/list/top2");
 		See("53", "_Ranking/info/ranking");
 		Tap("_Ranking/challenge", "孙权正在被挑战，请稍后再来");
