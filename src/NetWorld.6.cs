@@ -522,10 +522,8 @@ public partial class NetWorld : MonoBehaviour
 		SetLoading(false);
 	}
 	
-	// The reply carries the choice as the push "sendData" does: the chooser (attack) and the chosen (defend).
 	private void OnResponseChooseLegionWarRival(ISFSObject result)
 	{
-		UISystemManager.uiManager.armyWar.transform.FindChild("Waring_UI").GetComponent<ArmywarWaringUI>().OnResponseChooseChangeNotify(result.GetInt("attack"), result.GetInt("defend"));
 	}
 
 	private void OnResponseLegionWarGetFightData(ISFSObject result)

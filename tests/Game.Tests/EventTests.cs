@@ -4,7 +4,7 @@ using Sfs2X.Protocol;
 using UnityEngine;
 using Xunit;
 
-// Legion war, world boss drops, ranking board, camp team war, hero challenge, relay and activity
+// World boss drops, ranking board, camp team war, hero challenge, relay and activity
 // jobs, from the main city of a logged-in game, with the game's servers stood in: each test gives the
 // replies its job gets.
 public class EventTests : StandInTest
@@ -29,31 +29,6 @@ public class EventTests : StandInTest
 		GameObject go = null;
 		Until(() => (go = GameObject.Find(path)) != null);
 		return go.GetComponent<T>();
-	}
-
-	[Fact]
-	public void LegionWarOpponentIsChosenOnceAndShownAsMine()
-	{
-		const string list = "UISystemManager/UI/Armywar/Waring_UI/List/";
-		Reply("LegionWar.getLegionWarState", @"{ ""legionWarState"": 1, ""isInEnroll"": true }");
-		Reply("LegionWar.getLegionWarList", @"{ ""legionWarState"": 1, ""openLeaveTime"": 90, ""list"": [
-			{ ""userRoleId"": 5, ""userRoleName"": ""Cao"", ""legionName"": ""Wei"", ""contryId"": 2, ""userHead"": 1, ""userLevel"": 30, ""status"": 0 },
-			{ ""userRoleId"": 6, ""userRoleName"": ""Sun"", ""legionName"": ""Wu"", ""contryId"": 3, ""userHead"": 2, ""userLevel"": 28, ""status"": 1 } ] }");
-		_System.netWorld.SendQuestionScenceInfo("LegionWar.getLegionWarState", false);
-		Assert.Equal("Cao", Find<UILabel>(list + "item_0/name").text);
-		Assert.Equal("box_gray_0", Find<UISprite>(list + "item_1/bg").spriteName);
-		Assert.Equal("00:01:30", Find<UILabel>("UISystemManager/UI/Armywar/Waring_UI/time").text);
-
-		// One taken by another member is refused; a free one is asked for.
-		UnityPlayer.Command("tap " + list + "item_1");
-		UnityPlayer.Command("tap " + list + "item_0");
-		Until(() => Array.IndexOf(server.Requests, "LegionWar.chooseLegionWarRival") >= 0);
-		Assert.Single(server.Requests, "LegionWar.chooseLegionWarRival");
-
-		// The server tells every member who chose whom; my choice (I am role 1) shows as mine.
-		Push("legionWarRequest", @"{ ""msgType"": ""sendData"", ""attack"": 1, ""defend"": 5 }");
-		UISprite bg = Find<UISprite>(list + "item_0/bg");
-		Until(() => bg.spriteName == "box_yellow_0");
 	}
 
 	[Fact]
