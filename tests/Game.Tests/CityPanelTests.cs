@@ -53,6 +53,9 @@ public class CityPanelTests : StandInTest
 		// The daily window and the news hold the city's taps until they are closed.
 		UnityPlayer.Command("tap Continuous_log_in/close");
 		UnityPlayer.Command("tap Notice/close");
+		// The first touch on the tree opens it, even at the top of the new mail's bounce in the UI.
+		Transform mail = GameObject.Find("Main_UI/tool/tool_s/mail").transform;
+		Assert.True(EngineLoop.RunUntil(() => mail.localScale.y > 1.1f, 300));
 		UnityPlayer.Command("tap LuckyTreeUI");
 		Assert.True(Shows(tree + "experience", "150/300"));
 		UnityPlayer.Command("tap " + tree + "Ground");
