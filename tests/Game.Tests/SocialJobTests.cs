@@ -33,6 +33,9 @@ public class SocialJobTests : StandInTest
 	[Fact]
 	public void J32_MarketOpensFromItsActivityIconAndFollowsTheBidding()
 	{
+		// Tapped while the VIP treasure's reply (a User one, which brings Main_UI back) is on its way,
+		// the icon waits for it: the jump to the market is not undone by it.
+		UnityPlayer.Command("tap Main_UI/vip_money");
 		UnityPlayer.Command("tap activity_list/3");
 		Assert.True(Shows("EasyEarn_UI", "price \"120\""));
 		UnityPlayer.Command("type num 100");
