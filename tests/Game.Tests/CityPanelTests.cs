@@ -55,7 +55,7 @@ public class CityPanelTests : StandInTest
 		UnityPlayer.Command("tap Notice/close");
 		// The first touch on the tree opens it, even at the top of the new mail's bounce in the UI.
 		Transform mail = GameObject.Find("Main_UI/tool/tool_s/mail").transform;
-		Assert.True(EngineLoop.RunUntil(() => mail.localScale.y > 1.1f, 300));
+		Assert.True(EngineLoop.RunUntil(() => !NetWorld.msgSock && mail.localScale.y > 1.1f && mail.localScale.z >= 1f, 900));
 		UnityPlayer.Command("tap LuckyTreeUI");
 		Assert.True(Shows(tree + "experience", "150/300"));
 		UnityPlayer.Command("tap " + tree + "Ground");
