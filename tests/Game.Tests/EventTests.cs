@@ -1,6 +1,4 @@
 using System;
-using Sfs2X.Entities.Data;
-using Sfs2X.Protocol;
 using UnityEngine;
 using Xunit;
 
@@ -11,11 +9,6 @@ public class EventTests : StandInTest
 	public EventTests()
 	{
 		LogIn();
-	}
-
-	void Push(string extension, string json)
-	{
-		server.Push(extension, (SFSObject)WireFormat.FromPlainJson(json));
 	}
 
 	static void Until(Func<bool> condition)

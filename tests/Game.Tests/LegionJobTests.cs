@@ -1,5 +1,4 @@
 using System.IO;
-using Sfs2X.Protocol;
 using UnityEngine;
 using Xunit;
 using static HostPlay;
@@ -118,16 +117,16 @@ public class LegionJobTests : StandInTest
 		Tap("Waring_UI/List/item_0");
 		Assert.True(Sent("LegionWar.chooseLegionWarRival"));
 		// The server tells every member who chose whom; my choice (I am role 1) shows as mine.
-		Push(@"{ ""msgType"": ""sendData"", ""attack"": 1, ""defend"": 201 }");
+		Push("legionWarRequest", @"{ ""msgType"": ""sendData"", ""attack"": 1, ""defend"": 201 }");
 		Assert.True(Shows("Waring_UI/List/item_0/bg", "[box_yellow_0]"));
 
 		// The fight is won, then the city; the war's end finds the war screen open again.
-		Push(@"{ ""msgType"": ""battleResult"" }");
+		Push("legionWarRequest", @"{ ""msgType"": ""battleResult"" }");
 		Assert.True(Shows("BattleReward/bg", "[Win]"));
 		Tap("BattleReward/close");
 		Tap("activity_list/7");
 		See("许仲康", "Waring_UI/List/item_0/name");
-		Push(@"{ ""msgType"": ""battleClose"" }");
+		Push("legionWarRequest", @"{ ""msgType"": ""battleClose"" }");
 		Assert.True(EngineLoop.RunUntil(() => UISystemManager.uiManager.m_haveResultTips, 300));
 		// A win's result comes when the state screen loads next.
 		Tap("Waring_UI/Close");
@@ -135,12 +134,6 @@ public class LegionJobTests : StandInTest
 		Tap("activity_list/7");
 		See("白耳营", "Result_UI/army/first");
 		See("9", "Result_UI/personal/rank");
-	}
-
-	/// <summary>The legion war's server push.</summary>
-	void Push(string json)
-	{
-		server.Push("legionWarRequest", WireFormat.FromPlainJson(json));
 	}
 
 	[Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using GameServer;
+using Sfs2X.Protocol;
 using UnityEngine;
 
 // A test class whose game runs on the game server stand-in, which answers from a copy of its shipped
@@ -28,6 +29,12 @@ public abstract class StandInTest : IDisposable
 	protected bool Sent(string cmd)
 	{
 		return EngineLoop.RunUntil(() => Array.IndexOf(server.Requests, cmd) >= 0, 3000);
+	}
+
+	/// <summary>The stand-in's push of the extension to the game (a plain JSON object).</summary>
+	protected void Push(string extension, string json)
+	{
+		server.Push(extension, WireFormat.FromPlainJson(json));
 	}
 
 	/// <summary>Writes a file of the data folder (a path below it), such as a reply or the update list.</summary>
