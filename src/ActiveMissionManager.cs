@@ -213,6 +213,10 @@ public class ActiveMissionManager : MonoBehaviour
         Now_List = list;
         Transform tran = copy;
         int count = list.Count;
+        if (count == 0)
+        {
+            UISystemManager.uiManager.set_enable(copy, false, true);
+        }
         for (int i = 0; i < count; i++)
         {
             // Row 0 reuses the template itself. Each later row is a clone under the same parent,
@@ -371,9 +375,8 @@ public class ActiveMissionManager : MonoBehaviour
                     break;
                 
             }
-            // Each loop pass overwrites re instead of appending to it, so only the last reward
-            // plus its note reaches the label.
-            re = nametype + "x" + temp.GetInt("value");
+            // Each loop pass appends its reward, plus its note, to re.
+            re += nametype + "x" + temp.GetInt("value");
 
             if (done == 2)
             {
