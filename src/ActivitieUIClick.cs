@@ -113,6 +113,9 @@ public class ActivitieUIClick : MonoBehaviour {
 
     void SetTransfer()
     {
+        legionMemberId = -1;
+        u = null;
+
         UISystemManager.uiManager.GetLoadUI("ArmyGroup", GetParent(), "TransferUI", false);
 
         SFSObject _dataObj = new SFSObject();
@@ -189,8 +192,8 @@ public class ActivitieUIClick : MonoBehaviour {
     #region 配置转让军团长
 
     /// <summary>
-    /// Static, so the choice survives across rows and reopenings until it is replaced; it is not
-    /// reset after a transfer.
+    /// Static, so the choice survives across rows until it is replaced; it is cleared when the
+    /// transfer panel is opened.
     /// </summary>
     public static int legionMemberId = -1;
     /// <summary>
