@@ -29,6 +29,8 @@ public class ArmyGroupListInfo : MonoBehaviour {
 	//记录子物体
 	[SerializeField]
 	private Transform child;
+	//记录已生成的行
+	private List<GameObject> rows = new List<GameObject>();
 	void Start ()
 	{
 		onself = transform;
@@ -47,9 +49,15 @@ public class ArmyGroupListInfo : MonoBehaviour {
 		int n = _list.Count;
 		// At most 50 guilds are shown; the rest are dropped.
 		if(n > 50) n = 50;
+		foreach(GameObject old in rows)
+		{
+			if(old != null) Destroy(old);
+		}
+		rows.Clear();
 		for(int i = 0 ; i < n ; i++)
 		{
 			GameObject go = Instantiate(child.gameObject) as GameObject;
+			rows.Add(go);
 			go.transform.parent = onself;
 			go.transform.localScale = Vector3.one;
 			Vector3 pos = child.localPosition;
