@@ -25,12 +25,12 @@ public class ArmywarDragList : MonoBehaviour {
 		m_inited = true;
 	}
 	/// <summary>
-	/// In random mode the index map is only ever added to, so calling this again with a new list
-	/// appends duplicate and old indices.
+	/// In random mode the index map is rebuilt from the new list each time this is called.
 	/// </summary>
 	public void SetList(ArrayList list){
 		m_list = list;
 		if(m_randomSort){
+			m_randomMap.Clear();
 			for(int i = 0; i < m_list.Count; ++i){
 				m_randomMap.Add(i);
 			}
