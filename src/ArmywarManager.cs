@@ -82,7 +82,7 @@ public class ArmywarManager : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Rank rows are named item_0, item_1 and so on, so the grid sorts them in list order.
+	/// Rank rows are named item_ plus a zero-padded index, so the grid sorts them in list order.
 	/// </summary>
 	public const string RANK_ITEM_PREP = "item_";
 	public class ResultData
@@ -258,7 +258,7 @@ public class ArmywarManager : MonoBehaviour
 		{
 			// instantiate
 			GameObject obj = Instantiate(pb) as GameObject;
-			obj.name = RANK_ITEM_PREP + i;
+			obj.name = RANK_ITEM_PREP + i.ToString().PadLeft(m_rankList.Count.ToString().Length, '0');
 			
 			Transform tran = obj.transform;
 			tran.parent = listTran;
