@@ -215,8 +215,8 @@ public class BagManager : MonoBehaviour {
 			node.FindChild(CELL_COUNT).GetComponent<UILabel>().enabled = false;
 		}
 		SetCurPage(m_initShowPage);
-		// Resets the scroll to the first page, matching the page label set just above.
-		pagesTransform.localPosition = new Vector3(0,pagesTransform.localPosition.y,pagesTransform.localPosition.z);
+		// Scrolls to the page shown in the page label set just above.
+		pagesTransform.localPosition = new Vector3(-(m_initShowPage-1)*pagesTransform.GetComponent<UIGrid>().cellWidth,pagesTransform.localPosition.y,pagesTransform.localPosition.z);
 		// Cell and page numbers are 1-based to match the names item_N and Page_N.
 		ClickItem(ITEM_PRE+m_initShowCell,PAGE_PRE+m_initShowPage);
 	}
