@@ -33,7 +33,7 @@ public class BagPageDragContents : MonoBehaviour
                 Touch touch = Input.GetTouch(0);
                 // A swipe starts on the touch Began phase; deltas then add up until one crosses
                 // DRAG_RANGE horizontally.
-                if (isSet && touch.phase == TouchPhase.Began)
+                if (touch.phase == TouchPhase.Began)
                 {
                     totalDelta = Vector2.zero;
                     isSet = false;
