@@ -48,7 +48,7 @@ public class BattleInputManager : MonoBehaviour
         {
             Ray ray = easyCamera.camera.ScreenPointToRay(Input.mousePosition);
             RaycastHit hit;
-            if (Physics.Raycast(ray, out hit))
+            if (Physics.Raycast(ray, out hit) && hit.transform.GetComponent<MyBattlerCharantBeHaviour>() != null)
             {
 
                 // Only one window at a time; clicks while one is open are ignored.
