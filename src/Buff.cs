@@ -81,9 +81,16 @@ public class Buff : MonoBehaviour {
 		{
 			CreateBuffType (id, buffList [id]);
 			
-			// buffPosCount is both the stacking row for the new icon and the next HaveBuff slot; a
-			// sixth buff at once would run past the array.
-			HaveBuff [buffPosCount] = id;
+			// buffPosCount is the stacking row for the new icon; its id takes the first free HaveBuff
+			// slot, and a sixth buff at once gets no slot.
+			for (int i = 0; i < HaveBuff.Length; i++)
+			{
+				if (HaveBuff [i] == 0)
+				{
+					HaveBuff [i] = id;
+					break;
+				}
+			}
 			buffPosCount++;
 		}
 	}
