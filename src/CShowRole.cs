@@ -127,9 +127,10 @@ public class CShowRole : MonoBehaviour
 		yield return StartCoroutine(UpdateSystem.Load(_path, true));                                    //加载
 		
 		GameObject InstanObj = (GameObject)UpdateSystem.GetLoadResult(_path) as GameObject;				//从文件中取
-		// Leaving here skips SetLoading(false), so the loading state stays on after a failed load.
+		// Leaving here turns the loading state off before returning after a failed load.
 		if (InstanObj == null) {
 			Debug.LogError(_path + "===mod is null");
+			_System.netWorld.SetLoading(false);
 			yield break;
 		}
 		if(InstanObj.transform.GetChildCount() > 0)
