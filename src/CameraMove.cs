@@ -140,15 +140,15 @@ public class CameraMove : MonoBehaviour
                         }
                         else  //反方向运动
                         {
-                            if (pos.x > 0 && distance_x < 0)
+                            if (pos.x > 0 && distance_x > 0)
                             {
-                                pos.x += distance_x * move * Time.deltaTime;
-                                worldPos.x += distance_x * move * Time.deltaTime;
+                                pos.x += -distance_x * move * Time.deltaTime;
+                                worldPos.x += -distance_x * move * Time.deltaTime;
                             }
-                            else if (pos.x < 0 && distance_x > 0)
+                            else if (pos.x < 0 && distance_x < 0)
                             {
-                                pos.x += distance_x * move * Time.deltaTime;
-                                worldPos.x += distance_x * move * Time.deltaTime;
+                                pos.x += -distance_x * move * Time.deltaTime;
+                                worldPos.x += -distance_x * move * Time.deltaTime;
                             }
                         }
                         // In this facing, z is limited by left/right, while the other facings use
@@ -160,15 +160,15 @@ public class CameraMove : MonoBehaviour
                         }
                         else
                         {
-                            if (pos.z > 0 && distance_y < 0)
+                            if (pos.z > 0 && distance_y > 0)
                             {
-                                pos.z += distance_y * move * Time.deltaTime;
-                                worldPos.z += distance_y * move * Time.deltaTime;
+                                pos.z += -distance_y * move * Time.deltaTime;
+                                worldPos.z += -distance_y * move * Time.deltaTime;
                             }
-                            else if (pos.z < 0 && distance_y > 0)
+                            else if (pos.z < 0 && distance_y < 0)
                             {
-                                pos.z += distance_y * move * Time.deltaTime;
-                                worldPos.z += distance_y * move * Time.deltaTime;
+                                pos.z += -distance_y * move * Time.deltaTime;
+                                worldPos.z += -distance_y * move * Time.deltaTime;
                             }
                         }
                     }
@@ -240,15 +240,15 @@ public class CameraMove : MonoBehaviour
                             }
                             else
                             {
-                                if (pos.z > 0 && distance_x < 0)
+                                if (pos.z > 0 && distance_x > 0)
                                 {
-                                    pos.z += distance_x * move * Time.deltaTime;
-                                    worldPos.z += distance_x * move * Time.deltaTime;
+                                    pos.z += -distance_x * move * Time.deltaTime;
+                                    worldPos.z += -distance_x * move * Time.deltaTime;
                                 }
-                                else if (pos.z < 0 && distance_x > 0)
+                                else if (pos.z < 0 && distance_x < 0)
                                 {
-                                    pos.z += distance_x * move * Time.deltaTime;
-                                    worldPos.z += distance_x * move * Time.deltaTime;
+                                    pos.z += -distance_x * move * Time.deltaTime;
+                                    worldPos.z += -distance_x * move * Time.deltaTime;
                                 }
                             }
                         }
@@ -261,15 +261,15 @@ public class CameraMove : MonoBehaviour
                             }
                             else  //反方向运动
                             {
-                                if (pos.x > 0 && distance_y < 0)
+                                if (pos.x > 0 && distance_y > 0)
                                 {
-                                    pos.x += distance_y * move * Time.deltaTime;
-                                    worldPos.x += distance_y * move * Time.deltaTime;
+                                    pos.x += -distance_y * move * Time.deltaTime;
+                                    worldPos.x += -distance_y * move * Time.deltaTime;
                                 }
-                                else if (pos.x < 0 && distance_y > 0)
+                                else if (pos.x < 0 && distance_y < 0)
                                 {
-                                    pos.x += distance_y * move * Time.deltaTime;
-                                    worldPos.x += distance_y * move * Time.deltaTime;
+                                    pos.x += -distance_y * move * Time.deltaTime;
+                                    worldPos.x += -distance_y * move * Time.deltaTime;
                                 }
                             }
                             if (pos.z > up && pos.z < down)
@@ -408,6 +408,7 @@ public class CameraMove : MonoBehaviour
     public void StartCameraInit()
     {
         _tar.position = _pos;
+        pos = _pos;
         targer.localPosition = _System.scence.ScenceStartPos;
         facePoint.localPosition = _System.scence.ScenceStartFarPos;
         targer.localRotation = _System.scence.ScenceStartRot;
