@@ -783,7 +783,7 @@ public class ChatManager : MonoBehaviour
 
             for (int i = 0; i < delet_num; i++)
             {
-                Destroy(list.GetChild(list.childCount - 1 - i).gameObject);
+                Destroy(list.GetChild(i).gameObject);
             }
         }
         else
