@@ -114,6 +114,9 @@ public class ChooseServer : MonoBehaviour {
 		// The new item is highlighted before the old one is cleared, and m_selected is updated
 		// last so the old name can still be built.
 		Transform clicked = m_List.FindChild(name);
+		if (clicked == null) {
+			return;
+		}
 		ChangeStatus(clicked, ItemStatus.selected);
 		if (m_selected != -1) {
 			Transform old = m_List.FindChild(ITEM_PREP + m_selected);
