@@ -307,7 +307,7 @@ public class Constants
     public const string heroList = "heroList";
 
     // 锻造武器
-    public const string tool_type_common = "TOOL_TYPE_COMMON ";
+    public const string tool_type_common = "TOOL_TYPE_COMMON";
     public const string tool_type_equipment = "TOOL_TYPE_EQUIPMENT";
     public const string tool_type_material = "TOOL_TYPE_MATERIAL";
     public const string tool_type_jewel = "TOOL_TYPE_JEWEL";
