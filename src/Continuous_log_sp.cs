@@ -119,7 +119,7 @@ public class Continuous_log_sp : MonoBehaviour {
     }
 
     /// <summary>
-    /// Unlike the plain calendar, the collider is left unchanged here.
+    /// Greys the claimed button and disables its collider so it cannot be claimed twice.
     /// </summary>
     public void Set_geted()
     {
@@ -128,6 +128,7 @@ public class Continuous_log_sp : MonoBehaviour {
         UISlicedSprite t_bg = t_btn.FindChild("Background").GetComponent<UISlicedSprite>();
         UILabel t_label = t_btn.FindChild("Label").GetComponent<UILabel>();
         UISprite t_get = tran.FindChild(_get).GetComponent<UISprite>();
+        t_btn.GetComponent<BoxCollider>().enabled = false;
 
         t_label.text = "已 领";
         t_bg.spriteName = "btn_grey";
