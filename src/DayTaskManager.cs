@@ -29,6 +29,8 @@ public class DayTaskManager : MonoBehaviour
     bool[] can_get;
     public UITexture[] warmmings;
 
+    Hashtable line_base = new Hashtable();
+
     void Awake()
     {
         Transform list = this.transform.FindChild("list");
@@ -39,8 +41,7 @@ public class DayTaskManager : MonoBehaviour
 
     /// <summary>
     /// Rebuilds both the meter and the task rows from one server reply. Only the first row, task0,
-    /// is reused, and every later task clones it, so calling this twice adds rows on top of the old
-    /// clones.
+    /// is reused, and every later task clones it. Clones from an earlier call are removed first.
     /// </summary>
     public void Set_task(Sfs2X.Entities.Data.ISFSObject result)
     {
@@ -68,6 +69,10 @@ public class DayTaskManager : MonoBehaviour
             UISprite reward_show = hyd.FindChild("reward" + j).GetComponent<UISprite>();
             UISprite reward_get = hyd.FindChild("get" + j).GetComponent<UISprite>();
             UISprite line = hyd.FindChild("line" + j).GetComponent<UISprite>();
+            if (!line_base.ContainsKey(line))
+            {
+                line_base[line] = line.transform.localScale;
+            }
 
             // Each line segment covers the span from the previous threshold to this one. The first
             // segment starts at 0.
@@ -95,7 +100,7 @@ public class DayTaskManager : MonoBehaviour
                     if (_huoyuedu > need_hyd[i])
                     {
                         line.enabled = true;
-                        Vector3 vec = line.transform.localScale;
+                        Vector3 vec = (Vector3)line_base[line];
                         line.transform.localScale = new Vector3(vec.x, vec.y, vec.z);
                     }
                     else
@@ -103,12 +108,12 @@ public class DayTaskManager : MonoBehaviour
 
                         // Partial fill is the fraction of the span already reached. For example,
                         // with thresholds 20 and 50 and activity 35, bi = 15 / 30 = 0.5, so the
-                        // line is drawn at half its width. The scale is multiplied in place, so a
-                        // second call shrinks it again.
+                        // line is drawn at half its width. The scale is taken from the original
+                        // width, so a second call gives the same result.
                         float bi = seg / (need_hyd[i] - last);
                         Debug.Log(seg +"___"+ (need_hyd[i] - last));
                         line.enabled = true;
-                        Vector3 vec = line.transform.localScale;
+                        Vector3 vec = (Vector3)line_base[line];
                         line.transform.localScale = new Vector3(vec.x * bi, vec.y, vec.z);
                     }
                 }
@@ -170,6 +175,16 @@ public class DayTaskManager : MonoBehaviour
             set_info(task, task_);
         }
        
+
+        for (int c = task.parent.childCount - 1; c >= 0; c--)
+        {
+            Transform old = task.parent.GetChild(c);
+            if (old != task && old.name.StartsWith("task"))
+            {
+                old.parent = null;
+                Destroy(old.gameObject);
+            }
+        }
 
         if (taskCount > 1)
         {
