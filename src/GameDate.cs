@@ -587,7 +587,7 @@ public class GameDate : MonoBehaviour
     }
     public void SetTaskTip()
     {
-        StartCoroutine(SetTaskTip(battle_task_fin, 0, 0, 0, 0, 0));
+        StartCoroutine(SetTaskTip(new SFSArray(), 0, 0, 0, 0, 0));
     }
     /// <summary>
     /// With no new and no deferred task tips, it shows the level-up and the money gains, unless the
