@@ -66,10 +66,14 @@ public class ImageNumber : MonoBehaviour
         return t;
     }
     /// <summary>
-    /// Adds new children each call without removing earlier ones.
+    /// Removes earlier children, then adds new ones.
     /// </summary>
     public void UpdateNum()
     {
+        for (int c = transform.childCount - 1; c >= 0; c--)
+        {
+            Destroy(transform.GetChild(c).gameObject);
+        }
         // The values 1 to 3 draw a single rank sprite; all other values draw one digit sprite per
         // character.
         if (num > 0 && num <= 3)//有段位
