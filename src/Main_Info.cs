@@ -284,10 +284,9 @@ public class Main_Info : MonoBehaviour
 		if (StrongGuidanceManager.isStrongGuide) {
 			yield break;
 		}
-		// If the main UI does not exist yet, a retry is scheduled 0.1 s later.
-		if (UISystemManager.uiManager.transform.FindChild ("Main_UI") == null) {
+		// If the main UI does not exist yet, it is checked again every 0.1 s before the list is built.
+		while (UISystemManager.uiManager.transform.FindChild ("Main_UI") == null) {
 			yield return new WaitForSeconds(0.1F);
-			StartCoroutine (Set_Main_Activitys (result));
 		}
 		yield return reset_activity_list ();
 		if (!result.ContainsKey ("currentActivities")) {
