@@ -133,6 +133,20 @@ public class ArmyImplicitClick: MonoBehaviour
     }
 
     /// <summary>
+    /// Clears the shared choice when the chosen row is hidden or removed.
+    /// </summary>
+    void OnDisable()
+    {
+        if (chooseID != -1 && transform.name == chooseID.ToString())
+        {
+            chooseID = -1;
+            if (u != null)
+                u.spriteName = "btn_choose0";
+            u = null;
+        }
+    }
+
+    /// <summary>
     /// 设置选择
     /// </summary>
     void SetChoose()

@@ -110,6 +110,19 @@ public class NoArmyGroupClick : MonoBehaviour {
 	}
 		
 	/// <summary>
+	/// Clears the shared choice when the chosen row is hidden or removed.
+	/// </summary>
+	void OnDisable()
+	{
+		if(kuang != null && kuang.parent == transform)
+		{
+			kuang.GetComponent<UISlicedSprite>().spriteName = "btn_choose0";
+			kuang = null;
+			legionId = -1;
+		}
+	}
+
+	/// <summary>
 	/// Sets the choose.
 	/// </summary>
 	private void SetChoose()
