@@ -533,12 +533,7 @@ public class MyActionInfo : MonoBehaviour {
 		}
 	
 		
-        if (wingtype != string.Empty)
-        {
-            // The wing is added to the prefab before cloning so the clone carries it. This
-            // coroutine is started but not waited for.
-            StartCoroutine(_System.battle.battle.transform.GetComponent<WeaponsList>().SetWing(o.transform, true, wingtype, string.Empty));
-        }
+        // The wing is attached to the clone once it is created below.
 		
 		
 		//预先加载贴图
@@ -558,6 +553,10 @@ public class MyActionInfo : MonoBehaviour {
 		Role[_hero.pos + 9].transform.parent = transform.FindChild("Enemy");
 		// The final true marks the role as PvE, so its attack type is read from the monster table.
 		SetRoleInfo(Role[_hero.pos + 9].transform , _hero ,_tran , _hero.pos + 9 ,0,0, false , true);
+        if (wingtype != string.Empty)
+        {
+            yield return StartCoroutine(_System.battle.battle.transform.GetComponent<WeaponsList>().SetWing(Role[_hero.pos + 9].transform, true, wingtype, string.Empty));
+        }
 		o = null;
 		
 		yield break;
@@ -800,6 +799,7 @@ public class MyActionInfo : MonoBehaviour {
 						break;
 					case 2:
 					case 6:
+					case 7:
 						skillID = _System.dateBase.monster[heroID].skillID;
 						break;
 					case 3:
