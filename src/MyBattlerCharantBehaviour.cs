@@ -49,11 +49,10 @@ public class MyBattlerCharantBeHaviour : MonoBehaviour {
     [SerializeField]
     private AttackType attackType;
     /// <summary>
-    /// This flag is static and shared by every fighter, so only the first fighter enabled while it
-    /// is false is added to characters. Later fighters are skipped until that one is disabled, and
-    /// then any fighter's OnDisable clears it.
+    /// This flag belongs to each fighter and records whether this fighter is currently in
+    /// characters, so OnEnable adds it once and OnDisable removes it.
     /// </summary>
-    private static bool isAddToList = false;
+    private bool isAddToList = false;
     [SerializeField]
     private SkillToObject skillTo;
 
@@ -156,8 +155,7 @@ public class MyBattlerCharantBeHaviour : MonoBehaviour {
         behaviourController = GetComponent<MyBehaviourControllerHolder>();
         spriteRender = GetComponent<EasyMotion2D.SpriteRenderer>();
         spriteAnimation = GetComponent<SpriteAnimation>();
-        // Only the first fighter enabled while the static flag is false is added to the shared
-        // list; see isAddToList.
+        // Each fighter adds itself to the shared list once; see isAddToList.
         if (!isAddToList)
         {
             characters.Add(this);
@@ -464,6 +462,12 @@ public class MyBattlerCharantBeHaviour : MonoBehaviour {
     private void PlayMove(AttackToTarget _target)
     {
         Target = _target;
+        if (Target == null)
+        {
+            PlayAttack(Target);
+            waitforPlayHit(0.5f);
+            return;
+        }
         Transform targetParnet = Target.targetObject.parent;
         if (targetParnet == null)
         {
