@@ -35,6 +35,8 @@ public partial class NetWorld : MonoBehaviour
         smartFox.Connect(serverIp, serverPort);
 	}
 
+    private Thread udpKeepThread;
+
     public void OnUdpInit(BaseEvent evt)
     {
         // The UDP channel is set up by InitUDP in OnLogin, so this handler only runs after a
@@ -43,10 +45,13 @@ public partial class NetWorld : MonoBehaviour
         {
             Debug.Log("udp init success!");
             // The keep-alive runs on its own thread so that Thread.Sleep never blocks Unity's main
-            // thread. The thread has no exit condition, so each successful UDP init starts one
-            // more loop that lasts as long as the process.
-            Thread thread = new Thread(UdpKeepThreadHandle);
-            thread.Start();
+            // thread. Only one such thread runs at a time, and it ends once the connection closes.
+            if (udpKeepThread == null || !udpKeepThread.IsAlive)
+            {
+                udpKeepThread = new Thread(UdpKeepThreadHandle);
+                udpKeepThread.IsBackground = true;
+                udpKeepThread.Start();
+            }
         }
         else
         {
@@ -60,7 +65,7 @@ public partial class NetWorld : MonoBehaviour
     /// </summary>
     public void UdpKeepThreadHandle()
     {
-        while (true)
+        while (smartFox != null && smartFox.IsConnected)
         {
             ISFSObject datavalu = new SFSObject();
             // The payload is empty because the server only needs the packet to arrive; no data is
@@ -124,21 +129,23 @@ public partial class NetWorld : MonoBehaviour
 
     public void OnLogin(BaseEvent evt)
 	{
-		// UDP is started on the same host and port as TCP. It is started before the "success" flag
-		// is checked, so it is also started when the login data reports failure.
-		smartFox.InitUDP(serverIp,serverPort);
-
-        // The pre-login UI is destroyed before the result is checked. If "success" is false,
-        // nothing is loaded to replace it.
-        _System.loadRes.DestryMain();
-
 		ISFSObject data	= (SFSObject)evt.Params["data"];
 		if (data.GetBool("success"))
 		{
+			// UDP is started on the same host and port as TCP, only after a successful login.
+			smartFox.InitUDP(serverIp,serverPort);
+
+            // The pre-login UI is destroyed only once the login has succeeded.
+            _System.loadRes.DestryMain();
+
             string userAccount = data.GetUtfString("userAccount");
 			// Players who already have a role go to the main scene. New players get the loading
 			// screen and the "Plot" guide instead.
 			LoadIntoGame(data.GetBool("isExistUserRole"));
+		}
+		else
+		{
+			SeverMessage("登录失败");
 		}
 	}
 

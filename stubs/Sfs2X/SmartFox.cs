@@ -80,6 +80,12 @@ namespace Sfs2X
 			Raise(SFSEvent.CONNECTION_LOST);
 		}
 
+		/// <summary>True while the connection is open.</summary>
+		public bool IsConnected
+		{
+			get { lock (sendLock) return writer != null; }
+		}
+
 		public void Send(LoginRequest request)
 		{
 			Write(request.message);
