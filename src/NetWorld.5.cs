@@ -142,8 +142,8 @@ public partial class NetWorld:MonoBehaviour
         ISFSObject equipment = result.GetSFSObject("equipments");
         SBFManager sbf = UISystemManager.uiManager.sbfUI.GetComponent<SBFManager>();
         Dictionary<int, heroequip> haveequip = new Dictionary<int, heroequip>();
-        // Only heroid and the four equipment slots are filled here; every other stat of the cached
-        // hero entry is replaced by defaults when it is stored.
+        // The reply carries only heroId and the equipment slots, and the strengthening pages read
+        // only the slots of a cached entry, so only those are filled here.
         heroequip hareequip = new heroequip();
         hareequip.equipments = new CitemInfo[5];
         // Same slot layout as hero_equip_out: keys "1" to "4" go to indexes 1 to 4 and index 0
@@ -777,8 +777,14 @@ public partial class NetWorld:MonoBehaviour
             CitemInfo jewel_i = getb_item(equip);
             // The key adds i * 1000 to the tool id so a repeated id does not collide in Add. For
             // example, id 5 at position 0 and at position 2 become keys 5 and 2005. Two different
-            // entries can still collide, for example id 1005 at position 0 and id 5 at position 1.
-            jewellist.Add(jewel_i.myToolId + i * 1000, jewel_i);
+            // entries whose keys would collide, such as id 1005 at position 0 and id 5 at position 1,
+            // are moved on by further steps of 1000 until the key is free.
+            int key = jewel_i.myToolId + i * 1000;
+            while (jewellist.ContainsKey(key))
+            {
+                key += 1000;
+            }
+            jewellist.Add(key, jewel_i);
         }
         ysm.set_jewellist(jewellist);
         HCManager hc = ysm.hc();
