@@ -269,10 +269,27 @@ public partial class NetWorld : MonoBehaviour
 
         WWW w = new WWW(SdkInit.g_noticeServer, form);                                                                //创建www,并等待其返回结果
         yield return w;
+        if (!string.IsNullOrEmpty(w.error))
+        {
+            Debug.Log(w.error);
+            yield break;
+        }
 
         NoticeManager.NewsLog[] news = new NoticeManager.NewsLog[w.size];
 
-        news = JsonMapper.ToObject<NoticeManager.NewsLog[]>(w.text);
+        try
+        {
+            news = JsonMapper.ToObject<NoticeManager.NewsLog[]>(w.text);
+        }
+        catch (Exception e)
+        {
+            Debug.Log(e.Message);
+            news = null;
+        }
+        if (news == null)
+        {
+            yield break;
+        }
 
         int count = news.Length;
         bool isnew=false;

@@ -60,9 +60,26 @@ public class NoticeManager : MonoBehaviour
         form.AddField("serverId", SdkInit.g_serverChoosed);
         WWW w = new WWW(g_VerifyServer, form);
         yield return w;
-        // This array is replaced on the next line by the parsed result, so its size has no effect.
+        if (!string.IsNullOrEmpty(w.error))
+        {
+            Debug.Log(w.error);
+            yield break;
+        }
+        // This array is replaced below by the parsed result, so its size has no effect.
         NewsLog[] _news = new NewsLog[w.size];
-        _news = JsonMapper.ToObject<NewsLog[]>(w.text);
+        try
+        {
+            _news = JsonMapper.ToObject<NewsLog[]>(w.text);
+        }
+        catch (Exception e)
+        {
+            Debug.Log(e.Message);
+            _news = null;
+        }
+        if (_news == null)
+        {
+            yield break;
+        }
         news = _news;
         set_list();
     }
