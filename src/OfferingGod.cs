@@ -481,7 +481,12 @@ public class OfferingGod : MonoBehaviour
                 if (_time > 0f)
                         StartCoroutine(TimeCallBack(_time));
                 else
+                {
+                        callBackTime = 0;
+                        if (godeffect != null)
+                                godeffect.enabled = false;
                         SetGodCooldownLeaveTime((int)_time);
+                }
         }
 
         IEnumerator TimeCallBackWu(float _time)
@@ -495,7 +500,10 @@ public class OfferingGod : MonoBehaviour
                 if (_time > 0f)
                         StartCoroutine(TimeCallBackWu(_time));
                 else
+                {
+                        callBackTimeWu = 0;
                         SetWuCooldownLeaveTime((int)_time);
+                }
         }
 
         void Set_autoGod(bool type)
