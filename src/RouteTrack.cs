@@ -26,13 +26,13 @@ public class RouteTrack : MonoBehaviour {
         {
             childObj.GetComponent<EasyMotion2D.SpriteRenderer>().enabled = true;
 
-            if (childObj.localPosition.x != _pos.x)
+            if (childObj.position.x != _pos.x)
             {
                 // Fits a sideways parabola y² = 2px + n through the current point and the target,
                 // so it needs their x values to differ.
                 p = (childObj.position.y * childObj.position.y - _pos.y * _pos.y) / (-2 * _pos.x + 2 * childObj.position.x);
                 n = childObj.position.y * childObj.position.y - 2 * p * childObj.position.x;
-                pos = childObj.localPosition;
+                pos = childObj.position;
             }
         }
 	    
@@ -47,26 +47,25 @@ public class RouteTrack : MonoBehaviour {
 
         if (childObj != null)
         {
-            // Stops only when x lands exactly on the target, which 2-unit steps reach only if the
-            // gap is a multiple of 2.
-            if (childObj.position.x != _pos.x)
+            // Stops when x lands on the target; the last step is shortened so it does not pass it.
+            if (childObj.position.x != _pos.x && pos.x != _pos.x)
             {
                 if (_pos.x > pos.x)
                 {
-                    pos.x = (pos.x + 2f);
+                    pos.x = Mathf.Min(pos.x + 2f, _pos.x);
                 }
                 else
                 {
-                    pos.x = (pos.x - 2f);
+                    pos.x = Mathf.Max(pos.x - 2f, _pos.x);
                 }
 
                 if (pos.y > 0)
                 {
-                    pos.y = System.Convert.ToSingle(System.Math.Sqrt(2 * p * pos.x + n));
+                    pos.y = System.Convert.ToSingle(System.Math.Sqrt(System.Math.Max(0.0, 2 * p * pos.x + n)));
                 }
                 else
                 {
-                    pos.y = -System.Convert.ToSingle(System.Math.Sqrt(2 * p * pos.x + n));
+                    pos.y = -System.Convert.ToSingle(System.Math.Sqrt(System.Math.Max(0.0, 2 * p * pos.x + n)));
                 }
 
                 childObj.position = pos;
