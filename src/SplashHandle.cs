@@ -162,10 +162,11 @@ public class SplashHandle : MonoBehaviour
     /// </summary>
     public IEnumerator VarifyVersion()
     {
-        // Returns without setting m_checkVersionComplete, and that flag is the only thing that
-        // lets ShowBgFlash start login.
+        // Skips the check but still sets m_checkVersionComplete, and that flag is the only thing
+        // that lets ShowBgFlash start login.
         if (SdkInit.g_loginType == 0)
         {
+            m_checkVersionComplete = true;
             yield break;
         }
 
