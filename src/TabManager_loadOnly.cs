@@ -48,8 +48,8 @@ public class TabManager_loadOnly : MonoBehaviour
         // Start clears every tab's highlight, then selects start_tab. Until m_bInited is set, an
         // earlier click only changes start_tab.
         Clear();
-        ClickItem(start_tab);
         m_bInited = true;
+        ClickItem(start_tab);
 	}
 
 	public void Clear()
@@ -82,6 +82,7 @@ public class TabManager_loadOnly : MonoBehaviour
         if (!m_bInited)
         {
             start_tab = tabIndex;
+            return;
         }
 
         if (tabIndex > items.Length || tabIndex > tab_resource.Length)
