@@ -258,22 +258,34 @@ public class TaskManager : MonoBehaviour
     {
 
         yield return SetTaskList();
-        // Index 0 is selected by default; an empty list would throw here.
-        SetTaskInfo(0);
+        // Index 0 is selected by default when the list is not empty.
+        if (tasklist.Count > 0)
+        {
+            SetTaskInfo(0);
+        }
        
     }
     /// <summary>
     /// Row 0 is the scene template, and later rows are cloned from it. Rows from an earlier call
-    /// are not removed here.
+    /// are reused, and those beyond the new list are removed.
     /// </summary>
     bool SetTaskList()
     {
+        if (taskid != -1)
+        {
+            Transform old_row = task_list.FindChild("task" + taskid);
+            if (old_row != null)
+            {
+                old_row.FindChild("Checkmark").GetComponent<UISprite>().enabled = false;
+            }
+            taskid = -1;
+        }
         int task_tasklist_count = tasklist.Count;
         for (int i = 0; i < task_tasklist_count; i++)
         {
             task _task = tasklist[i];
             Transform taskItem;
-            if (i > 0)
+            if (i > 0 && task_list.FindChild("task" + i) == null)
             {
                 // Clones copy the template's transform and are then laid out by UIGrid.Reposition.
                 taskItem = task_list.FindChild("task0");
@@ -303,6 +315,25 @@ public class TaskManager : MonoBehaviour
             task_u.text = _task.taskName;
             taskItem.GetComponent<TaskClick>().SetId(i);
 
+        }
+        for (int k = (task_tasklist_count > 0 ? task_tasklist_count : 1); ; k++)
+        {
+            Transform stale = task_list.FindChild("task" + k);
+            if (stale == null)
+            {
+                break;
+            }
+            stale.name = "stale";
+            stale.parent = null;
+            UISystemManager.uiManager.DestroyResources(stale.gameObject);
+        }
+        if (task_tasklist_count == 0)
+        {
+            Transform row0 = task_list.FindChild("task0");
+            row0.FindChild("task_type").GetComponent<UILabel>().enabled = false;
+            row0.FindChild("task").GetComponent<UILabel>().enabled = false;
+            row0.FindChild("Background").GetComponent<UISlicedSprite>().enabled = false;
+            row0.GetComponent<TaskClick>().SetId(-1);
         }
         task_list.GetComponent<UIGrid>().Reposition();
         return true;
