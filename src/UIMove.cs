@@ -35,14 +35,16 @@ public class UIMove : MonoBehaviour
 		yield return tween;
 		tween.enabled = true;
 		tween.style =  UITweener.Style.PingPong;
-		yield return tween;
+		yield return new WaitForSeconds(tween.duration);
 		// Resets the style to Once after the yield so a later play does not loop.
 		tween.style =  UITweener.Style.Once;
+		yield return new WaitForSeconds(tween.duration);
 		TweenPosition _tween = MoveUI.GetComponent<TweenPosition>();
 		_tween.enabled = true;
 		_tween.style = UITweener.Style.PingPong;
-		yield return _tween;
+		yield return new WaitForSeconds(_tween.duration);
 		_tween.style = UITweener.Style.Once;
+		yield return new WaitForSeconds(_tween.duration);
 		publicUI =  tran;
 
 	}
