@@ -177,18 +177,29 @@ public class UpdateHandle : MonoBehaviour {
 						UpdateNext();
 					} else if(m_curTimeout > m_firstDownLoadTimeout){
 						info.www = null;
+						m_curTimeout = 0;
 						if(m_status != UpdateStatus.secondupdate) {
+							m_firstDownList.RemoveAt(0);
 							if(m_secondDownList.Contains(m_curLoadPos) == false) {
 								m_secondDownList.Add(m_curLoadPos);
 							}
+							UpdateNext();
+						} else {
+							m_status = UpdateStatus.end;
 						}
-						UpdateNext();
 					}
 				} else {
-					if(m_secondDownList.Contains(m_curLoadPos) == false) {
-						m_secondDownList.Add(m_curLoadPos);
+					info.www = null;
+					m_curTimeout = 0;
+					if(m_status != UpdateStatus.secondupdate) {
+						m_firstDownList.RemoveAt(0);
+						if(m_secondDownList.Contains(m_curLoadPos) == false) {
+							m_secondDownList.Add(m_curLoadPos);
+						}
+						UpdateNext();
+					} else {
+						m_status = UpdateStatus.end;
 					}
-					UpdateNext();
 				}
 			}
 		} else if(m_status == UpdateStatus.end) {
