@@ -181,6 +181,10 @@ public class UpdateSystem : MonoBehaviour {
 			
 			yield return www;
 			
+			if(www.error != null && www.error != string.Empty) {
+				yield break;
+			}
+			
 			bundle = www.assetBundle;
 			
 			g_pathMapBundle[path] = bundle;
