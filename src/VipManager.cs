@@ -282,6 +282,7 @@ public class VipManager : MonoBehaviour
  
     bool Clear_tx()
     {
+        vip_new.enabled = false;
         Transform tran = vip_new.transform.parent;
         int count = tran.GetChildCount();
         for (int i = 0; i < count; i++)
