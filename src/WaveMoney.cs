@@ -47,13 +47,13 @@ public class WaveMoney : MonoBehaviour {
 		SetListInfo(wave.info);
 		SetCurCount(wave.joinMoneyTreeCount);
 		SetMaxCount(wave.joinMoneyTreeMaxCount);
+		StopCoroutine("SetTimeIE");
 		_time = wave.cooldownLeaveTime;
 		if(_time > 0)
 		{
 			SetCoolTimeButton(true);
-			// Each call starts a new countdown chain, and the chains already running keep
-			// decrementing the same _time field.
-			StartCoroutine(SetTimeIE(_time));
+			// Each call stops the running countdown chain and starts a new one on the _time field.
+			StartCoroutine("SetTimeIE", _time);
 		}else{
 			SetCoolTimeButton(false);
 		}
@@ -141,7 +141,7 @@ public class WaveMoney : MonoBehaviour {
 		_time--;
 		if(_time > 0)
 		{
-			StartCoroutine(SetTimeIE(_time));
+			StartCoroutine("SetTimeIE", _time);
 		}else{
 			time.text = string.Empty;
 			SetCoolTimeButton(false);
