@@ -256,7 +256,7 @@ public class WeaponsList : MonoBehaviour {
         // Unlike SetShowRoleWing, every state clip gets the wing.
         for (int i = 0; i < count; i++)
         {
-            EasyMotion2D.SpriteAnimationClip clip = mBeHaviour.charactDate.appearance.stateAnimtions[i].clip;
+            EasyMotion2D.SpriteAnimationClip clip = roles[i].clip;
             for (int j = 0; j < clip.subComponents.Length; j++)
             {
                 if (clip.subComponents[j].name == "wing")
