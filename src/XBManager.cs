@@ -315,17 +315,17 @@ public class XBManager : MonoBehaviour{
 			int time = 0;
 			switch(type){
 			case 1:
-				// These prices only fill the confirmation text; the labels show cost1, cost12 and
-				// cost50 from the server, which may differ.
-				cost = 5;
+				// The confirmation text uses the same server prices as the labels: cost1, cost12 and
+				// cost50.
+				cost = cost1;
 				time = 1;
 				break;
 			case 2:
-				cost = 50;
+				cost = cost12;
 				time = 12;
 				break;
 			case 3:
-				cost = 200;
+				cost = cost50;
 				time = 50;
 				break;
 			}
