@@ -19,6 +19,10 @@ public class textureAnimation : MonoBehaviour
             UISprite _UISprite = transform.GetComponent<UISprite>();
             if (_UISprite != null)
             {
+                if (count >= _PlayName.Count)
+                {
+                    count = 0;
+                }
                 _UISprite.spriteName = _PlayName[count].ToString();
                 if (count < _PlayName.Count - 1)
                 {
