@@ -211,6 +211,18 @@ public class BattleJobTests : StandInTest
 	}
 
 	[Fact]
+	public void TreasureHuntAsksForThePriceTheServerSet()
+	{
+		Reply("XunBao.showXunbao", System.IO.File.ReadAllText(System.IO.Path.Combine(data, "replies", "XunBao.showXunbao.json")).Replace("\"2\": { \"cost\": 50 }", "\"2\": { \"cost\": 60 }"));
+		Tap("Main_UI/tool/tool_h/freshman_book");
+		Tap("freshman_book_new/resource");
+		Tap("freshman_book_new/pages/resource/XB");
+		See("【60元宝】", "XB_UI/find_12/cost");
+		Tap("XB_UI/find_12");
+		Assert.Contains("[ff2222]60[-]", Label("GoldUseTips/Label2"));
+	}
+
+	[Fact]
 	public void TreasureHuntFromTheHelpBookFindsOnceTwelveAndFiftyTimes()
 	{
 		Tap("Main_UI/tool/tool_h/freshman_book");

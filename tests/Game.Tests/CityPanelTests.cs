@@ -23,6 +23,8 @@ public class CityPanelTests : StandInTest
 		Assert.Contains("reward1 \"5000\"", UnityPlayer.Command("show Continuous_log_in_sp/list/3"));
 		UnityPlayer.Command("tap Continuous_log_in_sp/list/3/btn_get");
 		Assert.True(EngineLoop.RunUntil(() => Label("Continuous_log_in_sp/list/3/btn_get/Label") == "已 领" && !NetWorld.msgSock, 900));
+		// A claimed day's button takes no second touch.
+		Assert.StartsWith("no collider to touch", UnityPlayer.Command("tap Continuous_log_in_sp/list/3/btn_get"));
 		UnityPlayer.Command("tap Continuous_log_in_sp/list/2/btn_get");
 		Assert.True(Shows("warm_object", "背包已满，请先整理背包"));
 	}

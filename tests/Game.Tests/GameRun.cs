@@ -48,17 +48,23 @@ static class GameRun
 	/// login key), linked and logged in to the stand-in: the main city, no request in flight.</summary>
 	internal static void LogIn(StandIn server)
 	{
+		Link(server, "alice");
+		Assert.True(EngineLoop.RunUntil(() => GameObject.Find("Main_UI") != null && !NetWorld.msgSock, 3000));
+	}
+
+	/// <summary>A new run in the game scene that links to the stand-in and logs in as the given user.</summary>
+	internal static void Link(StandIn server, string user)
+	{
 		New();
 		UnityPlayer.Start(server.HttpPort);
 		Application.LoadLevel("Game");
 		SdkInit.g_externalLogin = true;
-		SdkInit.g_userName = "alice";
+		SdkInit.g_userName = user;
 		SdkInit.g_loginKey = "key";
 		NetWorld.serverIp = "127.0.0.1";
 		NetWorld.serverPort = server.GamePort;
 		NetWorld.zone = "Selsaren";
 		EngineLoop.Step();
 		_System.netWorld.StartLink();
-		Assert.True(EngineLoop.RunUntil(() => GameObject.Find("Main_UI") != null && !NetWorld.msgSock, 3000));
 	}
 }

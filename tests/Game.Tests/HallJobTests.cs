@@ -175,4 +175,21 @@ public class HallJobTests : StandInTest
 		Tap("YST/HC_UI/hecheng", "合成成功");
 		Assert.Equal("jade_03", GameObject.Find("YST/HC_UI/list/grid").transform.GetChild(1).GetComponent<UISprite>().spriteName);
 	}
+
+	[Fact]
+	public void JadeCompoundListsJadesWhoseKeysWouldMeet()
+	{
+		// 1032 at position 0 and 32 at position 1 both give the key 1032.
+		Reply("Jade.confirmCompoundJade", @"{ ""oneKey"": false, ""newJadeList"": [
+			{ ""toolIndexName"": ""jade_02"", ""myToolId"": 1032, ""name"": ""蓝玉"", ""quality"": 3, ""type"": 4, ""subType"": 2, ""count"": 1,
+				""tooDesc"": ""防御+15"", ""effectValues"": { ""defense"": { ""number"": 15 } } },
+			{ ""toolIndexName"": ""jade_03"", ""myToolId"": 32, ""name"": ""赤玉"", ""quality"": 3, ""type"": 4, ""subType"": 1, ""count"": 1,
+				""tooDesc"": ""攻击+30"", ""effectValues"": { ""attack"": { ""number"": 30 } } } ] }");
+		UnityPlayer.Command("tap Continuous_log_in/close");
+		UnityPlayer.Command("tap YST");
+		Tap("YST/tab2");
+		Tap("YST/HC_UI/list/grid/Baoshi_role");
+		Tap("YST/HC_UI/hecheng", "合成成功");
+		Assert.Equal("jade_03", GameObject.Find("YST/HC_UI/list/grid").transform.GetChild(1).GetComponent<UISprite>().spriteName);
+	}
 }

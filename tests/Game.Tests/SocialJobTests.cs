@@ -149,11 +149,37 @@ public class SocialJobTests : StandInTest
 	}
 
 	[Fact]
+	public void TaskListSentAgainKeepsOneRowATaskAndAnEmptyOneLeavesNothingToClick()
+	{
+		UnityPlayer.Command("tap task");
+		UnityPlayer.Command("tap _Task/list/task1");
+		Assert.True(Shows("_Task/target_list", "好友([ff2222]2/3[000000])"));
+		// The list comes again (as _Task's own refresh asks for it): one row a task, not three.
+		_System.netWorld.SendQuestionScenceInfo("Task.getTaskList", true);
+		EngineLoop.Run(100);
+		Assert.Equal(2, GameObject.Find("_Task/list").transform.childCount);
+		// All tasks done: no row is left to click, and the hidden template does not throw.
+		UISystemManager.uiManager.taskUI.GetTask(WireFormat.FromPlainJson(@"{ ""list"": [] }"));
+		EngineLoop.Run(10);
+		Assert.Equal(1, GameObject.Find("_Task/list").transform.childCount);
+		UnityPlayer.Command("tap _Task/list/task0");
+		EngineLoop.Run(10);
+		Assert.Equal(-1, UISystemManager.uiManager.taskUI.taskid);
+	}
+
+	[Fact]
 	public void J39_DailyTasksShowTheMeterAndClaimAReward()
 	{
 		UnityPlayer.Command("tap day_task");
 		Assert.True(Shows("_DayTask/list", "task \"浇灌福缘树\""));
 		Assert.True(Shows("_DayTask/huoyuedu", "60"));
+		// The list asked for again fills the same rows and meter.
+		Assert.True(EngineLoop.RunUntil(() => !NetWorld.msgSock, 900));
+		_System.netWorld.SendQuestionScenceInfo("Task.getDailyTaskList", true);
+		Assert.True(EngineLoop.RunUntil(() => System.Array.FindAll(server.Requests, r => r == "Task.getDailyTaskList").Length == 2 && !NetWorld.msgSock, 900));
+		EngineLoop.Run(10);
+		Assert.Equal(2, GameObject.Find("_DayTask/list").transform.childCount);
+		Assert.Equal(0.2f, GameObject.Find("_DayTask/hyd/line3").transform.localScale.x, 3);
 		// The third reward is not reached: its popup opens, nothing is claimed.
 		UnityPlayer.Command("tap hyd/reward3");
 		Assert.True(Shows("_DayTask/windows", "红玉x1"));
@@ -170,6 +196,10 @@ public class SocialJobTests : StandInTest
 		UnityPlayer.Command("tap goon");
 		Assert.True(Shows("ActiveMission/task_list", "tip \"生财有道出价\""));
 		Assert.True(Shows("ActiveMission/presents/reward4", "红玉x1"));
+		// A task with two rewards lists both in its popup.
+		UnityPlayer.Command("tap task_list/copy/reward");
+		Assert.True(Shows("ActiveMission/PresentShow/Reward", "经验丹x2"));
+		Assert.True(Shows("ActiveMission/PresentShow/Reward", "元宝x5"));
 		UnityPlayer.Command("tap draw");
 		Assert.True(Shows("ActiveMission/draw_times", "x1"));
 		UnityPlayer.Command("tap draw");

@@ -76,6 +76,16 @@ public class StartJobTests : StandInTest
 	}
 
 	[Fact]
+	public void UpdateOfAFileTheServerLacksEndsWithTheFailureMessage()
+	{
+		string folder = "test-" + Guid.NewGuid().ToString("N");
+		Write("update/update.txt", "name: gone.txt\npath: " + folder + "/gone.txt\nmd5: 00\nsize: 600\n\n");
+		Start();
+		UnityPlayer.Command("tap NeedDownTips/OK");
+		Assert.True(EngineLoop.RunUntil(() => GameObject.Find("Update/detail/Label").GetComponent<UILabel>().text == "[ff2222]有1个资源文件更新失败！", 3000));
+	}
+
+	[Fact]
 	public void NewsBoardOnTheAccountScreenHoldsTheGameUntilItIsClosed()
 	{
 		Write("update/update.txt", string.Empty);
@@ -169,5 +179,15 @@ public class StartJobTests : StandInTest
 		UnityPlayer.Command("tap WeakGuide/NewBuildingTitle/OK");
 		UnityPlayer.Command("wait 0.1");
 		Assert.Null(GameObject.Find("WeakGuide/NewBuildingTitle"));
+	}
+
+	[Fact]
+	public void RefusedLoginSaysSo()
+	{
+		Write("login.refused.json", @"{ ""success"": false }");
+		server.Start(data);
+		GameRun.Link(server, "refused");
+		Assert.True(EngineLoop.RunUntil(() => GameObject.Find("TipOne") != null, 3000));
+		Assert.Contains("Des \"登录失败\"", UnityPlayer.Command("show TipOne"));
 	}
 }
