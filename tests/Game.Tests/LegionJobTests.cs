@@ -20,7 +20,7 @@ public class LegionJobTests : StandInTest
 	}
 
 	[Fact]
-	public void J41LegionListAppliesToALegionOfTheCountryAndCreatesOne()
+	public void LegionListAppliesToALegionOfTheCountryAndCreatesOne()
 	{
 		Start();
 		Tap("tool/tool_h/legion");
@@ -48,7 +48,7 @@ public class LegionJobTests : StandInTest
 	}
 
 	[Fact]
-	public void J42MyLegionChangesTheNoticeApprovesAnApplicantAndPromotesAMember()
+	public void MyLegionChangesTheNoticeApprovesAnApplicantAndPromotesAMember()
 	{
 		Start(inLegion: true);
 		Tap("tool/tool_h/legion");
@@ -72,7 +72,7 @@ public class LegionJobTests : StandInTest
 	}
 
 	[Fact]
-	public void J43OfferingCountsTheOfferingAndStartsTheCooldown()
+	public void OfferingCountsTheOfferingAndStartsTheCooldown()
 	{
 		Start(inLegion: true);
 		Tap("tool/tool_h/legion");
@@ -85,7 +85,7 @@ public class LegionJobTests : StandInTest
 	}
 
 	[Fact]
-	public void J44MoneyTreeListsWhoJoinedAndRefusesASecondShakeInTheCooldown()
+	public void MoneyTreeListsWhoJoinedAndRefusesASecondShakeInTheCooldown()
 	{
 		Start(inLegion: true);
 		Tap("tool/tool_h/legion");
@@ -99,7 +99,7 @@ public class LegionJobTests : StandInTest
 	}
 
 	[Fact]
-	public void J45LegionWarSignsUpChoosesARivalAndShowsAWonWarsResultOnTheNextVisit()
+	public void LegionWarSignsUpChoosesARivalAndShowsAWonWarsResultOnTheNextVisit()
 	{
 		Start();
 		Tap("activity_list/7");
@@ -137,7 +137,7 @@ public class LegionJobTests : StandInTest
 	}
 
 	[Fact]
-	public void J46LegionBossIsCalledOnceTheContributionIsFullAndThenShowsTheDamageRanking()
+	public void LegionBossIsCalledOnceTheContributionIsFullAndThenShowsTheDamageRanking()
 	{
 		Start();
 		Tap("activity_list/9");
@@ -155,7 +155,7 @@ public class LegionJobTests : StandInTest
 	}
 
 	[Fact]
-	public void J47WorldBossIsReachedFromItsActivityRanksTheDamageAndIsAttacked()
+	public void WorldBossIsReachedFromItsActivityRanksTheDamageAndIsAttacked()
 	{
 		Start(level: 10);
 		Tap("activity_list/2");
@@ -171,7 +171,7 @@ public class LegionJobTests : StandInTest
 	}
 
 	[Fact]
-	public void J48CampTeamWarMovesFromTheEnrolmentToTheAuditionAndItsLikes()
+	public void CampTeamWarMovesFromTheEnrolmentToTheAuditionAndItsLikes()
 	{
 		Start();
 		Tap("activity_list/16");
@@ -190,7 +190,7 @@ public class LegionJobTests : StandInTest
 	}
 
 	[Fact]
-	public void J49FeastGivesItsRationsOnceADay()
+	public void FeastGivesItsRationsOnceADay()
 	{
 		Start();
 		Tap("activity_list/1");

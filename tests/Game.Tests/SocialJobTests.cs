@@ -16,7 +16,7 @@ public class SocialJobTests : StandInTest
 	}
 
 	[Fact]
-	public void J31_CaravanIsRecruitedAndAFriendsCaravanReceived()
+	public void CaravanIsRecruitedAndAFriendsCaravanReceived()
 	{
 		UnityPlayer.Command("tap YZ");
 		Assert.True(Shows("Shangdui_UI", "type [caravan3]"));
@@ -31,7 +31,7 @@ public class SocialJobTests : StandInTest
 	}
 
 	[Fact]
-	public void J32_MarketOpensFromItsActivityIconAndFollowsTheBidding()
+	public void MarketOpensFromItsActivityIconAndFollowsTheBidding()
 	{
 		// Tapped while the VIP treasure's reply (a User one, which brings Main_UI back) is on its way,
 		// the icon waits for it: the jump to the market is not undone by it.
@@ -47,7 +47,7 @@ public class SocialJobTests : StandInTest
 	}
 
 	[Fact]
-	public void J33_ChatShowsPushedLinesAndChoosesAPrivatePartner()
+	public void ChatShowsPushedLinesAndChoosesAPrivatePartner()
 	{
 		UnityPlayer.Command("tap chat");
 		server.Push("chatRequest", WireFormat.FromPlainJson(@"{ ""result"": { ""area"": [1], ""channel"": 2, ""content"": ""明日辰时集合"",
@@ -67,7 +67,7 @@ public class SocialJobTests : StandInTest
 	}
 
 	[Fact]
-	public void J34_AGmCommandTypedInChatGoesToTheServer()
+	public void AGmCommandTypedInChatGoesToTheServer()
 	{
 		StringWriter log = new StringWriter();
 		server.Log = TextWriter.Synchronized(log);
@@ -80,7 +80,7 @@ public class SocialJobTests : StandInTest
 	}
 
 	[Fact]
-	public void J35_MailIsReadItsAttachmentTakenAndTheOutboxShown()
+	public void MailIsReadItsAttachmentTakenAndTheOutboxShown()
 	{
 		UnityPlayer.Command("tap mail");
 		Assert.True(Shows("Mail/Inbox", "title \"开服礼包\""));
@@ -96,7 +96,7 @@ public class SocialJobTests : StandInTest
 	}
 
 	[Fact]
-	public void J36_FriendsRequestsAndRecommendationsWithTheOptionBox()
+	public void FriendsRequestsAndRecommendationsWithTheOptionBox()
 	{
 		UnityPlayer.Command("tap friend");
 		Assert.True(Shows("Friend/List", "name \"周公瑾\""));
@@ -114,7 +114,7 @@ public class SocialJobTests : StandInTest
 	}
 
 	[Fact]
-	public void J37_AFriendsCityIsVisitedItsDropsTakenAndTheHeroesCompared()
+	public void AFriendsCityIsVisitedItsDropsTakenAndTheHeroesCompared()
 	{
 		UnityPlayer.Command("tap friend");
 		Assert.True(Shows("Friend/List", "name \"周公瑾\""));
@@ -133,7 +133,7 @@ public class SocialJobTests : StandInTest
 	}
 
 	[Fact]
-	public void J38_TasksShowTheChosenTasksGoalAndRewardsAndAFinishedTaskItsWindow()
+	public void TasksShowTheChosenTasksGoalAndRewardsAndAFinishedTaskItsWindow()
 	{
 		UnityPlayer.Command("tap task");
 		Assert.True(Shows("_Task/reward_tool_list", "icon [tool_01]"));
@@ -168,7 +168,7 @@ public class SocialJobTests : StandInTest
 	}
 
 	[Fact]
-	public void J39_DailyTasksShowTheMeterAndClaimAReward()
+	public void DailyTasksShowTheMeterAndClaimAReward()
 	{
 		UnityPlayer.Command("tap day_task");
 		Assert.True(Shows("_DayTask/list", "task \"浇灌福缘树\""));
@@ -189,7 +189,7 @@ public class SocialJobTests : StandInTest
 	}
 
 	[Fact]
-	public void J40_ActivityPointsOpenFromTheTaskAndADrawShowsItsPrize()
+	public void ActivityPointsOpenFromTheTaskAndADrawShowsItsPrize()
 	{
 		UnityPlayer.Command("tap task");
 		Assert.True(Shows("_Task/info", "完成一次活跃度抽奖"));
