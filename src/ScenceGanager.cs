@@ -202,8 +202,7 @@ public class ScenceManager : MonoBehaviour
 
                     SFSObject obj = new SFSObject();
                     obj.PutInt("userId", accessfrienduserID);
-                    NetWorld netWorld = (NetWorld)_System.netWorld;
-                    netWorld.Sendqestion("LuckyTree.getLuckyTreeMainInfoOther", obj, true);
+                    _System.netWorld.Sendqestion("LuckyTree.getLuckyTreeMainInfoOther", obj, true);
                     // Only this branch removes the shown role model before the tree page opens.
                     _System.battle.showRole.DestroyShoeRoleMod();
                     break;
@@ -217,8 +216,7 @@ public class ScenceManager : MonoBehaviour
                     obj1.PutInt("count", m.item.count);
                     obj1.PutInt("userId", accessfrienduserID);
 
-                    NetWorld net = (NetWorld)_System.netWorld;
-                    net.Sendqestion("LuckyTree.getDropDownReward", obj1, false);
+                    _System.netWorld.Sendqestion("LuckyTree.getDropDownReward", obj1, false);
 
                     // The drop object is destroyed at once, without waiting for the server reply,
                     // so a second tap cannot send it again.
@@ -262,8 +260,7 @@ public class ScenceManager : MonoBehaviour
                     // The pickup index is sent from the item's count field.
                     obj2.PutInt("index", p.item.count);
 
-                    NetWorld net1 = (NetWorld)_System.netWorld;
-                    net1.Sendqestion("WorldBoss.pickupWorldBossDeadReward", obj2, false);
+                    _System.netWorld.Sendqestion("WorldBoss.pickupWorldBossDeadReward", obj2, false);
                     UnityEngine.Object.Destroy(hit.transform.gameObject);
                     break;
                 default:
@@ -297,40 +294,29 @@ public class ScenceManager : MonoBehaviour
 
 
                 case "DJT":
-                    NetWorld netWorld = (NetWorld)_System.netWorld;
-                    netWorld.SendQuestionScenceInfo("Hero.getRecruitHeroList", true);
+                    _System.netWorld.SendQuestionScenceInfo("Hero.getRecruitHeroList", true);
                     break;
                 case "Ground":
-                    NetWorld netWorld1 = (NetWorld)_System.netWorld;
-                    netWorld1.SendQuestionScenceInfo("Palace.getPalacePage", true);
+                    _System.netWorld.SendQuestionScenceInfo("Palace.getPalacePage", true);
                     break;
                 case "SBF":
-                    NetWorld netWorld3 = (NetWorld)_System.netWorld;
-                    netWorld3.SendQuestionScenceInfo("Blacksmith.getHeroList", true);
+                    _System.netWorld.SendQuestionScenceInfo("Blacksmith.getHeroList", true);
 
                     break;
                 case "_Ranking":
-                    NetWorld netWorld4 = (NetWorld)_System.netWorld;
-
-                    netWorld4.SendQuestionScenceInfo("Challenge.getChallengeRanking", true);
+                    _System.netWorld.SendQuestionScenceInfo("Challenge.getChallengeRanking", true);
                     break;
                 case "Duplicate":
-                    NetWorld netWorld5 = (NetWorld)_System.netWorld;
-
-                    netWorld5.SendQuestionScenceInfo("Dungeons.getDungeonsPage", true);
+                    _System.netWorld.SendQuestionScenceInfo("Dungeons.getDungeonsPage", true);
                     break;
                 case "YZ":
-                    NetWorld netWorld6 = (NetWorld)_System.netWorld;
-
-                    netWorld6.SendQuestionScenceInfo("Relay.showCaravan", true);
+                    _System.netWorld.SendQuestionScenceInfo("Relay.showCaravan", true);
                     break;
                 case "LuckyTreeUI":
                     // Zero ids mark that the tree opened is the player's own.
                     accessfrienduserID = 0;
                     accessfriendroleID = 0;
-                    NetWorld netWorld7 = (NetWorld)_System.netWorld;
-
-                    netWorld7.SendQuestionScenceInfo("LuckyTree.getLuckyTreeMainInfo", true);
+                    _System.netWorld.SendQuestionScenceInfo("LuckyTree.getLuckyTreeMainInfo", true);
                     break;
                 case "item":
                     SFSObject obj1 = new SFSObject();
@@ -338,8 +324,7 @@ public class ScenceManager : MonoBehaviour
                     obj1.PutUtfString("toolIndexName", m.item.indexName);
                     obj1.PutInt("count", m.item.count);
 
-                    NetWorld net = (NetWorld)_System.netWorld;
-                    net.Sendqestion("LuckyTree.getDropDownReward", obj1, false);
+                    _System.netWorld.Sendqestion("LuckyTree.getDropDownReward", obj1, false);
 
                     UnityEngine.Object.Destroy(hit.transform.gameObject);
                     break;
@@ -375,13 +360,11 @@ public class ScenceManager : MonoBehaviour
                     DropDownItemAttribute p = hit.transform.GetComponent<DropDownItemAttribute>();
                     obj2.PutInt("index", p.item.count);
 
-                    NetWorld net1 = (NetWorld)_System.netWorld;
-                    net1.Sendqestion("WorldBoss.pickupWorldBossDeadReward", obj2, false);
+                    _System.netWorld.Sendqestion("WorldBoss.pickupWorldBossDeadReward", obj2, false);
                     UnityEngine.Object.Destroy(hit.transform.gameObject);
                     break;
                 case "YST":
-                    NetWorld netWorld2 = (NetWorld)_System.netWorld;
-                    netWorld2.SendQuestionScenceInfo("Jade.getHeroList", true);
+                    _System.netWorld.SendQuestionScenceInfo("Jade.getHeroList", true);
                     break;
                 default:
                     break;
@@ -497,8 +480,7 @@ public class ScenceManager : MonoBehaviour
         }
         else
         {
-            NetWorld netWorld = (NetWorld)_System.netWorld;
-            netWorld.SendQuestionScenceInfo("LuckyTree.getLuckyTreeInfo", false);
+            _System.netWorld.SendQuestionScenceInfo("LuckyTree.getLuckyTreeInfo", false);
         }
     }
 
@@ -599,8 +581,7 @@ public class ScenceManager : MonoBehaviour
     IEnumerator SendBattleToBoss()
     {
         yield return new WaitForSeconds(1.0f);
-        NetWorld netWorld = (NetWorld)_System.netWorld;
-        netWorld.SendQuestionScenceInfo("WorldBoss.challageWorldBoss", false);
+        _System.netWorld.SendQuestionScenceInfo("WorldBoss.challageWorldBoss", false);
     }
 
     void ErrorInfo()
