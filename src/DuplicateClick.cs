@@ -74,8 +74,7 @@ public class DuplicateClick : MonoBehaviour
 		}
 		else
 		{
-			Transform transform2 = duplicate.transform;
-			if (transform2 != null)
+			if (duplicate.transform != null)
 			{
 				_System.netWorld.SendQuestionScenceInfo("User.mainData", false);
 			}

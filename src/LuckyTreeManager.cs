@@ -259,7 +259,7 @@ public class LuckyTreeManager : MonoBehaviour {
         localbar.GetComponent<UISlicedSprite>().enabled = true;
 		// The bar width scales to 380 at full experience; 150/300 gives a width of 190, and the
 		// height stays 24.
-		localbar.localScale=new Vector3(380*(float)((float)oneselfLuckTree.experience/(float)oneselfLuckTree.maxExperience),24,1);
+		localbar.localScale=new Vector3(380*((float)oneselfLuckTree.experience/(float)oneselfLuckTree.maxExperience),24,1);
 		jiaoshui_havenum.text="x"+oneselfLuckTree.waterTime;
         //浇水次数
 		if(oneselfLuckTree.waterTime>0)
@@ -425,7 +425,7 @@ public class LuckyTreeManager : MonoBehaviour {
         }
         experience.text=_experience+"/"+oneselfLuckTree.maxExperience;
         Transform localbar=bar.FindChild("Foreground");
-		localbar.localScale=new Vector3(380*(float)((float)_experience/(float)oneselfLuckTree.maxExperience),24,1);
+		localbar.localScale=new Vector3(380*((float)_experience/(float)oneselfLuckTree.maxExperience),24,1);
 		jiaoshui_havenum.text="x"+count;
 		if(count==0)
 		{

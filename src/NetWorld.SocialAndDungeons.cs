@@ -41,7 +41,7 @@ public partial class NetWorld : MonoBehaviour
 
              // The ranking screen is looked up by name, so an early return here means no ranking
              // screen is open.
-             if(!(bool)mUIManager.FindChild("_Ranking"))
+             if(!mUIManager.FindChild("_Ranking"))
                  return;
              UISystemManager.uiManager.rankingUI.case_id(dataObject);
          }
@@ -315,7 +315,7 @@ public partial class NetWorld : MonoBehaviour
     {
         // Unity's bool conversion of a component is false once it is destroyed, so the delete
         // result is ignored when the friend screen is closed.
-        if ((bool)UISystemManager.uiManager.friendUI)
+        if (UISystemManager.uiManager.friendUI)
         {
             UISystemManager.uiManager.friendUI.DeleteItem();
             UISystemManager.uiManager.friendUI.UpdateCurrentData(result);
@@ -325,7 +325,7 @@ public partial class NetWorld : MonoBehaviour
 	private void OnFriendSendAddRequest(ISFSObject result)
     {
         string _msg = result.GetUtfString("msg");
-		if ((bool)UISystemManager.uiManager.friendUI)
+		if (UISystemManager.uiManager.friendUI)
         {
             // "RereshList" is passed on to the message box as it stands and must match its
             // receiver's name.
@@ -341,7 +341,7 @@ public partial class NetWorld : MonoBehaviour
 
 		// The batch response may come with no message; then no box opens and the current data is
 		// not updated either.
-		if ((bool)UISystemManager.uiManager.friendUI && _msg != null && _msg.Length > 0)
+		if (UISystemManager.uiManager.friendUI && _msg != null && _msg.Length > 0)
         {
             UISystemManager.uiManager.MessageBox(UISystemManager.uiManager.friendUI.transform, _msg, "RereshList");
             UISystemManager.uiManager.friendUI.UpdateCurrentData(result);
@@ -352,7 +352,7 @@ public partial class NetWorld : MonoBehaviour
     {
         string _msg = result.GetUtfString("msg");
 		  
-        if ((bool)UISystemManager.uiManager.friendUI && _msg != null && _msg.Length > 0)
+        if (UISystemManager.uiManager.friendUI && _msg != null && _msg.Length > 0)
         {
             UISystemManager.uiManager.MessageBox(UISystemManager.uiManager.friendUI.transform, _msg, "RereshList");
             UISystemManager.uiManager.friendUI.UpdateCurrentData(result);
@@ -599,7 +599,7 @@ public partial class NetWorld : MonoBehaviour
 			break;
 		case "battleClose":
 			_System.netWorld.SetLoading(false);
-			if ((bool)UISystemManager.uiManager.transform.FindChild ("Armywar")) {
+			if (UISystemManager.uiManager.transform.FindChild ("Armywar")) {
 				UISystemManager.uiManager.armyWar.HandleBattleCloseRequest (result); 
 			}
 			break;

@@ -56,7 +56,7 @@ public class Upgrade_presentManager : MonoBehaviour
 		ISFSArray sFSArray = result.GetSFSArray("rewardList");
 		// Rows come from persent_list by index, so more than persent_list.Length rewards throws;
 		// fewer than 10 only logs and leaves the extra rows untouched.
-		int num = ((ICollection)sFSArray).Count;
+		int num = sFSArray.Count;
 		if (num < 10)
 		{
 			UnityEngine.Debug.Log("奖励数量不足10个");
@@ -87,7 +87,7 @@ public class Upgrade_presentManager : MonoBehaviour
 			transform.FindChild("day").GetComponent<UILabel>().text = "第" + @int + "重";
 			transform.FindChild("name").GetComponent<UILabel>().text = utfString;
 			ISFSArray sFSArray2 = sFSObject.GetSFSArray("toolList");
-			int num2 = ((ICollection)sFSArray2).Count;
+			int num2 = sFSArray2.Count;
 			persent_item[] array = new persent_item[num2];
 			for (int j = 0; j < num2; j++)
 			{
