@@ -643,7 +643,7 @@ public partial class NetWorld : MonoBehaviour
             {
                 // Each killed dungeon is marked with status 2 as soon as the batch reply comes,
                 // while the text tips are shown later.
-                UISystemManager.uiManager.heroDungeons.SetItemStatus(_k, 2);
+                UISystemManager.uiManager.heroDungeons.SetItemStatus(_k, DupHeroManager.STATUS_KILLED);
             }
         }
         // "fail" carries the id of the dungeon where the batch stopped, and that item is selected.
