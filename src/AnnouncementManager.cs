@@ -65,20 +65,20 @@ public class AnnouncementManager : MonoBehaviour
 
 	public void Set_ann1(string mes)
 	{
-		UIPanel component = ann1.GetComponent<UIPanel>();
+		UIPanel panel = ann1.GetComponent<UIPanel>();
 		Transform transform = Ann1_tex.transform;
-		UILabel component2 = transform.GetComponent<UILabel>();
+		UILabel label = transform.GetComponent<UILabel>();
 		// While an announcement is showing, new ones wait in ann1_list and are shown by next_mes
 		// in arrival order.
-		if (component.enabled)
+		if (panel.enabled)
 		{
 			ann1_list.Add(mes);
 			return;
 		}
-		component.enabled = true;
-		component2.text = mes;
+		panel.enabled = true;
+		label.text = mes;
         UnityEngine.Debug.Log(mes.Length);
-        UnityEngine.Debug.Log(component2.relativeSize.x);
+        UnityEngine.Debug.Log(label.relativeSize.x);
 		icon.enabled = true;
 		Ann1_tex.enabled = true;
         StartCoroutine(ann1_play(transform, 1));
@@ -161,28 +161,28 @@ public class AnnouncementManager : MonoBehaviour
 		{
             // Stopping by name cancels a pending hide, so a new bubble gets the full 2.9 seconds.
             StopCoroutine("close_mes");
-			UIPanel component = ann2.GetComponent<UIPanel>();
-			UILabel component2 = ann2.FindChild("Label").GetComponent<UILabel>();
-			component2.lineWidth = 0;
-			Transform transform = ann2.FindChild("back");
-			component2.text = mes;
+			UIPanel panel = ann2.GetComponent<UIPanel>();
+			UILabel label = ann2.FindChild("Label").GetComponent<UILabel>();
+			label.lineWidth = 0;
+			Transform background = ann2.FindChild("back");
+			label.text = mes;
 			// Long text wraps at 190 and is anchored top-left; short text stays on one line,
 			// anchored top-right.
-			if (component2.relativeSize.x > 6.5f)
+			if (label.relativeSize.x > 6.5f)
 			{
-				component2.lineWidth = 190;
-				component2.pivot = UIWidget.Pivot.TopLeft;
-				component2.transform.localPosition = new Vector3(-195.64f, -33f, -1f);
+				label.lineWidth = 190;
+				label.pivot = UIWidget.Pivot.TopLeft;
+				label.transform.localPosition = new Vector3(-195.64f, -33f, -1f);
 			}
 			else
 			{
-				component2.pivot = UIWidget.Pivot.TopRight;
-				component2.transform.localPosition = new Vector3(-13f, -33f, -1f);
+				label.pivot = UIWidget.Pivot.TopRight;
+				label.transform.localPosition = new Vector3(-13f, -33f, -1f);
 			}
             // The background is sized from the text size times font_size plus padding; e.g. 4 x 1
             // gives 121 x 44.
-            transform.localScale = new Vector3(component2.relativeSize.x * (float)font_size + 25f, component2.relativeSize.y * (float)font_size + 20f, 1f);
-			component.enabled = true;
+            background.localScale = new Vector3(label.relativeSize.x * (float)font_size + 25f, label.relativeSize.y * (float)font_size + 20f, 1f);
+			panel.enabled = true;
             StartCoroutine("close_mes");
 		}
 	}
@@ -217,18 +217,18 @@ public class AnnouncementManager : MonoBehaviour
 
 	private float string_to_time(string mes)
 	{
-		float num = 0f;
-		int num2 = mes.Length;
-		UnityEngine.Debug.Log(num2);
-		if (num2 < 30)
+		float seconds = 0f;
+		int length = mes.Length;
+		UnityEngine.Debug.Log(length);
+		if (length < 30)
 		{
-			num = 20f;
+			seconds = 20f;
 		}
 		else
 		{
-			num = 50f;
+			seconds = 50f;
 		}
-		return num;
+		return seconds;
 	}
 
 	public void set_monitor(bool type)

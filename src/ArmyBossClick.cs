@@ -28,30 +28,30 @@ public class ArmyBossClick : MonoBehaviour
 	private void SetAutoBoss()
 	{
         SFSObject sFSObject = new SFSObject();
-        UISprite component2 = base.transform.GetComponent<UISprite>();
-        bool flag = false;
+        UISprite checkmark = base.transform.GetComponent<UISprite>();
+        bool autoJoin = false;
 		// The checkmark being visible means auto-join is on, so a click asks to turn it off.
-		if (component2.enabled)
+		if (checkmark.enabled)
 		{
-            flag = false;
+            autoJoin = false;
             ClickTip.tipType = TipType.message;
-            sFSObject.PutBool("auto", flag);
+            sFSObject.PutBool("auto", autoJoin);
             ClickTip.o = sFSObject;
             ClickTip.message = "Auto.challengeLegionBoss";
 			UISystemManager.uiManager.ShowTipManager.InitTip("你确定[ff2222]取消[-]自动参与军团boss活动？\n[00CC00]提示：勾选后系统将自动帮您鼓舞5层\n挑战boss，且离线有效", UISystemManager.uiManager.transform, eShowTipType.Two, 28f);
 		}
 		else
 		{
-			flag = true;
+			autoJoin = true;
             ClickTip.tipType = TipType.message;
-            sFSObject.PutBool("auto", flag);
+            sFSObject.PutBool("auto", autoJoin);
             ClickTip.o = sFSObject;
             ClickTip.message = "Auto.challengeLegionBoss";
 			UISystemManager.uiManager.ShowTipManager.InitTip("你确定[00CC00]启动[-]自动参与军团boss活动？\n[00CC00]提示：勾选后系统将自动帮您鼓舞5层\n挑战boss，且离线有效", UISystemManager.uiManager.transform, eShowTipType.Two, 28f);
 		}
 		// The static flag is set before the confirmation dialog is answered, so it shows the
 		// requested state even if the user cancels.
-		MyArmyGroup.autoArmyboss = flag;
+		MyArmyGroup.autoArmyboss = autoJoin;
 	}
 
 	private void auto_boss()

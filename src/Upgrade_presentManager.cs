@@ -56,48 +56,48 @@ public class Upgrade_presentManager : MonoBehaviour
 		ISFSArray sFSArray = result.GetSFSArray("rewardList");
 		// Rows come from persent_list by index, so more than persent_list.Length rewards throws;
 		// fewer than 10 only logs and leaves the extra rows untouched.
-		int num = sFSArray.Count;
-		if (num < 10)
+		int rewardCount = sFSArray.Count;
+		if (rewardCount < 10)
 		{
 			UnityEngine.Debug.Log("奖励数量不足10个");
 		}
-		for (int i = 0; i < num; i++)
+		for (int i = 0; i < rewardCount; i++)
 		{
 			ISFSObject sFSObject = sFSArray.GetSFSObject(i);
-			int @int = sFSObject.GetInt("numId");
-			String utfString = sFSObject.GetUtfString("libaoName");
-			Transform transform = persent_list[i];
-			Transform transform2 = transform.FindChild("btn_get");
-			Upgrade_click upgrade_click = transform2.GetComponent<Upgrade_click>();
-			int int2 = sFSObject.GetInt("state");
+			int rewardId = sFSObject.GetInt("numId");
+			String giftName = sFSObject.GetUtfString("libaoName");
+			Transform row = persent_list[i];
+			Transform getButton = row.FindChild("btn_get");
+			Upgrade_click upgrade_click = getButton.GetComponent<Upgrade_click>();
+			int state = sFSObject.GetInt("state");
 			// State 1 is the only claimable state; any other value greys the button and disables
 			// its collider.
-			if (int2 != 1)
+			if (state != 1)
 			{
-				transform2.GetComponent<BoxCollider>().enabled = false;
-				transform2.FindChild("Background").GetComponent<UISlicedSprite>().spriteName = "btn_grey";
+				getButton.GetComponent<BoxCollider>().enabled = false;
+				getButton.FindChild("Background").GetComponent<UISlicedSprite>().spriteName = "btn_grey";
 			}
 			// State 2 additionally shows the claimed mark and relabels the button.
-			if (int2 == 2)
+			if (state == 2)
 			{
-				transform.FindChild("get").GetComponent<UISprite>().enabled = true;
-				transform2.FindChild("label").GetComponent<UILabel>().text = "已领";
+				row.FindChild("get").GetComponent<UISprite>().enabled = true;
+				getButton.FindChild("label").GetComponent<UILabel>().text = "已领";
 			}
-			upgrade_click.reward_id = @int;
-			transform.FindChild("day").GetComponent<UILabel>().text = "第" + @int + "重";
-			transform.FindChild("name").GetComponent<UILabel>().text = utfString;
-			ISFSArray sFSArray2 = sFSObject.GetSFSArray("toolList");
-			int num2 = sFSArray2.Count;
-			persent_item[] array = new persent_item[num2];
-			for (int j = 0; j < num2; j++)
+			upgrade_click.reward_id = rewardId;
+			row.FindChild("day").GetComponent<UILabel>().text = "第" + rewardId + "重";
+			row.FindChild("name").GetComponent<UILabel>().text = giftName;
+			ISFSArray toolList = sFSObject.GetSFSArray("toolList");
+			int toolCount = toolList.Count;
+			persent_item[] array = new persent_item[toolCount];
+			for (int j = 0; j < toolCount; j++)
 			{
-				ISFSObject sFSObject2 = sFSArray2.GetSFSObject(j);
-				persent_item persent_item2 = default(persent_item);
-				persent_item2.toolIndexName = sFSObject2.GetUtfString("toolIndexName");
-				persent_item2.toolName = sFSObject2.GetUtfString("toolName");
-				persent_item2.toolCount = sFSObject2.GetInt("toolCount");
+				ISFSObject tool = toolList.GetSFSObject(j);
+				persent_item item = default(persent_item);
+				item.toolIndexName = tool.GetUtfString("toolIndexName");
+				item.toolName = tool.GetUtfString("toolName");
+				item.toolCount = tool.GetInt("toolCount");
 				array[j] = default(persent_item);
-				array[j] = persent_item2;
+				array[j] = item;
 			}
 			// Keyed by row index, not numId; Add throws on a duplicate key, so a second call on
 			// the same instance fails unless the dictionary is cleared first.
