@@ -45,7 +45,7 @@ public class DayTaskManager : MonoBehaviour
     /// </summary>
     public void Set_task(Sfs2X.Entities.Data.ISFSObject result)
     {
-        _huoyuedu = (int)result.GetInt("myDailyTaskActiveNum");
+        _huoyuedu = result.GetInt("myDailyTaskActiveNum");
         huoyuedu.text = _huoyuedu.ToString();
         Sfs2X.Entities.Data.ISFSArray hydList = result.GetSFSArray("dailyActiveList");
         int hydCount = hydList.Count;
@@ -149,7 +149,7 @@ public class DayTaskManager : MonoBehaviour
             }
 
             Sfs2X.Entities.Data.ISFSArray rewards = hyd_need.GetSFSArray("reward");
-            int rewardCount = (int)rewards.Count;
+            int rewardCount = rewards.Count;
             string rewar = string.Empty;
             for (int k = 0; k < rewardCount; k++)
             {
