@@ -181,8 +181,7 @@ public class EquipShow : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Colours the text from the first "+" on; a string without "+" gives index -1 and Insert
-	/// throws.
+	/// Colours the text from the first "+" on; a string without "+" stays as it is.
 	/// </summary>
 	private string sub_plus(string des)
 	{
@@ -192,6 +191,10 @@ public class EquipShow : MonoBehaviour {
 		}
 		int pos = des.IndexOf("+");
 		string newdes = des;
+		if(pos < 0)
+		{
+			return newdes;
+		}
 		newdes = newdes.Insert(pos,"[00aeef]")+"[-]";
 		return newdes;
 	}

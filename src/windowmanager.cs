@@ -279,8 +279,8 @@ public class windowmanager : MonoBehaviour {
 		if(des == string.Empty || des == null) return string.Empty;
 		int i = des.IndexOf("+");
 		string s = des;
-	  	// Colours from the first "+" to the end; a string with no "+" makes IndexOf return -1 and
-	  	// Insert throw.
+	  	// Colours from the first "+" to the end; a string with no "+" stays as it is.
+		if(i < 0) return s;
 	  	s = s.Insert(i,"[00aeef]") + "[-]";
 		return s;
 	}

@@ -177,6 +177,21 @@ public class HallJobTests : StandInTest
 	}
 
 	[Fact]
+	public void EquipmentDetailsListASetJadeWhoseDescriptionHasNoPlus()
+	{
+		Reply("Jade.getHeroList", @"{ ""mountCostParam"": 100, ""heroList"": [ { ""heroId"": 3, ""name"": ""赵云"", ""head"": ""zhaoyun"", ""quality"": 2, ""level"": 8,
+			""equipments"": { ""1"": { ""toolIndexName"": ""equip_01"", ""myToolId"": 21, ""name"": ""铁剑"", ""quality"": 1, ""type"": 2, ""subType"": 1,
+				""strengthenLevel"": 0, ""tooDesc"": """", ""count"": 1, ""effectValues"": { ""attack"": { ""number"": 20 } }, ""fengmoLevel"": 0, ""fengmoValues"": {},
+				""holes"": { ""holeCount"": 1, ""0"": { ""toolIndexName"": ""jade_02"", ""myToolId"": 51, ""name"": ""蓝玉"", ""quality"": 2, ""type"": 4,
+					""subType"": 1, ""count"": 1, ""tooDesc"": ""镶嵌后提升防御。"", ""effectValues"": {} } } } } } ] }");
+		UnityPlayer.Command("tap Continuous_log_in/close");
+		UnityPlayer.Command("tap YST");
+		See("银两500", "YST/DK_UI/drill_info/assets");
+		UnityPlayer.Command("tap YST/DK_UI/weapon_bg/weapon");
+		See("[6C6C6C]孔1[-]  镶嵌后提升防御。(蓝玉)[-]\n", "windows/area/1/value");
+	}
+
+	[Fact]
 	public void JadeCompoundListsJadesWhoseKeysWouldMeet()
 	{
 		// 1032 at position 0 and 32 at position 1 both give the key 1032.
