@@ -49,9 +49,6 @@ public class ArmyBossClick : MonoBehaviour
             ClickTip.message = "Auto.challengeLegionBoss";
 			UISystemManager.uiManager.ShowTipManager.InitTip("你确定[00CC00]启动[-]自动参与军团boss活动？\n[00CC00]提示：勾选后系统将自动帮您鼓舞5层\n挑战boss，且离线有效", UISystemManager.uiManager.transform, eShowTipType.Two, 28f);
 		}
-		// The static flag is set before the confirmation dialog is answered, so it shows the
-		// requested state even if the user cancels.
-		MyArmyGroup.autoArmyboss = autoJoin;
 	}
 
 	private void auto_boss()

@@ -155,6 +155,24 @@ public class LegionJobTests : StandInTest
 	}
 
 	[Fact]
+	public void LegionBossAutoChallengeIsWhatTheServerConfirmsAndACancelLeavesIt()
+	{
+		string player = System.IO.Path.Combine(data, "player.json");
+		File.WriteAllText(player, File.ReadAllText(player).Replace("\"login_treasure\"", "\"login_treasure\", \"auto_challenge_boss\""));
+		Reply("LegionBoss.getLegionBossState", @"{ ""legionBossState"": 2 }");
+		Reply("Auto.challengeLegionBoss", @"{ ""auto"": true }");
+		Start();
+		Tap("activity_list/9");
+		Tap("ArmyBossInfo/autoboss/gou");
+		Tap("TipTwo/GameObject/OK");
+		Assert.True(GameObject.Find("ArmyBossInfo/autoboss/gou").GetComponent<UISprite>().enabled);
+		// Turning it off is asked and cancelled: the boss is still fought by the server alone.
+		Tap("ArmyBossInfo/autoboss/gou");
+		Tap("TipTwo/GameObject/Chance");
+		Tap("ArmyBossInfo/Battle", "离线挂机boss中");
+	}
+
+	[Fact]
 	public void WorldBossIsReachedFromItsActivityRanksTheDamageAndIsAttacked()
 	{
 		Start(level: 10);
