@@ -140,9 +140,9 @@ public class SdkInit : MonoBehaviour
 
 	public static AndroidJavaObject g_sdkObject = null;
 	
-    public static string g_VerifyServer = "http://login.gamehost.example:8080/selsaren_login_new/clientLogin";
-    public static string g_verificationServer = "http://login.gamehost.example:8080/selsaren_login_new/GetGameVersion";
-    public static string g_noticeServer = "http://login.gamehost.example:8080/selsaren_login_new/GetGameNews";
+    public static string g_VerifyServer = "https://login.gamehost.example:8080/selsaren_login_new/clientLogin";
+    public static string g_verificationServer = "https://login.gamehost.example:8080/selsaren_login_new/GetGameVersion";
+    public static string g_noticeServer = "https://login.gamehost.example:8080/selsaren_login_new/GetGameNews";
     public static string g_updateServer = "http://dl.updatehost.example/Upload/game_updatepackage/jiangbaosanguo/Update_And_v13";
     public static _ServerData[] g_serverList = null;
     public static string g_userName = string.Empty;
