@@ -164,9 +164,9 @@ public class UpdateSystem : MonoBehaviour {
 	/// Path.
 	/// </param>
 	/// <param name='intObj'>
-	/// Int object. The instatiated GameObject if not null.
+	/// Int object. Its first slot receives the instatiated GameObject if not null.
 	/// </param>
-	public static IEnumerator LoadAndInstGameObject(string path, Object intObj = null)
+	public static IEnumerator LoadAndInstGameObject(string path, Object[] intObj = null)
 	{
 		AssetBundle bundle = null;
 		
@@ -198,7 +198,7 @@ public class UpdateSystem : MonoBehaviour {
 		obj.transform.localScale = resObj.transform.localScale;
 		
 		if(intObj != null) {
-			intObj = obj;
+			intObj[0] = obj;
 		}
 	}
 	
